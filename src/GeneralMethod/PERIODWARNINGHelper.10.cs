@@ -1,0 +1,13 @@
+using System.Web;
+using AlsaRen.Common.Model;
+using AlsaRen.Common.ViewModel;
+using HZQR.Common;
+using SuperMap.RealEstate.Coop.Merchant.Business;
+using SuperMap.RealEstate.ServiceModel;
+
+namespace AlsaRen.Common.GeneralMethod
+{
+    public partial class PERIODWARNINGHelper
+    {
+    }
+}
