@@ -23,7 +23,7 @@ namespace SuperMap.RealEstate.ServiceModel
         public string SequenceName { get; set; }
     }
 
-    public abstract class TableObject : IDisposable
+    public abstract partial class TableObject : IDisposable
     {
         // Namespace prefix (after SuperMap.RealEstate.) to Oracle schema; the longest match wins.
         private static readonly Dictionary<string, string> Schemas = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -268,7 +268,7 @@ namespace SuperMap.RealEstate.ServiceModel
     }
 
     /// <summary>The typed base: T is the table class itself, so that FillCollection returns its own type.</summary>
-    public abstract class TableObject<T> : TableObject where T : TableObject<T>
+    public abstract partial class TableObject<T> : TableObject where T : TableObject<T>
     {
         protected TableObject() { }
         protected TableObject(Transaction transaction) : base(transaction) { }
