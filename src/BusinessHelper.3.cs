@@ -12,7 +12,7 @@ namespace AlsaRen.Common
     /// <summary>
     /// 业务流程Helper
     /// </summary>
-    public class BusinessHelper
+    public partial class BusinessHelper
     {
         /// <summary>
         /// 查询下一步环节指定人员

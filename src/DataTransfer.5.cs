@@ -318,15 +318,5 @@ namespace AlsaRen.Common
             newRow["ENDACCOUNT_STARTDATE"] = _EndAccount.ENDACCOUNT_STARTDATE;
             dtEndAccountData.Rows.Add(newRow);
         }
-
-        /// <summary>
-        /// 转义文本中的单引号，用于拼接到查询条件的字符串常量中
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            // Single quotes are doubled so the value stays inside a quoted SQL or DataTable filter
-            // literal. Null stays null.
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

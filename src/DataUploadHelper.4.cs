@@ -311,15 +311,5 @@ namespace AlsaRen.Common
                 dtEndAccountData.Rows.Add(drEndAccount);
             }
         }
-
-      /// <summary>
-      /// 转义SQL字符串中的单引号
-      /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Doubling single quotes keeps a value inside its SQL or DataTable filter literal.
-            // Null is passed through unchanged.
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

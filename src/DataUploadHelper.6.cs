@@ -492,18 +492,5 @@ namespace AlsaRen.Common
 
             return PostDataVersion(dataList, "ENDACCOUNT_VERSION");
         }
-
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        /// <param name="value"></param>
-        /// <returns></returns>
-        private static string EscapeSqlText(string value)
-        {
-            // Doubling single quotes keeps quoted text literal inside SQL built by concatenation
-            // and inside DataTable.Select filters. Null stays null and turns into empty text when
-            // concatenated.
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -235,20 +235,5 @@ namespace AlsaRen.Common
             new OWNERUNIT(transaction).ExecuteNonQuery(stmt);
         }
         #endregion
-
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        /// <param name="value"></param>
-        private static string EscapeSqlText(string value)
-        {
-            // Null passes through unchanged, so a null value is formatted into the SQL as empty
-            // quotes.
-            if (value == null)
-            {
-                return null;
-            }
-            return value.Replace("'", "''");
-        }
     }
 }

@@ -15,7 +15,7 @@ namespace AlsaRen.Common
     /// <summary>
     /// 会员相关类库
     /// </summary>
-    public class Member
+    public partial class Member
     {
         /// <summary>
         /// 根据会员Id查询会员信息

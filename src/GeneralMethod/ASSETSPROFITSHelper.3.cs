@@ -8,7 +8,7 @@ using SuperMap.RealEstate.ServiceModel;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class ASSETSPROFITSHelper
+    public partial class ASSETSPROFITSHelper
     {
         /// <summary>
         /// Collapses a list of detail rows into one tree node whose descriptive fields come from

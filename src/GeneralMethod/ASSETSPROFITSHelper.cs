@@ -13,7 +13,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// Static helpers for the PLATFORM_DASHBOARD.T_ASSETSPROFITS table: filtered listing with
     /// paging, single-record lookup, insert or update, and soft delete.
     /// </summary>
-    public class ASSETSPROFITSHelper
+    public partial class ASSETSPROFITSHelper
     {
         /// <summary>
         /// 获取营业额和损耗额记录列表

@@ -11,7 +11,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 项目审计工作方法
     /// </summary>
-    public class AuditHelper
+    public partial class AuditHelper
     {
         /// <summary>
         /// 查询报备异常

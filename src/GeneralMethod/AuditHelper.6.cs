@@ -14,7 +14,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class AuditHelper
+    public partial class AuditHelper
     {
         /// <summary>
         /// 获取核查任务总计

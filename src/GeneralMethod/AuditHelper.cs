@@ -15,7 +15,7 @@ using static AlsaRen.Common.Utils.BusinessHelpers.ContractHelpers;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class AuditHelper
+    public partial class AuditHelper
     {
         #region 得到单条稽查数据
         /// <summary>

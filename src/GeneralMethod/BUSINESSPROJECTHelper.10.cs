@@ -15,7 +15,7 @@ using AlsaRen.Common.Model;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class BUSINESSPROJECTHelper
+    public partial class BUSINESSPROJECTHelper
     {
         public static List<NestingModel<ApprovalReportModel>> GetApprovalReport(Transaction transaction, string ServerpartId, string ServerpartShopId, string StartMonth, string EndMonth, string SettlementMode, string SearchKeyName, string SearchKeyValue)
         {
@@ -352,25 +352,6 @@ namespace AlsaRen.Common.GeneralMethod
             #endregion
 
             return NestingReport;
-        }
-
-        /// <summary>
-        /// Keeps only entries that parse as long, so the list can be put into SQL directly; e.g.
-        /// "12, x,7" gives "12,7". Returns "NULL" when nothing parses, so "IN (NULL)" matches no
-        /// row instead of producing broken SQL.
-        /// </summary>
-        private static string ToIdList(string ids)
-        {
-            List<string> idList = new List<string>();
-            foreach (string item in ids.Split(','))
-            {
-                long id;
-                if (long.TryParse(item.Trim(), out id))
-                {
-                    idList.Add(id.ToString());
-                }
-            }
-            return idList.Count > 0 ? string.Join(",", idList) : "NULL";
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 经营项目帮助类
     /// </summary>
-    public class BUSINESSPROJECTHelper
+    public partial class BUSINESSPROJECTHelper
     {
         /// <summary>
         /// 删除经营项目
@@ -84,31 +84,6 @@ namespace AlsaRen.Common.GeneralMethod
                 FailureString = "删除失败，请传入经营项目内码再进行删除";
             }
             return result;
-        }
-
-        /// <summary>
-        /// 将编号集合整理为只含数字的列表
-        /// </summary>
-        /// <param name="ids">编号集合[如：1,2,3]</param>
-        /// <returns></returns>
-        private static string ToIdList(string ids)
-        {
-            List<string> idList = new List<string>();
-            // Each piece is reparsed as a number and rewritten in invariant form, so only digits,
-            // sign and decimal point reach the concatenated SQL; pieces that fail to parse, such
-            // as "a" in "1,a,3", are dropped silently, giving "1,3".
-            foreach (string id in (ids ?? "").Split(','))
-            {
-                decimal value;
-                if (decimal.TryParse(id.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
-                {
-                    idList.Add(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                }
-            }
-            // An empty or fully unparsable list yields the literal NULL, so "IN (NULL)" matches no
-            // rows instead of producing invalid SQL; a single merchant id therefore also becomes
-            // "= NULL" and returns nothing from that branch.
-            return idList.Count > 0 ? string.Join(",", idList) : "NULL";
         }
 
         #region 地区业态，服务区摘要

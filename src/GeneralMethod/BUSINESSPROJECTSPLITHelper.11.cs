@@ -11,7 +11,7 @@ using SuperMap.RealEstate.Finance.Running.Business;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class BUSINESSPROJECTSPLITHelper
+    public partial class BUSINESSPROJECTSPLITHelper
     {
 
         /// <summary>

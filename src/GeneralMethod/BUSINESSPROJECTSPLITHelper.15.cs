@@ -8,7 +8,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// Declares no members, so it adds no behaviour beside the other helpers in this namespace.
     /// </summary>
-    public class BUSINESSPROJECTSPLITHelper
+    public partial class BUSINESSPROJECTSPLITHelper
     {
     }
 }

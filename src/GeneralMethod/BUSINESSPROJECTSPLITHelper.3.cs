@@ -16,7 +16,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 业态(商铺类型)明细
     /// </summary>
-    public class BUSINESSPROJECTSPLITHelper
+    public partial class BUSINESSPROJECTSPLITHelper
     {
 
         /// <summary>

@@ -10,7 +10,7 @@ using BM = SuperMap.RealEstate.HighWay.Storage.Business;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class BUSINESSPROJECTSPLITHelper
+    public partial class BUSINESSPROJECTSPLITHelper
     {
         public static List<NestingModel<ProjectSplitSummaryModel>> GetProjectSplitSummary(Transaction transaction, string SPRegionTypeId, string ServerpartId, string MerchantId, string StartDate, string EndDate)
         {

@@ -356,16 +356,6 @@ namespace AlsaRen.Common.GeneralMethod
         }
 
         /// <summary>
-        /// SQL文本转义（单引号）
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            // Each single quote is doubled so the text stays inside its SQL literal. For example,
-            // it's becomes it''s. A null value stays null.
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// 只保留数字和逗号的编号列表
         /// </summary>
         private static string FilterIdList(string ids)

@@ -19,7 +19,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 描述：数据校验辅助类
     /// </summary>
-    public class DataVerificationHelper
+    public partial class DataVerificationHelper
     {
         /// <summary>
         /// 对于准销数据和营收数据进行比对，准销未上传或者最终营收数据未上传默认为0

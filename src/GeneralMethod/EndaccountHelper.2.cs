@@ -9,7 +9,7 @@ using System.Web;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-	public class EndaccountHelper
+	public partial class EndaccountHelper
 	{
 		public static List<Model.EndaccountModel> GetEndaccountList(
 			Transaction transaction, ref int TotalCount, bool HisData, string ServerpartIds, string ServerpartCode, string ServerpartShopCode, string StartDate, string EndDate, string TreatmentMarkState

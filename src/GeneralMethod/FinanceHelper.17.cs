@@ -10,7 +10,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// Fills the rows of the contract execution report under one service-area node.
     /// </summary>
-    public class FinanceHelper
+    public partial class FinanceHelper
     {
         /// <summary>
         /// 绑定合同履约情况第三层数据

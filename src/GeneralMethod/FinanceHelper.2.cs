@@ -81,7 +81,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 财务帮助类
     /// </summary>
-    public class FinanceHelper
+    public partial class FinanceHelper
     {
         /// <summary>
         /// 月汇总统计

@@ -13,7 +13,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// Builds the reconciliation for one business project, with one child per rental period (shop
     /// royalty) and one grandchild per billing interval inside it.
     /// </summary>
-    public class FinanceHelper
+    public partial class FinanceHelper
     {
         /// <summary>
         /// ShopRoyaltyId is a comma-separated id list. Empty means all periods, and the method then

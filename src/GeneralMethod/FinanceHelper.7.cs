@@ -12,7 +12,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class FinanceHelper
+    public partial class FinanceHelper
     {
         /// <summary>
         /// 获取商铺租金收入账

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class PERIODWARNINGHelper
+    public partial class PERIODWARNINGHelper
     {
         /// <summary>
         /// 同步二级经营效益预警信息

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class PERIODWARNINGHelper
+    public partial class PERIODWARNINGHelper
     {
         public static void BindTradeAccountItem(AUTOSTATISTICSModel tradeItem, List<PERIODWARNINGModel> AccountWarningList, NestingModel<AccountWarningModel> nestingModel)
         {

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class PERIODWARNINGHelper
+    public partial class PERIODWARNINGHelper
     {
         /// <summary>
         /// 获取期限预警

@@ -10,7 +10,7 @@ using AlsaRen.Common.Model;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class PERMISSIONAPPLYHelper
+    public partial class PERMISSIONAPPLYHelper
     {
         public static List<PERMISSIONAPPLYModel> GetPERMISSIONAPPLYList(Transaction transaction, ref int TotalCount, SearchModel<PERMISSIONAPPLYModel> searchModel)
         {

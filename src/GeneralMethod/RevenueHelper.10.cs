@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class RevenueHelper
+    public partial class RevenueHelper
     {
         public static void BindServerpartYOYQOQ(NestingModel<RevenueYOYQOQModel> center, DataTable dtRevenue, bool ShowShop)
         {

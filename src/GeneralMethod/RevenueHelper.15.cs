@@ -16,7 +16,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 收益相关业务逻辑
     /// </summary>
-    public class RevenueHelper
+    public partial class RevenueHelper
     {
         /// <summary>
         /// 获取品牌数据

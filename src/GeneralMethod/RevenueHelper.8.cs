@@ -12,7 +12,7 @@ using SuperMap.RealEstate.Coop.MerchantModel_M.Business;
 using SuperMap.RealEstate.Coop.MerchantModel_M.Model;
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class RevenueHelper
+    public partial class RevenueHelper
     {
         #region 交易数据分析
         /// <summary>

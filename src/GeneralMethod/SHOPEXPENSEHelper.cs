@@ -13,7 +13,7 @@ using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class SHOPEXPENSEHelper
+    public partial class SHOPEXPENSEHelper
     {
         /// <summary>
         /// 商户管理费列表(不查历史时用)

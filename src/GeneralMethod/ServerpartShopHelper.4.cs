@@ -14,7 +14,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 服务区取数脚本
     /// </summary>
-    public class ServerpartShopHelper
+    public partial class ServerpartShopHelper
     {
         #region 商户地铺树
 

@@ -9,7 +9,7 @@ using AlsaRen.Common.Model;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class ServerpartShopHelper
+    public partial class ServerpartShopHelper
     {
         /// <summary>
         /// Compares the old and edited store field by field, builds a summary such as "

@@ -13,7 +13,7 @@ namespace AlsaRen.Common.GeneralMethod
     /// <summary>
     /// 创建代码通用方法
     /// </summary>
-    public class WebPageCodeHelper
+    public partial class WebPageCodeHelper
     {
         /// <summary>
         /// 获取菜单对应路由

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class WebPageCodeHelper
+    public partial class WebPageCodeHelper
     {
         /// <summary>
         /// Builds the data.ts text in a fixed order: the request-parameter type and its edit types

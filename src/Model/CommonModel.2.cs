@@ -7,7 +7,7 @@ namespace AlsaRen.Common.Model
     /// <summary>
     /// 通用Model名称值
     /// </summary>
-    public class CommonModel
+    public partial class CommonModel
     {
 
         /// <summary>

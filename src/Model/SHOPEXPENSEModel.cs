@@ -6,7 +6,7 @@ namespace AlsaRen.Common.Model
     /// SHOPEXPENSEModel
     /// </summary>
 	[System.Runtime.Serialization.DataContractAttribute] 
-	public class SHOPEXPENSEModel 
+	public partial class SHOPEXPENSEModel 
 	{
 		#region Model  
 		
