@@ -1,7 +1,5 @@
-using DBCommon;
 using AlsaRen.Common.Model;
 using HZQR.Common;
-using MobileModel.MobileModel;
 using MobileServicePlatform.References;
 using Newtonsoft.Json.Linq;
 using RealEstate.Utility;

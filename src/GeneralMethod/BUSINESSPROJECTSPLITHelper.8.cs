@@ -13,7 +13,6 @@ using SuperMap.RealEstate.PlatForm.MobileService.Model;
 using SuperMap.RealEstate.PlatForm.Seller.Interface;
 using SuperMap.RealEstate.PlatForm.SellerData.Business;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.SuperMap.AliCloud.Dysmsapi20170525;
 using System;
 using System.Collections.Generic;
 using System.Data;

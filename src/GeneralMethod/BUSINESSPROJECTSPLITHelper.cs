@@ -1,9 +1,7 @@
-using Business.Model;
 using AlsaRen.Common.GeneralModel;
 using AlsaRen.Common.Model;
 using AlsaRen.Common.Util;
 using Finance.Storage.Business.FinanceSituation;
-using GeneralLanguageSM.Model;
 using RealEstate.Util;
 using SuperMap.RealEstate.ServiceModel;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using HZQR.Common;
 using MathNet.Numerics.Statistics;
-using Seller.Tool.Host.Compon;
 using SuperMap.RealEstate.FrameWork.Business;
 using SuperMap.RealEstate.FrameWork.Model;
 using SuperMap.RealEstate.HighWay.Running.Business;

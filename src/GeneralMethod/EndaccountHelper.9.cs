@@ -3,7 +3,6 @@ using AlsaRen.Common.Model;
 using ExchangeData.Business;
 using FrameWork.Permission.Business;
 using HZQR.DataAccess.Spring;
-using MathNet.Numerics.Data.Matlab;
 using MobileServicePlatform.Business;
 using Newtonsoft.Json;
 using RealEstate.Enums;

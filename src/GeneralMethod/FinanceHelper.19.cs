@@ -1,6 +1,5 @@
 using Aliyun.Acs.Core;
 using Aliyun.Acs.Core.Exceptions;
-using Aliyun.Acs.Core.Http;
 using Aliyun.Acs.Core.Profile;
 using Aliyun.Acs.Dysmsapi.Model.V20170525;
 using AlsaRen.Common.Config;

@@ -203,7 +203,7 @@ namespace AlsaRen.Common.GeneralMethod
         {
             // Only the key pair is set here; the endpoint and other settings are left at the SDK's
             // defaults.
-            Config config = new Config
+            AlibabaCloud.OpenApiClient.Models.Config config = new AlibabaCloud.OpenApiClient.Models.Config
             {
                 // 您的AccessKey ID
                 AccessKeyId = accessKeyId,

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Engine;
 
 namespace AlsaRen.Common.Model
 {
