@@ -5,6 +5,7 @@ using SuperMap.RealEstate.Enums;
 using SuperMap.RealEstate.HighWay.Running.Business;
 using SuperMap.RealEstate.WorkFlow.Support.Business;
 using SuperMap.RealEstate.WorkFlow.Instance.Business;
+using Route = SuperMap.RealEstate.WorkFlow.Support.Business.Route;
 using System.Text.RegularExpressions;
 
 namespace AlsaRen.Common

@@ -11,7 +11,6 @@ using SuperMap.RealEstate.HighWay.Running.Interface;
 using SuperMap.RealEstate.LogicEvaluator;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.WorkFlow.Instance.Business;
-using SuperMap.RealEstate.WorkFlow.Instance.Interface;
 using SuperMap.RealEstate.WorkFlow.Support.Business;
 using SuperMap.RealEstate.WorkFlow.Support.Interface;
 using SuperMap.Serialization.Json;

@@ -14,10 +14,8 @@ using Newtonsoft.Json;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.FrameWork.Permission.Model;
 using SuperMap.RealEstate.FrameWork.Model;
-using SuperMap.RealEstate.WorkFlow.Instance.Model;
 using System.Data;
 using SuperMap.RealEstate.FrameWork.Permission.Business;
-using SuperMap.RealEstate.WorkFlow.Support.Model;
 using SuperMap.RealEstate.FrameWork.Business;
 using SuperMap.RealEstate.Finance.Running.Business;
 

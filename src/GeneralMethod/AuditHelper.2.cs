@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.FrameWork.Platform.Service;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.WorkFlow.Business;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,7 +7,6 @@ using Newtonsoft.Json.Converters;
 using RealEstate.Core;
 using RealEstate.Enums;
 using RealEstate.FrameWork;
-using RealEstate.WorkFlow.Business;
 using SuperMap.RealEstate.Business.Running;
 using SuperMap.RealEstate.Contract.Storage.Business;
 using SuperMap.RealEstate.ContractModel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using AlsaRen.Common.CustomException;
 using AlsaRen.Common.Model;
 using FrameWork.Platform.System.Business;
 using SuperMap.RealEstate.Coop.Merchant.Business;
@@ -20,9 +19,6 @@ using HZQR.Common;
 using SendRec.Storage.Business;
 using AlsaRen.Common.Config;
 using ExchangeData.Business;
-using AlsaRen.Common.Service.General;
-using SurPerMap.RealEstate.Hishway.Model;
-using SuperMap.RealEstate.WorkFlow.WfBusiness;
 
 namespace AlsaRen.Common.GeneralMethod
 {

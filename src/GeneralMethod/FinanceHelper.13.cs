@@ -32,15 +32,12 @@ using HighWay.Running.References;
 using HighWay.Running.Model;
 using SuperMap.RealEstate.HighWay.Running.Interface;
 using System.Data.OracleClient;
-using static AlsaRen.Common.GeneralMethod.KindEditorHelper;
 using Coop.Merchant.Business;
 using FrameWork.Permission.Business;
 using ExchangeData.Business;
 using MobileServicePlatform.Model;
 using HighWay.SellData.Business;
-using RealEstate.WorkFlow.Business;
 using SuperMap.RealEstate.Finance.Storage.Model;
-using SuperMap.RealEstate.WorkFlow.Model;
 using SuperMap.RealEstate.Enums;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -18,7 +18,6 @@ using SuperMap.RealEstate.SendRec.Storage.Model;
 using SuperMap.RealEstate.SendRec.Storage.References;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.WorkFlow.Client;
-using SuperMap.RealEstate.WorkFlow.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

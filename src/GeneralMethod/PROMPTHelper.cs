@@ -2,7 +2,6 @@ using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.PlatForm.Dashboard.Business;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.WorkFlow.WorkFlowFunction.EntityFramework.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -8,6 +8,7 @@ using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.WorkFlow.Instance;
 using SuperMap.RealEstate.WorkFlow.Instance.Business;
 using SuperMap.RealEstate.WorkFlow.Support.Business;
+using Route = SuperMap.RealEstate.WorkFlow.Support.Business.Route;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

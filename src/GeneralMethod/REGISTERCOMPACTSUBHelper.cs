@@ -13,8 +13,6 @@ using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.Passport;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.Sms.Storage;
-using SuperMap.RealEstate.WorkFlow.Storage.Business;
-using SuperMap.RealEstate.WorkFlow.Storage.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

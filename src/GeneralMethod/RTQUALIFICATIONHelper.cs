@@ -7,7 +7,6 @@ using System.Linq;
 using HZQR.MessageBuilder;
 using Newtonsoft.Json;
 using HZQR.Common;
-using RealEstate.WorkFlow.WorkFlowService;
 using SuperMap.RealEstate.Enums;
 
 namespace AlsaRen.Common.GeneralMethod

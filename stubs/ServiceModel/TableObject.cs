@@ -98,14 +98,15 @@ namespace SuperMap.RealEstate.ServiceModel
             return Schemas[best];
         }
 
-        /// <summary>The column properties: the public read-write properties that the table class declares.</summary>
+        /// <summary>The column properties: the public read-write properties that the table class declares, less the encrypted forms of keys (X_Encrypt).</summary>
         protected IEnumerable<PropertyInfo> Columns
         {
             get
             {
                 return GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                     .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0
-                        && p.DeclaringType != typeof(TableObject) && !p.DeclaringType.IsGenericType);
+                        && p.DeclaringType != typeof(TableObject) && !p.DeclaringType.IsGenericType
+                        && !p.Name.EndsWith("_Encrypt", StringComparison.Ordinal));
             }
         }
 
@@ -120,25 +121,38 @@ namespace SuperMap.RealEstate.ServiceModel
             return Transaction;
         }
 
-        public DataTable ExecuteDataTable(string sql, object parameters = null, int pageIndex = 0, int pageSize = 0)
+        /// <summary>The schema (the Oracle user) that owns this table; unqualified names in this object's SQL resolve there.</summary>
+        public string Schema
         {
-            return RequireTransaction().ExecuteDataTable(sql, parameters, pageIndex, pageSize);
+            get { int dot = TableName.IndexOf('.'); return dot > 0 ? TableName.Substring(0, dot) : null; }
+        }
+
+        /// <summary>The key's value as text ("" when it is not set).</summary>
+        public string KeyID
+        {
+            get { var key = KeyProperty; object value = key == null ? null : key.GetValue(this); return value == null ? "" : value.ToString(); }
+        }
+
+        /// <summary>Runs a query; startRecord and maxRecords as in DbDataAdapter.Fill (0, 0: every row).</summary>
+        public DataTable ExecuteDataTable(string sql, object parameters = null, int startRecord = 0, int maxRecords = 0)
+        {
+            return RequireTransaction().ExecuteDataTable(sql, parameters, startRecord, maxRecords, Schema);
         }
 
         public int ExecuteNonQuery(string sql, object parameters = null)
         {
-            return RequireTransaction().ExecuteNonQuery(sql, parameters);
+            return RequireTransaction().ExecuteNonQuery(sql, parameters, Schema);
         }
 
         /// <summary>The rows of this table that the clause (WHERE ..., ORDER BY ..., or empty) picks.</summary>
-        public DataTable FillDataTable(string whereClause, object parameters = null, int pageIndex = 0, int pageSize = 0)
+        public DataTable FillDataTable(string whereClause, object parameters = null, int startRecord = 0, int maxRecords = 0)
         {
-            return ExecuteDataTable("SELECT * FROM " + TableName + " " + (whereClause ?? ""), parameters, pageIndex, pageSize);
+            return ExecuteDataTable("SELECT * FROM " + TableName + " " + (whereClause ?? ""), parameters, startRecord, maxRecords);
         }
 
         public int GetCount(string whereClause = "", object parameters = null)
         {
-            object value = RequireTransaction().ExecuteScalar("SELECT COUNT(1) FROM " + TableName + " " + (whereClause ?? ""), parameters);
+            object value = RequireTransaction().ExecuteScalar("SELECT COUNT(1) FROM " + TableName + " " + (whereClause ?? ""), parameters, Schema);
             return Convert.ToInt32(value);
         }
 
@@ -197,7 +211,7 @@ namespace SuperMap.RealEstate.ServiceModel
             var key = KeyProperty;
             if (key != null && key.GetValue(this) == null)
             {
-                object next = RequireTransaction().ExecuteScalar("SELECT " + SequenceName + ".NEXTVAL FROM DUAL");
+                object next = RequireTransaction().ExecuteScalar("SELECT " + SequenceName + ".NEXTVAL FROM DUAL", null, Schema);
                 key.SetValue(this, ConvertTo(next, key.PropertyType));
             }
             var set = Columns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
@@ -226,8 +240,14 @@ namespace SuperMap.RealEstate.ServiceModel
         public bool Delete()
         {
             var key = KeyProperty;
-            object keyValue = key == null ? null : key.GetValue(this);
-            if (keyValue == null) return false;
+            return Delete(key == null ? null : key.GetValue(this));
+        }
+
+        /// <summary>Deletes the row whose key has this value.</summary>
+        public bool Delete(object keyValue)
+        {
+            var key = KeyProperty;
+            if (key == null || keyValue == null) return false;
             return ExecuteNonQuery("DELETE FROM " + TableName + " WHERE " + key.Name + " = @k",
                 new Dictionary<string, object> { { "k", keyValue } }) > 0;
         }
@@ -274,10 +294,10 @@ namespace SuperMap.RealEstate.ServiceModel
         protected TableObject(Transaction transaction) : base(transaction) { }
         protected TableObject(TableObject other) : base(other) { }
 
-        public List<T> FillCollection(string whereClause, object parameters = null, int pageIndex = 0, int pageSize = 0)
+        public List<T> FillCollection(string whereClause, object parameters = null, int startRecord = 0, int maxRecords = 0)
         {
             var list = new List<T>();
-            foreach (DataRow row in FillDataTable(whereClause, parameters, pageIndex, pageSize).Rows)
+            foreach (DataRow row in FillDataTable(whereClause, parameters, startRecord, maxRecords).Rows)
             {
                 var item = (T)Activator.CreateInstance(typeof(T), true);
                 item.Transaction = Transaction;
