@@ -1,6 +1,5 @@
 using Coop.Merchant.Business;
 using AlsaRen.Common;
-using AlsaRen.Common.Common;
 using ExchangeData.Business;
 using FrameWork.Platform.Business;
 using HZQR.Common;

@@ -2,7 +2,6 @@ using AlsaRen.Common.Model;
 using HZQR.Common;
 using MobileServicePlatform.References;
 using Newtonsoft.Json.Linq;
-using RealEstate.Utility;
 using Pririvex.Sign.Util;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.Coop.Merchant.Business;

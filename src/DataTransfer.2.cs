@@ -10,7 +10,6 @@ using HZQR.Common.SM4Helper;
 using HZQR.Common;
 using System.Data.Common;
 using StackExchange.Redis;
-using AlsaRen.Common.Model.CharterCar;
 
 namespace AlsaRen.Common
 {

@@ -20,8 +20,6 @@ using Oracle.ManagedDataAccess.Client;
 using System.Web.UI;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using Newtonsoft.Json.Converters;
-using AlsaRen.Common.Model.DataCenter;
-using AlsaRen.Common.Model.ReportCenter;
 using System.Data.OracleClient;
 using String = System.String;
 

@@ -8,8 +8,6 @@ using System.Data;
 using HZQR.Common;
 using System.Linq;
 using SuperMap.RealEstate.ServiceModel;
-using AlsaRen.Common.Model.Personnels;
-using AlsaRen.Common.Model.MallEstateModel;
 using AlsaRen.Common.Model.Transfer;
 using static System.Net.WebRequestMethods;
 using System.Net;

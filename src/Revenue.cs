@@ -14,7 +14,6 @@ using HZQR.Common;
 using System.Configuration;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using HttpUtil = RealEstate.FrameWork.HttpUtil;
 using ServiceClient = SuperMap.RealEstate.Coop.Merchant.References.ServiceClient;
 using SuperMap.RealEstate.CoreFrameWork.Tools;
 using SuperMap.RealEstate.HighWay.ExchangeData.Business;

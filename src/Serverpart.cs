@@ -28,7 +28,7 @@ namespace AlsaRen.Common
       {
         provinceCodes = "";
         serverpartShopCodes = "";
-        AlsaRen.Common.RedisHelp.RedisHelper redisHelper = new RedisHelp.RedisHelper(5);
+        RedisHelp.RedisHelper redisHelper = new RedisHelp.RedisHelper(5);
         // A cache hit returns straight away, so permission changes made in the database are not
         // seen until the cached hash entry is gone.
         if (redisHelper.HashExists("MemberShipShop", membershipId.ToString()))
@@ -72,7 +72,7 @@ namespace AlsaRen.Common
           var newObj = new JObject();
           newObj["provinceCodes"] = provinceCodes;
           newObj["serverpartShopCodes"] = serverpartShopCodes;
-          AlsaRen.Common.RedisHelp.RedisHelper redisHelper2 = new RedisHelp.RedisHelper(5);
+          RedisHelp.RedisHelper redisHelper2 = new RedisHelp.RedisHelper(5);
           redisHelper2.HashSet<string>("MemberShipShop", membershipId.ToString(), newObj.ToString());
           // The expiry is set on the whole MemberShipShop hash, not on one member's field. Every
           // write pushes the 12-hour lifetime of all cached members forward.

@@ -1,5 +1,4 @@
 using AlsaRen.Common.Model;
-using AlsaRen.Common.OracleServer;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

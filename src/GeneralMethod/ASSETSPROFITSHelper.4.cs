@@ -1,5 +1,4 @@
 using AlsaRen.Common.Model;
-using AlsaRen.Excel;
 using HZQR.Common;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.ExchangeData.Business;

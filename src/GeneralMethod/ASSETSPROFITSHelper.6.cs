@@ -1,9 +1,5 @@
 using AlsaRen.Common.Model;
 using Newtonsoft.Json.Linq;
-using RealEstate.Core.Business;
-using RealEstate.Core.Model;
-using RealEstate.Core.Rules;
-using RealEstate.FrameWork.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

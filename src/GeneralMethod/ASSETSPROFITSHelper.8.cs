@@ -323,7 +323,7 @@ namespace AlsaRen.Common.GeneralMethod
                     {
                         positionNameList = new List<string>() { "西", "北" };
                     }
-                    var currFlowList = serverFlowList.Where(p => p.SERVERPART_ORGANIZESTEMID == assetsModel.SERVERPART_ID && positionNameList.Contains(p.SECTION_POSITION)).ToList();
+                    var currFlowList = serverFlowList.Where(p => p.SERVERPART_ID == assetsModel.SERVERPART_ID && positionNameList.Contains(p.SERVERPART_REGION)).ToList();
                     tempModel.SERVERPART_FLOWDAYS = currFlowList.Sum(p => p.STATISTICS_DAYS ?? 0);
                     tempModel.SERVERPART_FLOW = currFlowList.Sum(p => p.SERVERPART_FLOW ?? 0);
                 }

@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;
-using RealEstate.Storage.Business;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperMap.RealEstate.ServiceModel;
@@ -13,6 +12,7 @@ using System.Linq;
 
 namespace AlsaRen.Common.GeneralMethod
 {
+    using Common = HZQR.Common.Common.Common;
     public class BEHAVIORRECORDHelper
     {
         /// <summary>

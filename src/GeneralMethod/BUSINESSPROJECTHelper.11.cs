@@ -1,14 +1,7 @@
 #region
 
-using AlsaRen.Common.Enum;
-using AlsaRen.Common.AlsaRenCacheHelper;
 using AlsaRen.Common.Model;
-using AlsaRen.Services;
-using System.RealEstate_Entity;
-using System.RealEstate_Extend;
-using FrameWork.Platform.Business.BusinessManageClient;
 using HZQR.Common;
-using static AlsaRen.Common.RealEstate_ExpandEnumerableClass;
 
 #endregion
 

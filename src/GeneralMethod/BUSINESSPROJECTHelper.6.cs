@@ -52,7 +52,7 @@ public partial class BUSINESSPROJECTHelper
                             A.BUSINESSPROJECT_ID,A.BUSINESSPROJECT_NAME,A.REGISTERCOMPACT_ID,A.COMPACT_NAME,A.CLOSED_DATE,
                             A.MERCHANTS_ID,A.MERCHANTS_NAME,A.BUSINESS_TYPE,A.SETTLEMENT_MODES,A.SWITCH_DATE,A.SWITCH_MODES,
                             A.SERVERPARTSHOP_ID,A.SERVERPARTSHOP_NAME,B.REVENUE_VALID", BusinessApprovalId, model.BUSINESSAPPROVAL_STATE == (int)BUSINESS_APPROOVAL_STATE.已否决 ? "CONTRACT_HISTORY" : "CONTRACT_STORAGE");
-                dt = new Contract.Storage.Business.BUSINESSPROJECT(transaction).ExecuteDataTable(strSql);
+                dt = new SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT(transaction).ExecuteDataTable(strSql);
 
                 // An empty result means null, not an empty model, so a caller cannot tell a
                 // missing approval from a missing statement row.
@@ -169,7 +169,7 @@ public partial class BUSINESSPROJECTHelper
                             PLATFORM_DASHBOARD.T_BIZPSPLITMONTH B 
                         WHERE 
                             A.BUSINESSPROJECT_ID = B.BUSINESSPROJECT_ID AND B.BIZPSPLITMONTH_ID = {0}", model.BUSINESSPROCESS_ID);
-                dt = new Contract.Storage.Business.BUSINESSPROJECT(transaction).ExecuteDataTable(strSql.ToString());
+                dt = new SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT(transaction).ExecuteDataTable(strSql.ToString());
 
                 if (dt.Rows.Count == 0) return null;
 
@@ -244,7 +244,7 @@ public partial class BUSINESSPROJECTHelper
                             // project's royalty rows in STARTDATE order. If the id is not found,
                             // the count ends at the row count + 1.
                             int index = 1;
-                            dt2 = new Contract.Storage.Business.SHOPROYALTY(transaction).FillDataTable("WHERE BUSINESSPROJECT_ID = " + row["BUSINESSPROJECT_ID"]?.ToString());
+                            dt2 = new SuperMap.RealEstate.Contract.Storage.Business.SHOPROYALTY(transaction).FillDataTable("WHERE BUSINESSPROJECT_ID = " + row["BUSINESSPROJECT_ID"]?.ToString());
                             foreach (DataRow item in dt2.Select("", "STARTDATE"))
                             {
                                 if (item["SHOPROYALTY_ID"].TryParseToInt() == accountModel.SHOPROYALTY_ID)

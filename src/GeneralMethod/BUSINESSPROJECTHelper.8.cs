@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using AlsaRen.Common.Common;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;

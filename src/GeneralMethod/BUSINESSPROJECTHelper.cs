@@ -8,7 +8,6 @@ using HZQR.Common.Common;
 using System.Data;
 using HZQR.Store;
 using HZQR.Common;
-using static AlsaRen.Common.GeneralMethod.MD5Helper;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -14,7 +14,6 @@ using SuperMap.RealEstate.MobileServicePlatform;
 using SuperMap.RealEstate.PlatForm.Dashboard.Business;
 using SuperMap.RealEstate.PlatForm.Dashboard.Model;
 using AlsaRen.Common.Model;
-using AlsaRen.Common.DbDataUtil;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -1,8 +1,5 @@
-using AlsaRen.Common.GeneralModel;
 using AlsaRen.Common.Model;
-using AlsaRen.Common.Util;
 using Finance.Storage.Business.FinanceSituation;
-using RealEstate.Util;
 using SuperMap.RealEstate.ServiceModel;
 using System.Collections.Generic;
 using System.Web;

@@ -7,7 +7,6 @@ using HZQR.Common.Common;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.SendRec.Storage.Business;
 
-using AlsaRen.Common.ClassExt;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
 

@@ -6,7 +6,6 @@ using HZQR.Common;
 using HZQR.Common.Common;
 using SuperMap.RealEstate.SendRec.Storage.Business;
 
-using AlsaRen.Common.ClassExt;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
 

@@ -480,7 +480,7 @@ namespace AlsaRen.Common.GeneralMethod
 
             // The uniform-pricing service area decides which shops get the reload command. When it
             // has no row, "0" is used, so every item goes down the per-service-area branch.
-            SERVERPART serverpart = AlsaRen.Common.GeneralMethod.Serverpart.GetUniformServerpart(transaction, ProvinceCode.TryParseToInt(0));
+            SERVERPART serverpart = AlsaRen.Common.Serverpart.GetUniformServerpart(transaction, ProvinceCode.TryParseToInt(0));
             string serverpartID = serverpart.PropertyObject != null ? serverpart.KeyID : "0";
             //如果服务分部是统一定价的服务分部,触发WebSocket
             COMMODITY.COMMODITY_ID = commodityModel.COMMODITY_ID;

@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using System;
 using System.Collections.Generic;
-using System.RealEstate_Extend;
 using System.Data;
 using System.Linq;
 using HZQR.Common;
@@ -11,7 +10,6 @@ using SuperMap.RealEstate.CoreFrameWork;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Contract.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Business;
-using System.RealEstate_Extend;
 using AlsaRen.Common.Config;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -9,7 +9,6 @@ using System.Data.OracleClient;
 using System;
 using System.Text;
 using AlsaRen.Common.Model;
-using AlsaRen.Common.Helper;
 
 
 namespace AlsaRen.Common.GeneralMethod

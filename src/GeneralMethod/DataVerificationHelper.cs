@@ -83,7 +83,7 @@ namespace AlsaRen.Common.GeneralMethod
                         Difference_Amount = EndaccountList.Where(p => p.ISCASH == "1" && p.Serverpart_Id == _SERVERPART.SERVERPART_ID).Sum(p => p.OVERLINEAMOUNT).TryParseToDecimal(),
                         Treatment_Count = EndaccountList.Count(p => p.Serverpart_Id == _SERVERPART.SERVERPART_ID && p.Treatment_MarkState == 2),
                         UploadShop_Count = EndaccountList.Where(p => p.ISCASH == "1").Select(p => new { p.ServerpartShop_Id, p.Statistics_Date }).Distinct().Count(),
-                        TotalShop_Count = SHOPCOUNTList.Where(p => p.SERVERPARTID == _SERVERPART.SERVERPART_ID).Sum(p => p.TOTALSHOPCOUNT).TryParseToInt(),
+                        TotalShop_Count = SHOPCOUNTList.Where(p => p.SERVERPART_ID == _SERVERPART.SERVERPART_ID).Sum(p => p.SHOP_TOTALCOUNT).TryParseToInt(),
                         UnUpLoadShopList = new List<UnUpLoadShopModel>(),
                         ShopDetailList = new List<DataVerificationDetailModel>()
                     };

@@ -1,7 +1,6 @@
 using StackExchange.Redis;
 using AlsaRen.Common.Config;
 using AlsaRen.Common.Enums;
-using AlsaRen.Common.InterfaceHandler;
 using SuperMap.RealEstate.Contract.Storage.Business;
 using SuperMap.RealEstate.Contract.Storage.Model;
 using System;

@@ -5,7 +5,6 @@ using FrameWork.Permission.Business;
 using HZQR.DataAccess.Spring;
 using MobileServicePlatform.Business;
 using Newtonsoft.Json;
-using RealEstate.Enums;
 using SendRec.Storage.Business;
 using SuperMap.RealEstate.ARES;
 using SuperMap.RealEstate.ARES.Interface;

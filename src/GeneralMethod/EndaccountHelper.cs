@@ -7,7 +7,6 @@ using SuperMap.RealEstate.HighWay.SellData.Business;
 using HZQR.Common;
 using SuperMap.RealEstate.HighWay.SellData.Interface;
 using System.Text.RegularExpressions;
-using AlsaRen.Common.BParam;
 
 namespace AlsaRen.Common.GeneralMethod
 {
@@ -31,7 +30,7 @@ namespace AlsaRen.Common.GeneralMethod
 
             if (searchModel.SearchParameter!=null)
             {
-                strWhere = AlsaRen.Common.GeneralMethod.OperationDataHelper<ENDACCOUNTModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, "", "SERVERPART_IDS", "SERVERPARTCODES", "SearchStartDate", "SearchEndDate", "SearchStatisticsStartDate", "SearchStatisticsEndDate");
+                strWhere = OperationDataHelper<ENDACCOUNTModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, "", "SERVERPART_IDS", "SERVERPARTCODES", "SearchStartDate", "SearchEndDate", "SearchStatisticsStartDate", "SearchStatisticsEndDate");
                 if (strWhere!="")
                 {
                     strWhere = " WHERE " + strWhere;

@@ -13,7 +13,6 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using AlsaRen.Common.Model;
-using AlsaRen.Common.RedisHelper;
 using BUSINESSPROJECT = SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SuperMap.Web.Core;
 using System.Data;
-using RealEstate.Core.Model;
 using SuperMap.Data;
 using AlsaRen.Common.Auxiliary;
 

@@ -73,7 +73,6 @@ using PLATFORMDASHBOARDBusiness = SuperMap.RealEstate.PlatForm.Dashboard.Busines
 using PLATFORMDASHBOARDEntity = SuperMap.RealEstate.PlatForm.Dashboard.Model;
 using PLATFORMDASHBOARDInterface = SuperMap.RealEstate.PlatForm.Dashboard.Interface;
 using PLATFORMDASHBOARDReferences = SuperMap.RealEstate.PlatForm.Dashboard.References;
-using RealEstate.Enums;
 
 namespace AlsaRen.Common.GeneralMethod
 {

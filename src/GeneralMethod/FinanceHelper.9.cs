@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using AlsaRen.Common.Interface;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
 using HZQR.Common;

@@ -1,4 +1,3 @@
-using AlsaRen.Common.Enum;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.FrameWork.Platform.Business;

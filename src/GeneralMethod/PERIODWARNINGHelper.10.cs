@@ -1,6 +1,5 @@
 using System.Web;
 using AlsaRen.Common.Model;
-using AlsaRen.Common.ViewModel;
 using HZQR.Common;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.ServiceModel;

@@ -6,7 +6,6 @@ using SuperMap.RealEstate.ServiceModel;
 using System.Web;
 using System.Data;
 using SuperMap.RealEstate.DbOperator;
-using System.RealEstate_Extend;
 using Newtonsoft.Json;
 
 namespace AlsaRen.Common.GeneralMethod

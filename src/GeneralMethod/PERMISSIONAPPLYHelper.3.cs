@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using AlsaRen.Common.Model;
-using AlsaRen.Common.Util;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Coop.Merchant.Interface;
 using SuperMap.RealEstate.FrameWork.Platform.Business;

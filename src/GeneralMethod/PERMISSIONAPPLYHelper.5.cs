@@ -7,7 +7,6 @@ using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using HZQR.Common;
 using HZQR.Common.Models;
-using AlsaRen.Common.Common;
 using AlsaRen.Common.Model;
 using AlsaRen.Common.Config;
 

@@ -129,7 +129,7 @@ namespace AlsaRen.Common.GeneralMethod
                         //合作商存放图片
                         if (TableName == "SELLER_STORAGE.T_SUPPLIER" && ImageType == "2000")
                         {
-                            SUPPLIERModel model = SUPPLIERHelper.GetSUPPLIERDetail(_Transaction, TableId);
+                            Model.Seller.SUPPLIERModel model = Seller.SUPPLIERHelper.GetSUPPLIERDetail(_Transaction, TableId);
                             if (model != null)
                             {
                                 if (model.SUPPLIER_ID != null)

@@ -1,4 +1,3 @@
-using AlsaRen.Common.Helper;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.HighWay.Storage.Business;

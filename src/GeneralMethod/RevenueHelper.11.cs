@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;
-using RealEstate.Core.Common;
 using SuperMap.RealEstate.HighWay.Storage.Model;
 using System;
 using System.Collections.Generic;

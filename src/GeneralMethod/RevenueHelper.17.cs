@@ -1,4 +1,3 @@
-using RealEstate.Enums;
 using Coop.Merchant.Business;
 using Finance.Running.Model;
 using ExchangeData.Business;
@@ -6,7 +5,6 @@ using ExchangeData.Model;
 using Finance.Running.Business;
 using Coop.Merchant.Model;
 using HighWay.Running.Business;
-using RealEstate.FrameWork;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using AlsaRen.Common.Interface;
 using SuperMap.RealEstate.HighWay.SellData.References;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.HighWay.SellData.Interface;

@@ -8,7 +8,6 @@ using System.Linq;
 using HZQR.Common;
 using AlsaRen.Common.Model;
 using AlsaRen.Common.GeneralMethod.Seller;
-using AlsaRen.Common.GeneralMethod.StoreHouse;
 namespace AlsaRen.Common.GeneralMethod
 {
     public class SELLERCOMMODITYHelper

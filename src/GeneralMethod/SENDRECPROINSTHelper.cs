@@ -24,8 +24,6 @@ using SuperMap.RealEstate.SendRec.Storage.References;
 using SellerGOODSDELIVERBusiness = SuperMap.RealEstate.Seller.Storage.Business.GOODSDELIVER;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperMap.RealEstate.FrameWork.Platform.Interface;
-using AlsaRen.Common.GeneralMethod.MAT;
-using AlsaRen.Common.Model.MAT;
 using System.Threading.Tasks;
 using HZQR.Common;
 using AlsaRen.Common.GeneralMethod.Seller;

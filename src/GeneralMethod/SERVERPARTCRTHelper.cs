@@ -1,4 +1,3 @@
-using AlsaRen.Common.Interface;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using Newtonsoft.Json.Linq;

@@ -10,7 +10,6 @@ using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Transactions;
 using System.Web;
 using System.Web.Security;
 using AlsaRen.Common.Model;

@@ -1,4 +1,3 @@
-using AlsaRen.Common.Business;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.CoreFrameWork;
@@ -10,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using AlsaRen.Common.EnumHelper;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
 using SuperMap.RealEstate.CoreFrameWork.Enums;
 using ServerpartBusiness = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPART;

@@ -10,7 +10,6 @@ using System.Data;
 using SuperMap.RealEstate.HighWay.Running.Business;
 using Newtonsoft.Json;
 using System.Linq;
-using AlsaRen.Common.Dictionary;
 using AlsaRen.Common.Config;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -56,7 +56,7 @@ namespace AlsaRen.Common.GeneralMethod
                 }
                 switch (ABNORMALITYModel.Search_Type)
                 {
-                    case (int)AlsaRen.Common.Enum.DataExchange.DataResourceSource.LogFromSellMaster: //售卡
+                    case (int)AlsaRen.Common.Enums.DataExchange.DataResourceSource.LogFromSellMaster: //售卡
                         if (!string.IsNullOrWhiteSpace(ABNORMALITYModel.Serverpart_ID))
                         {
                             whereSql += " AND B.SERVERPART_ID IN (" + SafeIdList(ABNORMALITYModel.Serverpart_ID) + ")";
@@ -82,7 +82,7 @@ namespace AlsaRen.Common.GeneralMethod
                             {0} AND EXISTS (SELECT 1 FROM HIGHWAY_EXCHANGE.T_YSABNORMALITY B 
                                 WHERE A.ABNORMALITY_CODE = B.ABNORMALITY_CODE{1})", whereStr == "" ? "WHERE 1 = 1" : whereStr, whereSql);
                         break;
-                    case (int)AlsaRen.Common.Enum.DataExchange.DataResourceSource.Log_CheckAccount: //对账
+                    case (int)AlsaRen.Common.Enums.DataExchange.DataResourceSource.Log_CheckAccount: //对账
                         if (!string.IsNullOrWhiteSpace(ABNORMALITYModel.Serverpart_ID))
                         {
                             whereSql += " AND SERVERPART_ID IN (" + SafeIdList(ABNORMALITYModel.Serverpart_ID) + ")";
@@ -125,7 +125,7 @@ namespace AlsaRen.Common.GeneralMethod
 
                         sqlString = string.Format(@"SELECT * FROM HIGHWAY_EXCHANGE.T_VIDEOLOG {0}{1}", whereStr == "" ? "WHERE 1 = 1" : whereStr, whereSql);
                         break;
-                    case (int)AlsaRen.Common.Enum.DataExchange.DataResourceSource.Log_Abnormality: //异常
+                    case (int)AlsaRen.Common.Enums.DataExchange.DataResourceSource.Log_Abnormality: //异常
                         if (!string.IsNullOrWhiteSpace(ABNORMALITYModel.Serverpart_ID))
                         {
                             whereSql += " AND SERVERPART_ID IN (" + SafeIdList(ABNORMALITYModel.Serverpart_ID) + ")";
@@ -166,7 +166,7 @@ namespace AlsaRen.Common.GeneralMethod
 
                         sqlString = string.Format(@"SELECT * FROM HIGHWAY_EXCHANGE.T_VIDEOLOG {0}{1}", whereStr == "" ? "WHERE 1 = 1" : whereStr, whereSql);
                         break;
-                    case (int)AlsaRen.Common.Enum.DataExchange.DataResourceSource.Log_EndAccount: //收现
+                    case (int)AlsaRen.Common.Enums.DataExchange.DataResourceSource.Log_EndAccount: //收现
                         if (!string.IsNullOrWhiteSpace(ABNORMALITYModel.Serverpart_ID))
                         {
                             whereSql += " AND SERVERPART_ID IN (" + SafeIdList(ABNORMALITYModel.Serverpart_ID) + ")";
@@ -204,7 +204,7 @@ namespace AlsaRen.Common.GeneralMethod
 
                         sqlString = string.Format(@"SELECT * FROM HIGHWAY_EXCHANGE.T_VIDEOLOG {0}{1}", whereStr == "" ? "WHERE 1 = 1" : whereStr, whereSql);
                         break;
-                    case (int)AlsaRen.Common.Enum.DataExchange.DataResourceSource.LogFromSellData: //卡交易数据
+                    case (int)AlsaRen.Common.Enums.DataExchange.DataResourceSource.LogFromSellData: //卡交易数据
                         if (!string.IsNullOrWhiteSpace(ABNORMALITYModel.Serverpart_ID))
                         {
                             // The sale records are keyed by area code, not area ID, so the IDs are

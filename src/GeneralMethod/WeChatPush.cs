@@ -533,7 +533,7 @@ namespace AlsaRen.Common.GeneralMethod
                 POST = GetJsonString(SendType, _RTWECHATPUSH.WECHAT_OPENID, SendUrl, PushDetailList, TotalRowCount, miniprogram);
 
                 //获取返回值
-                JObject PushStatus = (JObject)JsonConvert.DeserializeObject(HttpUtil.HttpUrlPost("https://api.weixin.qq.com/cgi-bin/message/template/send?access_token=" + access_token, POST, "application/x-www-form-urlencoded", 0, SecurityProtocolType.SystemDefault));
+                JObject PushStatus = (JObject)JsonConvert.DeserializeObject(HttpUtil.HttpUrlPost(POST, "https://api.weixin.qq.com/cgi-bin/message/template/send?access_token=" + access_token, "application/x-www-form-urlencoded", 0, SecurityProtocolType.SystemDefault));
 
                 // Any errcode other than "0" leaves _Result empty, so the caller gets "{}" rather
                 // than an error code. The only non-zero code that is handled is 40001.

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using RealEstate.FrameWork.Transaction;
-using RealEstate.FrameWork;
 
 namespace AlsaRen.Common.Model
 {

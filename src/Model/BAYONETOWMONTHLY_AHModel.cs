@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AlsaRen.Common.Utility.Data;
 
 namespace AlsaRen.Common.Model
 {

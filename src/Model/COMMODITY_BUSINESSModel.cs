@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using RealEstate.Core.Basis;
-using RealEstate.Js.Class;
 
 namespace AlsaRen.Common.Model
 {

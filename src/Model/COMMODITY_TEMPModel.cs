@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using RealEstate.Model.ErrInfo;
 namespace AlsaRen.Common.Model
 {
     /// <summary>

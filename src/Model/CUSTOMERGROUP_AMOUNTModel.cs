@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using AlsaRen.Common.Utility.Data;
 
 namespace AlsaRen.Common.Model
 {

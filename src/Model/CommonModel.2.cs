@@ -131,38 +131,12 @@ namespace AlsaRen.Common.Model
     /// <summary>
     /// 名称根节点对象
     /// </summary>
-    public class LabelValueModel
+    public partial class LabelValueModel
     {
-        /// <summary>
-        /// 名称
-        /// </summary>
-        public string label { get; set; }
-
-        /// <summary>
-        /// 值
-        /// </summary>
-        public decimal? value { get; set; }
-
-
-        /// <summary>
-        /// 键
-        /// </summary>
-        public string key { get; set; }
-
-        /// <summary>
-        /// 类型
-        /// </summary>
-        public int? type { get; set; }
-
         /// <summary>
         /// 图标
         /// </summary>
         public string ico { get; set; }
-
-        /// <summary>
-        /// 时段
-        /// </summary>
-        public int? index { get; set; }
 
     }
 

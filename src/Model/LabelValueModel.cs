@@ -6,7 +6,7 @@ namespace AlsaRen.Common.Model
     /// 自定义
     /// </summary>
     [Serializable]
-    public class LabelValueModel
+    public partial class LabelValueModel
     {
         /// <summary>
         /// General label/value holder reused by drop-downs and reports; each caller fills only the

@@ -1,4 +1,3 @@
-using RealEstate.FrameWork.Attribute;
 
 namespace AlsaRen.Common.Model
 {

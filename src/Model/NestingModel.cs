@@ -1,8 +1,6 @@
-using AlsaRen.Common.BLL;
 using System.Collections.Generic;
 
 using Newtonsoft.Json;
-using AlsaRen.Common.Logger;
 
 namespace AlsaRen.Common.Model
 {

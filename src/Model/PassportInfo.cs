@@ -1,8 +1,6 @@
-using AlsaRen.Common.BLL;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using RealEstate.Enums;
 namespace AlsaRen.Common.Model
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using RealEstate.Utilities;
 namespace AlsaRen.Common.Model
 {
 	/// <summary>

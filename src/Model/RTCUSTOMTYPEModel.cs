@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using AlsaRen.Common.BLL;
-using AlsaRen.Common.Extend;
-using RealEstate.Enums;
 
 namespace AlsaRen.Common.Model
 {

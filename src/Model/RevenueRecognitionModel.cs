@@ -1,8 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using RealEstate.Core;
-using RealEstate.Core.Util;
-using RealEstate.Core.Page;
 
 namespace AlsaRen.Common.Model
 {

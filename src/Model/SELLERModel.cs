@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using AlsaRen.Common.Utils;
 
 namespace AlsaRen.Common.Model
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using RealEstate.Core;
 
 namespace AlsaRen.Common.Model
 {

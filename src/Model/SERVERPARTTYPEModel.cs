@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using RealEstate.Core;
 
 namespace AlsaRen.Common.Model
 {

@@ -1,6 +1,5 @@
 using ExchangeData.Model;
 using FrameWork.Platform.Model;
-using RealEstate.Model;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

@@ -1,4 +1,4 @@
-using MobilePayResult;
+using static AlsaRen.Common.Model.MobilePayResult;
 using System.Collections.Generic;
 
 namespace AlsaRen.Common.Model

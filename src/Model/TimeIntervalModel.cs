@@ -1,4 +1,3 @@
-using AlsaRen.Common.Utility.Data;
 
 namespace AlsaRen.Common.Model
 {

@@ -1,4 +1,3 @@
-using AlsaRen.Common.Utils;
 using System.Collections.Generic;
 
 namespace AlsaRen.Common.Model

@@ -1,4 +1,3 @@
-using AlsaRen.Common.Utils;
 using System.Runtime.Serialization; 
 
 namespace AlsaRen.Common.Model

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using RealEstate.Enums;
 
 
 namespace AlsaRen.Common.Model

@@ -1,4 +1,3 @@
-using RealEstate.FrameWork.Attribute;
 using System;
 
 namespace AlsaRen.Common.Model

@@ -2,7 +2,7 @@ using HZQR.Common;
 using HZQR.Common.Common;
 using AlsaRen.Common.Model;
 using AlsaRen.Common.Model.Seller;
-using AlsaRen.Common.WebOperate;
+using SUPPLIERModel = AlsaRen.Common.Model.Seller.SUPPLIERModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
