@@ -1,6 +1,5 @@
 using HZQR.Common;
 using HZQR.Common.Common;
-using HZQR.Common.Common.Core;
 using AlsaRen.Common.Model.Seller;
 using System.ComponentModel;
 

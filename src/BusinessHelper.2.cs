@@ -6,7 +6,6 @@ using HZQR.Common;
 using MemberShip.Storage.Business;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RealEstate.Enums;
 using Seller.Storage.Business;
 using SendRec.Storage;
 using SendRec.Storage.Business;

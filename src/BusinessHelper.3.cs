@@ -7,6 +7,7 @@ using SuperMap.RealEstate.WorkFlow.Support.Business;
 using SuperMap.RealEstate.WorkFlow.Instance.Business;
 using Route = SuperMap.RealEstate.WorkFlow.Support.Business.Route;
 using System.Text.RegularExpressions;
+using HZQR.Common;
 
 namespace AlsaRen.Common
 {

@@ -17,6 +17,7 @@ using SuperMap.RealEstate.ExchangeData.Business;
 using SuperMap.RealEstate.HighWay.Running.Business;
 using SuperMap.RealEstate.Contract.Business;
 using SuperMap.RealEstate.WorkFlow;
+using HZQR.Common;
 
 namespace AlsaRen.Common
 {

@@ -4,6 +4,7 @@ using System.Data.OracleClient;
 using StackExchange.Redis;
 using System.Linq;
 using HighWay = SuperMap.RealEstate.HighWay;
+using HZQR.Common;
 
 namespace AlsaRen.Common
 {

@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Web;
+using HZQR.Common;
 
 namespace AlsaRen.Common
 {

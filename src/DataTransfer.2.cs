@@ -6,7 +6,6 @@ using AlsaRen.Common.Model;
 using AlsaRen.Common.Model.Transfer;
 using SuperMap.RealEstate.FrameWork.DataAccess;
 using SuperMap.RealEstate.ServiceModel;
-using HZQR.Common.SM4Helper;
 using HZQR.Common;
 using System.Data.Common;
 using StackExchange.Redis;

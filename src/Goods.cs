@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using appStaticFunctions = HZQR.Common.StaticFunctions;
 using Coop = SuperMap.RealEstate.Coop;
 using MobileServicePlatform = SuperMap.RealEstate.MobileServicePlatform;
 

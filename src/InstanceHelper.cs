@@ -16,6 +16,7 @@ using SuperMap.RealEstate.WorkFlow.Support.Business;
 using SuperMap.RealEstate.Plugin;
 using Route = SuperMap.RealEstate.WorkFlow.Support.Business.Route;
 using InstanceRoute = SuperMap.RealEstate.WorkFlow.Instance.Business.Route;
+using HZQR.Common;
 
 namespace AlsaRen.Common
 {

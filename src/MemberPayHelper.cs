@@ -1,6 +1,5 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
-using HZQR.Infrastructure.Model;
 using MemberEnum;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.Coop.Merchant.Business;

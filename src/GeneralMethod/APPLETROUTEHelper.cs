@@ -6,6 +6,7 @@ using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using static System.Net.Mime.MediaTypeNames;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

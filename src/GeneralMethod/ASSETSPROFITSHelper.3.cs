@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

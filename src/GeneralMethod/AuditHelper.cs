@@ -10,7 +10,6 @@ using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.RealEstate_Extend;
 using static AlsaRen.Common.Utils.BusinessHelpers.ContractHelpers;
 
 namespace AlsaRen.Common.GeneralMethod

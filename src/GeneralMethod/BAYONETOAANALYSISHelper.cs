@@ -8,6 +8,7 @@ using SuperMap.RealEstate.PlatForm.Dashboard.Business;
 using SuperMap.RealEstate.PlatForm.Dashboard.Model;
 using SuperMap.RealEstate.PlatForm.Dashboard.Interface;
 using SuperMap.RealEstate.Platform.Business;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -8,7 +8,6 @@ using AlsaRen.Common.Model;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.ServiceModel;
 using HZQR.Common;
-using HZQR.Common.Logging;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -1,12 +1,5 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
-using HZQR.Common.AliyunMessageSendHelper;
-using HZQR.Common.CustomException;
-using HZQR.Common.Model;
-using HZQR.Common.ODPHelper;
-using HZQR.Common.Pager;
-using HZQR.Common.SOPHelper;
-using HZQR.Common.SocketHelper;
 using System;
 using System.Collections.Generic;
 using System.Data;

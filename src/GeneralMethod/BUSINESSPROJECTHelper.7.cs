@@ -1,6 +1,4 @@
 using GARNETO.Common.Common;
-using GARNETO.Common.Model;
-using GARNETO.Common.Model.Condition;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Coop.Merchant.Model;
 using SuperMap.RealEstate.Enums;
@@ -19,7 +17,6 @@ using System.Runtime.CompilerServices;
 using AlsaRen.Common.Config;
 using AlsaRen.Common.Model;
 using GARNETO.Common;
-using GARNETO.Common.TransferFile;
 using Model = SuperMap.RealEstate.HighWay.Storage.Model;
 using BusinessModel = SuperMap.RealEstate.HighWay.Running.Model;
 using SuperMap.RealEstate.Contract.Storage.Model;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using HZQR.Common.Common;
 using System.Data;
-using HZQR.Store;
 using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -12,7 +12,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Data.SqlClient;
 using Newtonsoft.Json.Linq;
-using HZQR.Common.Converter;
 using System.Data.OracleClient;
 using SuperMap.RealEstate.Finance.Storage.Business;
 using SuperMap.RealEstate.Contract.Storage.Business;

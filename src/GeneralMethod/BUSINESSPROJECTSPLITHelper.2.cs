@@ -52,7 +52,7 @@ namespace AlsaRen.Common.GeneralMethod
             string where3 = string.Empty;
             if (searchModel.SearchParameter != null)
 			{
-				sqlwhere = OperationDataHelper<BUSINESSPROJECTSPLITModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, setDateFormart: "", dateToAnalyze: new string[]
+				sqlwhere = OperationDataHelper<BUSINESSPROJECTSPLITModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, TablePrefix: "", ExtFilter: new string[]
 				{
 					"BUSINESSPROJECTSPLIT_DESC",
 					"ENDDATE_Start",

@@ -1,4 +1,3 @@
-using BDCS.Common;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using System.RealEstate;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.FrameWork.Permission.Interface;
 using SuperMap.RealEstate.FrameWork.Permission.Model;

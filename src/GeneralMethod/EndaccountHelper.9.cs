@@ -2,7 +2,6 @@ using Coop.Merchant.Business;
 using AlsaRen.Common.Model;
 using ExchangeData.Business;
 using FrameWork.Permission.Business;
-using HZQR.DataAccess.Spring;
 using MobileServicePlatform.Business;
 using Newtonsoft.Json;
 using SendRec.Storage.Business;

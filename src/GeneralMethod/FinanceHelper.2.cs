@@ -23,7 +23,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
-using HZQR.Common.Common.Emun;
 using DbTransaction = SuperMap.RealEstate.ServiceModel.Transaction;
 using CONTRACTSTORAGEBusiness = SuperMap.RealEstate.Contract.Storage.Business;
 using CONTRACTSTORAGEEntity = SuperMap.RealEstate.Contract.Storage.Model;

@@ -2,7 +2,6 @@ using AlibabaCloud.SDK.Dysmsapi20170525.Models;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;
-using HZQR.Common.WebSocketFactory;
 using Newtonsoft.Json;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.ExchangeData.Business;

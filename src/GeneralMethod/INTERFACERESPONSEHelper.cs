@@ -8,7 +8,6 @@ using SuperMap.RealEstate.FrameWork.Platform.Model;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperMap.RealEstate.FrameWork.Platform.Interface;
 
-using HZQR.Enums;
 using HZQR.Common;
 using SuperMap.RealEstate.FrameWork.Platform.Facade;
 using SuperMap.RealEstate.FrameWork.Platform.References;

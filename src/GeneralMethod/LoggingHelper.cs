@@ -12,6 +12,7 @@ using SuperMap.RealEstate.Seller.Storage.Business;
 using SuperMap.RealEstate.Seller.Storage.References;
 using SuperMap.RealEstate.ServiceModel;
 using AlsaRen.Common.Model;
+using HZQR.Common;
 
 
 namespace AlsaRen.Common.GeneralMethod

@@ -7,6 +7,7 @@ using System.Web;
 using System.Data;
 using SuperMap.RealEstate.DbOperator;
 using Newtonsoft.Json;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.RealEstate_Extend;
 using HZQR.Common;
 using HZQR.Common.Common;
 using AlsaRen.Common.Model;

@@ -3,6 +3,7 @@ using System.Text;
 using System.Collections.Generic;
 using System.Data;
 using SuperMap.RealEstate.ServiceModel;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using HZQR.MessageBuilder;
 using Newtonsoft.Json;
 using HZQR.Common;
 using SuperMap.RealEstate.Enums;

@@ -1,7 +1,4 @@
 using HZQR.Common;
-using HZQR.Deploy.Bussiness;
-using HZQR.Deploy.Entities;
-using HZQR.Web;
 using AlsaRen.Common.Model;
 using Newtonsoft.Json.Linq;
 using StackExchange.Redis;

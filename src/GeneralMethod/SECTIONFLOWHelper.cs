@@ -30,7 +30,7 @@ namespace AlsaRen.Common.GeneralMethod
             {
                 // The range and id properties are excluded from the generic WHERE builder because
                 // they are converted by hand below.
-                strWhere = OperationDataHelper<SECTIONFLOWModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, queryfilter: new string[]
+                strWhere = OperationDataHelper<SECTIONFLOWModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, ExtFilter: new string[]
                     {
                         "STATISTICS_DATE_Start",
                         "STATISTICS_DATE_End",

@@ -7,10 +7,8 @@ using SuperMap.RealEstate.HighWay.SellData.References;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.HighWay.SellData.Interface;
 using SuperMap.RealEstate.ServiceModel;
-using HZQR.Common.Table;
 using HZQR.Common;
 using HZQR.Common.Common;
-using HZQR.Common.DataBase;
 using AlsaRen.Common.Model;
 
 namespace AlsaRen.Common.GeneralMethod

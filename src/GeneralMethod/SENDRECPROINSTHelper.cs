@@ -15,7 +15,6 @@ using SuperMap.RealEstate.SendRec.Storage.Model;
 using SuperMap.RealEstate.CoreFrameWork;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.Seller.Storage.Model;
-using HZQR.Common.Common.Db;
 using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.FrameWork.Platform.References;
 using SuperMap.RealEstate.Seller.Storage.References;

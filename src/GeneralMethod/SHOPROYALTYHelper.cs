@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.OracleClient;
 using System.Linq;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

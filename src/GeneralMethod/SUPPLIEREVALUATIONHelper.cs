@@ -31,7 +31,7 @@ namespace AlsaRen.Common.GeneralMethod
             {
                 whereStr = OperationDataHelper<SUPPLIEREVALUATIONModel>.GetWhereSQL(searchModel.SearchParameter,
                     searchModel.QueryType,
-                    excludeQueryNames: new string[] { "SUPPLIER_ID", "SUPPLIER_IDS", "PROVINCE_CODE", "OWNERUNIT_ID", "EVALUATION_DATE_Start", "EVALUATION_DATE_End" });
+                    ExtFilter: new string[] { "SUPPLIER_ID", "SUPPLIER_IDS", "PROVINCE_CODE", "OWNERUNIT_ID", "EVALUATION_DATE_Start", "EVALUATION_DATE_End" });
                 if (whereStr != "")
                 {
                     whereStr = " WHERE " + whereStr;

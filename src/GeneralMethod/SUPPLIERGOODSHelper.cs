@@ -6,7 +6,6 @@ using AlsaRen.Common.Config;
 using AlsaRen.Common.Model;
 using GARNETO.Common;
 using GARNETO.Common.Common;
-using GARNETO.Common.Helpers;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperMap.RealEstate.FrameWork.Platform.Interface;

@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;
-using HZQR.Common.WorkFlowForm;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Interface;

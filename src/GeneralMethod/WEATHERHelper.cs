@@ -9,6 +9,7 @@ using SuperMap.RealEstate.HighWay.Storage.Business;
 using HZQR.Common.Common;
 using AlsaRen.Common.Model;
 using AlsaRen.Common.GeneralMethod;
+using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -1,7 +1,6 @@
 using AlsaRen.Common.Config;
 using AlsaRen.Common.Model;
 using HZQR.Common;
-using HZQR.Common.DataTable;
 using MobileServicePlatform.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -9,7 +8,6 @@ using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.OpenSsl;
 using Org.BouncyCastle.Security;
 using RedisHelp;
-using RedisHelp.Util;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Business;

@@ -15,7 +15,6 @@ using SuperMap.RealEstate.Contract.Model;
 using System.Data.Common;
 using SuperMap.RealEstate.HighWay.Business;
 using SuperMap.RealEstate.Finance.Model;
-using HZQR.Common.Http;
 using System.Text.RegularExpressions;
 using SuperMap.RealEstate.ExchangeData.Model;
 

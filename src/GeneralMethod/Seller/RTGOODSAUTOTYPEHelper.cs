@@ -31,7 +31,7 @@ namespace AlsaRen.Common.GeneralMethod.Seller
             {
                 // An empty condition from the search model leaves whereSQL empty so no bare WHERE
                 // is appended.
-                whereSQL = OperationDataHelper<RTGOODSAUTOTYPEModel>.GetWhereSQL(searchModel.SearchParameter, queryType: searchModel.QueryType);
+                whereSQL = OperationDataHelper<RTGOODSAUTOTYPEModel>.GetWhereSQL(searchModel.SearchParameter, QueryType: searchModel.QueryType);
                 if (whereSQL != "")
                 {
                     whereSQL = " WHERE " + whereSQL;
