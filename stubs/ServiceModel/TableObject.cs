@@ -110,6 +110,29 @@ namespace SuperMap.RealEstate.ServiceModel
             }
         }
 
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, HashSet<string>> TableColumns =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The column properties that the table has: a table class may hold other properties (such as X_ID_Encrypt).</summary>
+        protected IEnumerable<PropertyInfo> StoredColumns
+        {
+            get
+            {
+                HashSet<string> names;
+                if (!TableColumns.TryGetValue(TableName, out names))
+                {
+                    int dot = TableName.IndexOf('.');
+                    names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                    foreach (DataRow row in RequireTransaction().ExecuteDataTable(
+                        "SELECT COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = @s AND TABLE_NAME = @t",
+                        new Dictionary<string, object> { { "s", dot > 0 ? TableName.Substring(0, dot) : OracleSql.FunctionDatabase }, { "t", TableName.Substring(dot + 1) } }).Rows)
+                        names.Add(row[0].ToString());
+                    if (names.Count > 0) TableColumns[TableName] = names;
+                }
+                return names.Count == 0 ? Columns : Columns.Where(p => names.Contains(p.Name));
+            }
+        }
+
         protected PropertyInfo KeyProperty
         {
             get { return Columns.FirstOrDefault(p => string.Equals(p.Name, KeyName, StringComparison.OrdinalIgnoreCase)); }
@@ -168,7 +191,7 @@ namespace SuperMap.RealEstate.ServiceModel
             object keyValue = key == null ? null : key.GetValue(this);
             var conditions = keyValue != null
                 ? new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>(key.Name, keyValue) }
-                : Columns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
+                : StoredColumns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
             if (conditions.Count == 0) return false;
             return LoadFirst(conditions);
         }
@@ -214,7 +237,7 @@ namespace SuperMap.RealEstate.ServiceModel
                 object next = RequireTransaction().ExecuteScalar("SELECT " + SequenceName + ".NEXTVAL FROM DUAL", null, Schema);
                 key.SetValue(this, ConvertTo(next, key.PropertyType));
             }
-            var set = Columns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
+            var set = StoredColumns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
             var values = new Dictionary<string, object>();
             for (int i = 0; i < set.Count; i++) values["p" + i] = set[i].Value;
             string sql = "INSERT INTO " + TableName + " (" + string.Join(",", set.Select(c => c.Key)) + ") VALUES ("
@@ -228,7 +251,7 @@ namespace SuperMap.RealEstate.ServiceModel
             var key = KeyProperty;
             object keyValue = key == null ? null : key.GetValue(this);
             if (keyValue == null) return false;
-            var set = Columns.Where(p => p != key).Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
+            var set = StoredColumns.Where(p => p != key).Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
             if (set.Count == 0) return true;
             var values = new Dictionary<string, object> { { "k", keyValue } };
             for (int i = 0; i < set.Count; i++) values["p" + i] = set[i].Value;
@@ -294,9 +317,9 @@ namespace SuperMap.RealEstate.ServiceModel
         protected TableObject(Transaction transaction) : base(transaction) { }
         protected TableObject(TableObject other) : base(other) { }
 
-        public List<T> FillCollection(string whereClause, object parameters = null, int startRecord = 0, int maxRecords = 0)
+        public TableCollection<T> FillCollection(string whereClause, object parameters = null, int startRecord = 0, int maxRecords = 0)
         {
-            var list = new List<T>();
+            var list = new TableCollection<T>();
             foreach (DataRow row in FillDataTable(whereClause, parameters, startRecord, maxRecords).Rows)
             {
                 var item = (T)Activator.CreateInstance(typeof(T), true);
@@ -305,6 +328,15 @@ namespace SuperMap.RealEstate.ServiceModel
                 list.Add(item);
             }
             return list;
+        }
+    }
+
+    /// <summary>The objects FillCollection returns: a list that callers also take as an array.</summary>
+    public class TableCollection<T> : List<T>
+    {
+        public static implicit operator T[](TableCollection<T> collection)
+        {
+            return collection == null ? null : collection.ToArray();
         }
     }
 }
