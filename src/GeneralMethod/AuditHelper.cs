@@ -2,7 +2,6 @@ using HZQR.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SuperMap.RealEstate;
-using SuperMap.RealEstate.ExchangeData.BusinessLogic;
 using SuperMap.RealEstate.HighWay.SellData.Model;
 using SuperMap.RealEstate.MemberShip.Storage.BusinessLogic;
 using SuperMap.RealEstate.MemberShip.Storage.Model;
@@ -10,7 +9,6 @@ using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using static AlsaRen.Common.Utils.BusinessHelpers.ContractHelpers;
 
 namespace AlsaRen.Common.GeneralMethod
 {

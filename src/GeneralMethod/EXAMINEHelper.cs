@@ -509,7 +509,7 @@ namespace AlsaRen.Common.GeneralMethod
                 }
                 // The cast assumes EXAMINE_ID is set, which SynchroEXAMINE ensures before
                 // GetExamine calls this method. A model with no ID would throw here.
-                BusinessLogHelper.RecordBusinessLog(transaction, (int)GeneralBusiness.T_EXAMINE, (int)examineModel.EXAMINE_ID, "T_EXAMINE", "HIGHWAY_STORAGE", examineModel.SERVERPART_NAME + "【" + examineModel.EXAMINE_DATE + "】考核数据明细获取异常", 0, 0, examineDate);
+                BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogTypeEnum.考核巡查同步异常, (int)examineModel.EXAMINE_ID, "T_EXAMINE", "HIGHWAY_STORAGE", examineModel.SERVERPART_NAME + "【" + examineModel.EXAMINE_DATE + "】考核数据明细获取异常", 0, 0, examineDate);
             }
             return statDetailResult;
         }

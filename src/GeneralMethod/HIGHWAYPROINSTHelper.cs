@@ -356,7 +356,7 @@ namespace AlsaRen.Common.GeneralMethod
             server_S.SERVERPART_ID = HIGHWAYPROINST_S.Dept_ID;
             if (server_S.Select())
             {
-                DOWNLOADUPDATE.UpdateDataVersion(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_CODE, "T_COMMODITYEX_UNIT", DateTime.Now);
+                DataTransfer.UpdateDataVersion(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_CODE, "T_COMMODITYEX_UNIT", DateTime.Now);
                 sp_codes = SERVERPARTSHOP.GetSPShopCodeSBySPID(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_ID.ToString(), "");
             }
             if (!string.IsNullOrWhiteSpace(sp_codes))
@@ -466,7 +466,7 @@ namespace AlsaRen.Common.GeneralMethod
             server_S.SERVERPART_ID = HIGHWAYPROINST_S.Dept_ID;
             if (server_S.Select())
             {
-                DOWNLOADUPDATE.UpdateDataVersion(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_CODE, "T_COMMODITYEX_UNIT", DateTime.Now);
+                DataTransfer.UpdateDataVersion(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_CODE, "T_COMMODITYEX_UNIT", DateTime.Now);
                 sp_codes = SERVERPARTSHOP.GetSPShopCodeSBySPID(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_ID.ToString(), "");
             }
             if (!string.IsNullOrWhiteSpace(sp_codes))

@@ -227,7 +227,7 @@ namespace AlsaRen.Common.GeneralMethod
                 {
                     // int.Parse throws on any id that is not a number, so one bad id in the list
                     // fails the logging step after the rows have already been updated.
-                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogType.PROFITWARNING, int.Parse(str), "T_BUSINESSPROJECT", "CONTRACT_STORAGE", jsonObj.ToString(), (int)OperationEnvType.PC, 0,
+                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogTypeEnum.经营预警参数配置, int.Parse(str), "T_BUSINESSPROJECT", "CONTRACT_STORAGE", jsonObj.ToString(), (int)OperationEnvType.PC, 0,
                 useInfo.USER_ID, useInfo.USER_NAME);
                 }
             }
@@ -235,7 +235,7 @@ namespace AlsaRen.Common.GeneralMethod
             {
                 foreach (string str in BusinessTrade.Split(','))
                 {
-                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogType.PROFITWARNING, int.Parse(str), "T_BUSINESSTRADE", "COOP_MERCHANT", jsonObj.ToString(), (int)OperationEnvType.PC, 0,
+                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogTypeEnum.经营预警参数配置, int.Parse(str), "T_BUSINESSTRADE", "COOP_MERCHANT", jsonObj.ToString(), (int)OperationEnvType.PC, 0,
                 useInfo.USER_ID, useInfo.USER_NAME);
                 }
             }
@@ -243,7 +243,7 @@ namespace AlsaRen.Common.GeneralMethod
             {
                 foreach (string str in MerchantId.Split(','))
                 {
-                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogType.PROFITWARNING, int.Parse(str), "T_COOPMERCHANTS", "COOP_MERCHANT", jsonObj.ToString(), (int)OperationEnvType.PC, 0,
+                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogTypeEnum.经营预警参数配置, int.Parse(str), "T_COOPMERCHANTS", "COOP_MERCHANT", jsonObj.ToString(), (int)OperationEnvType.PC, 0,
                     useInfo.USER_ID, useInfo.USER_NAME);
                 }
             }

@@ -65,7 +65,7 @@ namespace AlsaRen.Common.GeneralMethod
                 }
                 // The state is set after the detail rows are synced but before Update, so the
                 // rejected state and the approver fields are written in a single update.
-                oPERMISSIONAPPLY.PERMISSIONAPPLY_STATE = (short)BusinessState.RejectBusiness;
+                oPERMISSIONAPPLY.PERMISSIONAPPLY_STATE = (short)EnumBusinessState.RejectBusiness;
                 oPERMISSIONAPPLY.Update();
                 //生成一条审批信息
                 APPLYAPPROVEModel oAPPLYAPPROVEModel = new APPLYAPPROVEModel

@@ -236,7 +236,7 @@ namespace AlsaRen.Common.GeneralMethod
                     // REGISTERCOMPACT_ID is read with .Value after the model has been copied in. A
                     // model with a null REGISTERCOMPACT_ID therefore throws here, after Update has
                     // already run on the transaction.
-                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogTypeEnum.修改业务, _REGISTERCOMPACTSUB.REGISTERCOMPACT_ID.Value, "T_REGISTERCOMPACTSUB", "CONTRACT_STORAGE", LogContent, 1, 1, UserId);
+                    BusinessLogHelper.RecordBusinessLog(transaction, (int)BusinessLogTypeEnum.经营项目变更日志, _REGISTERCOMPACTSUB.REGISTERCOMPACT_ID.Value, "T_REGISTERCOMPACTSUB", "CONTRACT_STORAGE", LogContent, 1, 1, UserId);
                 }
                 else
                 {

@@ -47,7 +47,7 @@ namespace AlsaRen.Common.GeneralMethod
             dtSALEBILL.DefaultView.Sort = searchModel.SortStr;
             dtSALEBILL = dtSALEBILL.DefaultView.ToTable();
             TotalCount = dtSALEBILL.Rows.Count;
-            dtSALEBILL = CommonHelper.GetDataTableWithPageSize(dtSALEBILL, searchModel.PageSize, searchModel.PageIndex);
+            dtSALEBILL = AlsaRen.Common.CommonHelper.GetDataTableWithPageSize(dtSALEBILL, searchModel.PageSize, searchModel.PageIndex);
             foreach (DataRow dr in dtSALEBILL.Rows)
             {
                 SALEBILLModel salebillModel = new SALEBILLModel();

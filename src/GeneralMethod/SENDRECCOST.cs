@@ -44,7 +44,7 @@ namespace AlsaRen.Common.GeneralMethod {
             source.DefaultView.Sort = searchModel.SortStr;
             source = source.DefaultView.ToTable();
             TotalCount = source.Rows.Count;
-            source = CommonHelper.GetDataTableWithPageSize(source, searchModel.PageSize, searchModel.PageIndex);
+            source = AlsaRen.Common.CommonHelper.GetDataTableWithPageSize(source, searchModel.PageSize, searchModel.PageIndex);
             foreach (DataRow row in source.Rows)
             {
                 SENDRECCOSTModel item = new SENDRECCOSTModel();
@@ -221,7 +221,7 @@ namespace AlsaRen.Common.GeneralMethod {
             source.DefaultView.Sort = searchModel.SortStr;
             source = source.DefaultView.ToTable();
             TotalCount = source.Rows.Count;
-            source = CommonHelper.GetDataTableWithPageSize(source, searchModel.PageSize, searchModel.PageIndex);
+            source = AlsaRen.Common.CommonHelper.GetDataTableWithPageSize(source, searchModel.PageSize, searchModel.PageIndex);
             foreach (DataRow row in source.Rows)
             {
                 STOCKLOGModel item = new STOCKLOGModel();

@@ -419,7 +419,7 @@ namespace AlsaRen.Common.GeneralMethod
                         #region 定时器启动统计
                         // Statistics are requested for the previous day, as a short date string in
                         // the current culture, and only after the commit.
-                        CommonHelper.RecordShopCount(model.ServerPartShop.SERVERPARTSHOP_ID.ToString(),
+                        CommonHelper.RecordShopCount(model.ServerPartShop.SERVERPART_ID.ToString(),
                             DateTime.Now.AddDays(-1).ToShortDateString());
                         #endregion
                     }

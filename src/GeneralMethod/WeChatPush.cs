@@ -1,7 +1,6 @@
 using AlsaRen.Common.Config;
 using AlsaRen.Common.Model;
 using HZQR.Common;
-using MobileServicePlatform.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Org.BouncyCastle.Crypto;

@@ -8,7 +8,7 @@ using SuperMap.RealEstate.ServiceModel;
 
 namespace HZQR.Common.Common
 {
-    public static class BusinessHelper
+    public static partial class BusinessHelper
     {
         private const string LogTable = "PLATFORM_FRAMEWORK.T_BUSINESSLOG";
 

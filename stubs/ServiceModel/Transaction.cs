@@ -1,7 +1,8 @@
 // Stand-in for the data-access framework's transaction (SuperMap.RealEstate.ServiceModel.Transaction),
 // which no registry serves. It holds one connection to MariaDB in Oracle mode (the stand-in for
-// Oracle, see ../shared/GUIDE.md) through MySqlConnector; the connection string is the setting
-// "AlsaRen" of the caller's App.config (connectionStrings), or the appSetting of that name.
+// Oracle, see README.md) through MySqlConnector; the connection string is the setting "AlsaRen"
+// of the caller's App.config (connectionStrings), or the appSetting of that name. Its work is
+// held in one database transaction until Commit; Release (or Dispose) rolls back what is left.
 using System;
 using System.Configuration;
 using System.Data;
@@ -14,16 +15,10 @@ namespace SuperMap.RealEstate.ServiceModel
         private MySqlConnection _connection;
         private MySqlTransaction _dbTransaction;
 
-        public Transaction() : this(false) { }
-
-        public Transaction(bool autoCommit)
+        public Transaction()
         {
-            AutoCommit = autoCommit;
             LoggingInfo = new LoggingInfo();
         }
-
-        /// <summary>Commits each statement on its own when set, instead of holding them to Commit.</summary>
-        public bool AutoCommit { get; set; }
 
         public LoggingInfo LoggingInfo { get; set; }
 
@@ -39,7 +34,7 @@ namespace SuperMap.RealEstate.ServiceModel
             }
         }
 
-        /// <summary>The open connection, with a database transaction begun unless AutoCommit is set.</summary>
+        /// <summary>The open connection, with a database transaction begun.</summary>
         public MySqlConnection Connection
         {
             get
@@ -49,15 +44,20 @@ namespace SuperMap.RealEstate.ServiceModel
                     _connection = new MySqlConnection(ConnectionString);
                     _connection.Open();
                 }
-                if (!AutoCommit && _dbTransaction == null)
+                if (_dbTransaction == null)
                     _dbTransaction = _connection.BeginTransaction();
                 return _connection;
             }
         }
 
-        public MySqlCommand CreateCommand(string sql, object parameters = null)
+        /// <summary>A command in this transaction; with schema set, unqualified names resolve in that schema
+        /// (as for the Oracle user that owns a table class's table).</summary>
+        public MySqlCommand CreateCommand(string sql, object parameters = null, string schema = null)
         {
             var connection = Connection;
+            string database = string.IsNullOrEmpty(schema) ? OracleSql.FunctionDatabase : schema;
+            if (!string.Equals(connection.Database, database, StringComparison.OrdinalIgnoreCase))
+                connection.ChangeDatabase(database);
             var command = connection.CreateCommand();
             command.Transaction = _dbTransaction;
             command.CommandText = OracleSql.Translate(sql);
@@ -65,37 +65,70 @@ namespace SuperMap.RealEstate.ServiceModel
             return command;
         }
 
-        /// <summary>Runs a query; with pageSize above 0 only the rows of page pageIndex (1-based) are returned.</summary>
-        public DataTable ExecuteDataTable(string sql, object parameters = null, int pageIndex = 0, int pageSize = 0)
+        /// <summary>Runs a query. startRecord and maxRecords pick rows as DbDataAdapter.Fill does: from row
+        /// startRecord (0-based), at most maxRecords of them, all when maxRecords is 0.</summary>
+        public DataTable ExecuteDataTable(string sql, object parameters = null, int startRecord = 0, int maxRecords = 0)
         {
-            using (var command = CreateCommand(sql, parameters))
-            using (var reader = command.ExecuteReader())
-            {
-                var table = new DataTable();
-                table.Load(reader);
-                return Page(table, pageIndex, pageSize);
-            }
+            return ExecuteDataTable(sql, parameters, startRecord, maxRecords, null);
         }
 
-        public int ExecuteNonQuery(string sql, object parameters = null)
+        public DataTable ExecuteDataTable(string sql, object parameters, int startRecord, int maxRecords, string schema)
         {
-            using (var command = CreateCommand(sql, parameters))
+            using (var command = CreateCommand(sql, parameters, schema))
+            using (var reader = command.ExecuteReader())
+                return Read(reader, startRecord, maxRecords);
+        }
+
+        public int ExecuteNonQuery(string sql, object parameters = null, string schema = null)
+        {
+            using (var command = CreateCommand(sql, parameters, schema))
                 return command.ExecuteNonQuery();
         }
 
-        public object ExecuteScalar(string sql, object parameters = null)
+        public object ExecuteScalar(string sql, object parameters = null, string schema = null)
         {
-            using (var command = CreateCommand(sql, parameters))
-                return command.ExecuteScalar();
+            using (var command = CreateCommand(sql, parameters, schema))
+                return OracleValue(command.ExecuteScalar());
         }
 
-        internal static DataTable Page(DataTable table, int pageIndex, int pageSize)
+        /// <summary>Reads rows as Oracle's client gives them: every number a decimal without trailing zeros, names in capitals.</summary>
+        internal static DataTable Read(IDataReader reader, int startRecord = 0, int maxRecords = 0)
         {
-            if (pageSize <= 0 || pageIndex <= 0) return table;
-            var page = table.Clone();
-            for (int i = (pageIndex - 1) * pageSize; i < table.Rows.Count && i < pageIndex * pageSize; i++)
-                page.ImportRow(table.Rows[i]);
-            return page;
+            var table = new DataTable();
+            for (int i = 0; i < reader.FieldCount; i++)
+            {
+                string name = reader.GetName(i).ToUpperInvariant(), unique = name;
+                for (int n = 1; table.Columns.Contains(unique); n++) unique = name + n;
+                table.Columns.Add(unique, IsNumber(reader.GetFieldType(i)) ? typeof(decimal) : reader.GetFieldType(i));
+            }
+            var values = new object[reader.FieldCount];
+            for (int row = 0; reader.Read(); row++)
+            {
+                if (row < startRecord) continue;
+                if (maxRecords > 0 && row >= startRecord + maxRecords) break;
+                reader.GetValues(values);
+                for (int i = 0; i < values.Length; i++) values[i] = OracleValue(values[i]);
+                table.Rows.Add(values);
+            }
+            return table;
+        }
+
+        private static bool IsNumber(Type type)
+        {
+            switch (Type.GetTypeCode(type))
+            {
+                case TypeCode.SByte: case TypeCode.Byte: case TypeCode.Int16: case TypeCode.UInt16: case TypeCode.Int32:
+                case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64: case TypeCode.Single: case TypeCode.Double:
+                case TypeCode.Decimal: return true;
+                default: return false;
+            }
+        }
+
+        internal static object OracleValue(object value)
+        {
+            if (value == null || value is DBNull || !IsNumber(value.GetType())) return value;
+            decimal number = Convert.ToDecimal(value);
+            return number / 1.000000000000000000000000000000000m;
         }
 
         public void Commit()
@@ -108,6 +141,12 @@ namespace SuperMap.RealEstate.ServiceModel
             }
         }
 
+        /// <summary>Commits the work done so far (the workflow calls it when told to commit by itself).</summary>
+        public void AutoCommit()
+        {
+            Commit();
+        }
+
         public void Rollback()
         {
             if (_dbTransaction != null)
@@ -118,14 +157,18 @@ namespace SuperMap.RealEstate.ServiceModel
             }
         }
 
-        /// <summary>Gives the connection back; work not committed is rolled back.</summary>
+        /// <summary>Gives the connection back; work not committed is rolled back. Harmless when called again.</summary>
         public void Release()
         {
-            Rollback();
             if (_connection != null)
             {
-                _connection.Dispose();
-                _connection = null;
+                try { Rollback(); }
+                finally
+                {
+                    _connection.Dispose();
+                    _connection = null;
+                    _dbTransaction = null;
+                }
             }
         }
 
