@@ -25,10 +25,10 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public BUSINESSPAYMENT() { }
         public BUSINESSPAYMENT(Transaction transaction) : base(transaction) { }
         public BUSINESSPAYMENT(TableObject other) : base(other) { }
+        public int? BUSINESSPAYMENT_ID { get; set; }
         public double? ACTUAL_REVENUE { get; set; }
         public int? BUSINESSDAYS { get; set; }
         public string BUSINESSPAYMENT_DESC { get; set; }
-        public int? BUSINESSPAYMENT_ID { get; set; }
         public short? BUSINESSPAYMENT_STATUS { get; set; }
         public int? BUSINESSPROJECT_ID { get; set; }
         public string BUSINESSPROJECT_NAME { get; set; }
@@ -61,8 +61,8 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public BUSINESSPROJECT() { }
         public BUSINESSPROJECT(Transaction transaction) : base(transaction) { }
         public BUSINESSPROJECT(TableObject other) : base(other) { }
-        public string BUSINESSPROJECT_DESC { get; set; }
         public int? BUSINESSPROJECT_ID { get; set; }
+        public string BUSINESSPROJECT_DESC { get; set; }
         public string BUSINESSPROJECT_NAME { get; set; }
         public int? BUSINESS_TYPE { get; set; }
         public string COMPACT_NAME { get; set; }
@@ -91,6 +91,7 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public PAYMENTCONFIRM() { }
         public PAYMENTCONFIRM(Transaction transaction) : base(transaction) { }
         public PAYMENTCONFIRM(TableObject other) : base(other) { }
+        public int? PAYMENTCONFIRM_ID { get; set; }
         public double? ACCOUNT_AMOUNT { get; set; }
         public int? ACCOUNT_DATE { get; set; }
         public string ACCOUNT_NAME { get; set; }
@@ -105,7 +106,6 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public int? MERCHANTS_ID { get; set; }
         public string MERCHANTS_NAME { get; set; }
         public string PAYMENTCONFIRM_DESC { get; set; }
-        public int? PAYMENTCONFIRM_ID { get; set; }
         public short? PAYMENTCONFIRM_VALID { get; set; }
         public int? PAYMENTDATE { get; set; }
         public string PAYMENT_ACCOUNTINFO { get; set; }
@@ -119,9 +119,9 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public REGISTERCOMPACT() { }
         public REGISTERCOMPACT(Transaction transaction) : base(transaction) { }
         public REGISTERCOMPACT(TableObject other) : base(other) { }
+        public int? REGISTERCOMPACT_ID { get; set; }
         public string COMPACT_NAME { get; set; }
         public int? COMPACT_STATE { get; set; }
-        public int? REGISTERCOMPACT_ID { get; set; }
         public int? SECONDPART_ID { get; set; }
         public string SECONDPART_LINKMAN { get; set; }
     }
@@ -131,6 +131,7 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public REGISTERCOMPACTSUB() { }
         public REGISTERCOMPACTSUB(Transaction transaction) : base(transaction) { }
         public REGISTERCOMPACTSUB(TableObject other) : base(other) { }
+        public int? REGISTERCOMPACTSUB_ID { get; set; }
         public int? BUSINESS_BRAND { get; set; }
         public int? BUSINESS_TRADE { get; set; }
         public short? BUSINESS_TYPE { get; set; }
@@ -146,7 +147,6 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public string OPERATING_SITE { get; set; }
         public string OTHER_SCHARGE { get; set; }
         public double? PROPERTY_FEE { get; set; }
-        public int? REGISTERCOMPACTSUB_ID { get; set; }
         public int? REGISTERCOMPACT_ID { get; set; }
         public DateTime? RENTFREE_ENDDATE { get; set; }
         public DateTime? RENTFREE_STARTDATE { get; set; }
@@ -163,9 +163,9 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public REMARKS() { }
         public REMARKS(Transaction transaction) : base(transaction) { }
         public REMARKS(TableObject other) : base(other) { }
+        public int? REMARKS_ID { get; set; }
         public long? OPERATE_DATE { get; set; }
         public string REMARKS_CONTENT { get; set; }
-        public int? REMARKS_ID { get; set; }
         public short? REMARKS_STATUS { get; set; }
         public int? STAFF_ID { get; set; }
         public string STAFF_NAME { get; set; }
@@ -186,9 +186,9 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public RTBUSINESSPROJECT() { }
         public RTBUSINESSPROJECT(Transaction transaction) : base(transaction) { }
         public RTBUSINESSPROJECT(TableObject other) : base(other) { }
+        public int? RTBUSINESSPROJECT_ID { get; set; }
         public int? BUSINESSPROJECT_ID { get; set; }
         public int? REGISTERCOMPACT_ID { get; set; }
-        public int? RTBUSINESSPROJECT_ID { get; set; }
     }
 
     public partial class RTPAYMENTRECORD : TableObject<RTPAYMENTRECORD>
@@ -196,10 +196,10 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public RTPAYMENTRECORD() { }
         public RTPAYMENTRECORD(Transaction transaction) : base(transaction) { }
         public RTPAYMENTRECORD(TableObject other) : base(other) { }
+        public int? RTPAYMENTRECORD_ID { get; set; }
         public int? OPERATE_DATE { get; set; }
         public int? PAYMENTCONFIRM_ID { get; set; }
         public string RTPAYMENTRECORD_DESC { get; set; }
-        public int? RTPAYMENTRECORD_ID { get; set; }
         public short? RTPAYMENTRECORD_VALID { get; set; }
         public double? SEPARATE_AMOUNT { get; set; }
         public int? SEPARATE_ID { get; set; }
@@ -211,9 +211,9 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public RTREGISTERCOMPACT() { }
         public RTREGISTERCOMPACT(Transaction transaction) : base(transaction) { }
         public RTREGISTERCOMPACT(TableObject other) : base(other) { }
+        public int? RTREGISTERCOMPACT_ID { get; set; }
         public int? PROVINCE_CODE { get; set; }
         public int? REGISTERCOMPACT_ID { get; set; }
-        public int? RTREGISTERCOMPACT_ID { get; set; }
         public int? SERVERPART_ID { get; set; }
     }
 
@@ -222,13 +222,13 @@ namespace SuperMap.RealEstate.Contract.Storage.Business
         public SHOPROYALTY() { }
         public SHOPROYALTY(Transaction transaction) : base(transaction) { }
         public SHOPROYALTY(TableObject other) : base(other) { }
+        public int? SHOPROYALTY_ID { get; set; }
         public int? BUSINESSPROJECT_ID { get; set; }
         public int? BUSINESS_TYPE { get; set; }
         public int? MERCHANTS_ID { get; set; }
         public double? MINTURNOVER { get; set; }
         public int? REGISTERCOMPACT_ID { get; set; }
         public double? RENTFEE { get; set; }
-        public int? SHOPROYALTY_ID { get; set; }
         public int? SHOPROYALTY_STATE { get; set; }
         public DateTime? STARTDATE { get; set; }
         public static class METADATA

@@ -11,9 +11,9 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public AUTOSTATISTICS() { }
         public AUTOSTATISTICS(Transaction transaction) : base(transaction) { }
         public AUTOSTATISTICS(TableObject other) : base(other) { }
+        public int? AUTOSTATISTICS_ID { get; set; }
         public string AUTOSTATISTICS_DESC { get; set; }
         public string AUTOSTATISTICS_ICO { get; set; }
-        public int? AUTOSTATISTICS_ID { get; set; }
         public int? AUTOSTATISTICS_INDEX { get; set; }
         public string AUTOSTATISTICS_NAME { get; set; }
         public int? AUTOSTATISTICS_PID { get; set; }
@@ -64,9 +64,9 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public BRAND() { }
         public BRAND(Transaction transaction) : base(transaction) { }
         public BRAND(TableObject other) : base(other) { }
+        public int? BRAND_ID { get; set; }
         public int? BRAND_CATEGORY { get; set; }
         public string BRAND_DESC { get; set; }
-        public int? BRAND_ID { get; set; }
         public int? BRAND_INDEX { get; set; }
         public string BRAND_INDUSTRY { get; set; }
         public string BRAND_INTRO { get; set; }
@@ -91,8 +91,8 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public BUSINESSMAN() { }
         public BUSINESSMAN(Transaction transaction) : base(transaction) { }
         public BUSINESSMAN(TableObject other) : base(other) { }
-        public DateTime? ADDTIME { get; set; }
         public int? BUSINESSMAN_ID { get; set; }
+        public DateTime? ADDTIME { get; set; }
         public string BUSINESSMAN_MOBILEPHONE { get; set; }
         public string BUSINESSMAN_NAME { get; set; }
         public short? BUSINESSMAN_STATE { get; set; }
@@ -118,9 +118,9 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public BUSINESSTRADE() { }
         public BUSINESSTRADE(Transaction transaction) : base(transaction) { }
         public BUSINESSTRADE(TableObject other) : base(other) { }
+        public int? BUSINESSTRADE_ID { get; set; }
         public string BUSINESSTRADE_DESC { get; set; }
         public string BUSINESSTRADE_ICO { get; set; }
-        public int? BUSINESSTRADE_ID { get; set; }
         public int? BUSINESSTRADE_INDEX { get; set; }
         public string BUSINESSTRADE_NAME { get; set; }
         public int? BUSINESSTRADE_PID { get; set; }
@@ -147,8 +147,8 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COMMENT() { }
         public COMMENT(Transaction transaction) : base(transaction) { }
         public COMMENT(TableObject other) : base(other) { }
-        public string COMMENT_CONTENT { get; set; }
         public int? COMMENT_ID { get; set; }
+        public string COMMENT_CONTENT { get; set; }
         public int? COMMENT_ISVALID { get; set; }
         public double? COMMENT_SCORE { get; set; }
         public DateTime? CREATE_DATE { get; set; }
@@ -165,9 +165,9 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COMMODITY() { }
         public COMMODITY(Transaction transaction) : base(transaction) { }
         public COMMODITY(TableObject other) : base(other) { }
+        public int? COMMODITY_ID { get; set; }
         public string COMMODITY_BARCODE { get; set; }
         public string COMMODITY_CODE { get; set; }
-        public int? COMMODITY_ID { get; set; }
         public decimal? COMMODITY_MEMBERPRICE { get; set; }
         public string COMMODITY_NAME { get; set; }
         public double? COMMODITY_POINT { get; set; }
@@ -193,12 +193,12 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COMMODITY_TEMP() { }
         public COMMODITY_TEMP(Transaction transaction) : base(transaction) { }
         public COMMODITY_TEMP(TableObject other) : base(other) { }
+        public int? COMMODITY_TEMP_ID { get; set; }
         public int? BUSINESSTYPE { get; set; }
         public string COMMODITY_BARCODE { get; set; }
         public int? COMMODITY_ID { get; set; }
         public string COMMODITY_NAME { get; set; }
         public string COMMODITY_TEMP_DESC { get; set; }
-        public int? COMMODITY_TEMP_ID { get; set; }
         public short? COMMODITY_TEMP_STATE { get; set; }
         public int? COMMODITY_TYPE { get; set; }
         public string COMMODITY_TYPENAME { get; set; }
@@ -220,6 +220,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COOPMERCHANTS() { }
         public COOPMERCHANTS(Transaction transaction) : base(transaction) { }
         public COOPMERCHANTS(TableObject other) : base(other) { }
+        public int? COOPMERCHANTS_ID { get; set; }
         public string BANK_ACCOUNT { get; set; }
         public string BANK_NAME { get; set; }
         public string COOPMERCHANTS_ADDRESS { get; set; }
@@ -228,7 +229,6 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public string COOPMERCHANTS_DESC { get; set; }
         public string COOPMERCHANTS_DRAWER { get; set; }
         public string COOPMERCHANTS_EN { get; set; }
-        public int? COOPMERCHANTS_ID { get; set; }
         public string COOPMERCHANTS_LINKMAN { get; set; }
         public string COOPMERCHANTS_MOBILEPHONE { get; set; }
         public string COOPMERCHANTS_NAME { get; set; }
@@ -258,12 +258,12 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COOPMERCHANTS_LINKER() { }
         public COOPMERCHANTS_LINKER(Transaction transaction) : base(transaction) { }
         public COOPMERCHANTS_LINKER(TableObject other) : base(other) { }
+        public int? COOPMERCHANTS_LINKER_ID { get; set; }
         public string BANK_ACCOUNT { get; set; }
         public string BANK_NAME { get; set; }
         public string COOPMERCHANTS_DRAWER { get; set; }
         public int? COOPMERCHANTS_ID { get; set; }
         public string COOPMERCHANTS_LINKER_DESC { get; set; }
-        public int? COOPMERCHANTS_LINKER_ID { get; set; }
         public string LINKER_ADDRESS { get; set; }
         public string LINKER_MOBILEPHONE { get; set; }
         public string LINKER_NAME { get; set; }
@@ -287,11 +287,11 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COUPON() { }
         public COUPON(Transaction transaction) : base(transaction) { }
         public COUPON(TableObject other) : base(other) { }
+        public int? COUPON_ID { get; set; }
         public string COOPSHOP_DESC { get; set; }
         public int? COOPSHOP_RULE_ID { get; set; }
         public double? COST_AMOUNT { get; set; }
         public string COUPON_DESC { get; set; }
-        public int? COUPON_ID { get; set; }
         public int? COUPON_ISVALID { get; set; }
         public string COUPON_NAME { get; set; }
         public double? COUPON_POINT { get; set; }
@@ -336,6 +336,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public COUPON_SEND() { }
         public COUPON_SEND(Transaction transaction) : base(transaction) { }
         public COUPON_SEND(TableObject other) : base(other) { }
+        public int? COUPON_SEND_ID { get; set; }
         public string COOPSHOP_DESC { get; set; }
         public int? COOPSHOP_RULE_ID { get; set; }
         public double? COST_AMOUNT { get; set; }
@@ -343,7 +344,6 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public int? COUPON_ID { get; set; }
         public string COUPON_NAME { get; set; }
         public double? COUPON_POINT { get; set; }
-        public int? COUPON_SEND_ID { get; set; }
         public int? COUPON_STATE { get; set; }
         public int? COUPON_TYPE { get; set; }
         public DateTime? CREATE_DATE { get; set; }
@@ -398,8 +398,8 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public DELIVERYBILLDETAIL() { }
         public DELIVERYBILLDETAIL(Transaction transaction) : base(transaction) { }
         public DELIVERYBILLDETAIL(TableObject other) : base(other) { }
-        public int? DELIVERTYBILL_ID { get; set; }
         public int? DELIVERYBILLDETAIL_ID { get; set; }
+        public int? DELIVERTYBILL_ID { get; set; }
         public string GOODS_CODE { get; set; }
         public int? GOODS_ID { get; set; }
         public string GOODS_NAME { get; set; }
@@ -420,8 +420,8 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public IMAGE() { }
         public IMAGE(Transaction transaction) : base(transaction) { }
         public IMAGE(TableObject other) : base(other) { }
-        public DateTime? IMAGE_DATE { get; set; }
         public int? IMAGE_ID { get; set; }
+        public DateTime? IMAGE_DATE { get; set; }
         public int? IMAGE_INDEX { get; set; }
         public string IMAGE_PATH { get; set; }
         public string IMAGE_TITLE { get; set; }
@@ -437,13 +437,13 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public MALLCOMMENT() { }
         public MALLCOMMENT(Transaction transaction) : base(transaction) { }
         public MALLCOMMENT(TableObject other) : base(other) { }
+        public int? MALLCOMMENT_ID { get; set; }
         public int? COMMODITY_ID { get; set; }
         public string COMMODITY_NAME { get; set; }
         public DateTime? CREATE_DATE { get; set; }
         public int? ISANONYMOUS { get; set; }
         public int? ISVALID { get; set; }
         public string MALLCOMMENT_CONTENT { get; set; }
-        public int? MALLCOMMENT_ID { get; set; }
         public int? MALLCOMMENT_PID { get; set; }
         public double? MALLCOMMENT_SCORE { get; set; }
         public int? MEMBERSHIP_ID { get; set; }
@@ -464,8 +464,8 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public MALLGOODS() { }
         public MALLGOODS(Transaction transaction) : base(transaction) { }
         public MALLGOODS(TableObject other) : base(other) { }
-        public string MALLGOODS_CODE { get; set; }
         public int? MALLGOODS_ID { get; set; }
+        public string MALLGOODS_CODE { get; set; }
         public string MALLGOODS_NAME { get; set; }
         public double? MALLGOODS_POINT { get; set; }
         public decimal? MALLGOODS_PURCHASEPRICE { get; set; }
@@ -484,6 +484,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public OWNERUNIT() { }
         public OWNERUNIT(Transaction transaction) : base(transaction) { }
         public OWNERUNIT(TableObject other) : base(other) { }
+        public int? OWNERUNIT_ID { get; set; }
         public DateTime? DOWNLOAD_DATE { get; set; }
         public short? ISSUPPORTPOINT { get; set; }
         public DateTime? OPERATE_DATE { get; set; }
@@ -491,7 +492,6 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public string OWNERUNIT_EN { get; set; }
         public string OWNERUNIT_GUID { get; set; }
         public string OWNERUNIT_ICO { get; set; }
-        public int? OWNERUNIT_ID { get; set; }
         public int? OWNERUNIT_INDEX { get; set; }
         public string OWNERUNIT_NAME { get; set; }
         public int? OWNERUNIT_NATURE { get; set; }
@@ -528,11 +528,11 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public OWNERUNITDETAIL() { }
         public OWNERUNITDETAIL(Transaction transaction) : base(transaction) { }
         public OWNERUNITDETAIL(TableObject other) : base(other) { }
+        public int? OWNERUNITDETAIL_ID { get; set; }
         public string BANK_ACCOUNT { get; set; }
         public string BANK_NAME { get; set; }
         public DateTime? OPERATE_DATE { get; set; }
         public string OWNERUNITDETAIL_DESC { get; set; }
-        public int? OWNERUNITDETAIL_ID { get; set; }
         public string OWNERUNIT_ADDRESS { get; set; }
         public string OWNERUNIT_DRAWER { get; set; }
         public int? OWNERUNIT_ID { get; set; }
@@ -553,6 +553,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public QUALIFICATION() { }
         public QUALIFICATION(Transaction transaction) : base(transaction) { }
         public QUALIFICATION(TableObject other) : base(other) { }
+        public int? QUALIFICATION_ID { get; set; }
         public int? BUSINESSMAN_ID { get; set; }
         public string ISSUING_AUTHORITY { get; set; }
         public int? ISSUING_DATE { get; set; }
@@ -560,7 +561,6 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public string QUALIFICATION_CODE { get; set; }
         public string QUALIFICATION_DESC { get; set; }
         public long? QUALIFICATION_ENDDATE { get; set; }
-        public int? QUALIFICATION_ID { get; set; }
         public string QUALIFICATION_NAME { get; set; }
         public long? QUALIFICATION_STARTDATE { get; set; }
         public short? QUALIFICATION_STATE { get; set; }
@@ -575,6 +575,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public QUALIFICATION_HIS() { }
         public QUALIFICATION_HIS(Transaction transaction) : base(transaction) { }
         public QUALIFICATION_HIS(TableObject other) : base(other) { }
+        public int? QUALIFICATION_HIS_ID { get; set; }
         public int? BUSINESSMAN_ID { get; set; }
         public string ISSUING_AUTHORITY { get; set; }
         public int? ISSUING_DATE { get; set; }
@@ -583,7 +584,6 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public long? QUALIFICATION_DELAYDATE { get; set; }
         public string QUALIFICATION_DESC { get; set; }
         public long? QUALIFICATION_ENDDATE { get; set; }
-        public int? QUALIFICATION_HIS_ID { get; set; }
         public int? QUALIFICATION_ID { get; set; }
         public string QUALIFICATION_NAME { get; set; }
         public long? QUALIFICATION_STARTDATE { get; set; }
@@ -607,11 +607,11 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public RTCOOPMERCHANTS() { }
         public RTCOOPMERCHANTS(Transaction transaction) : base(transaction) { }
         public RTCOOPMERCHANTS(TableObject other) : base(other) { }
+        public int? RTCOOPMERCHANTS_ID { get; set; }
         public int? BUSINESS_BRAND { get; set; }
         public int? BUSINESS_TRADE { get; set; }
         public int? COOPMERCHANTS_ID { get; set; }
         public DateTime? OPERATE_DATE { get; set; }
-        public int? RTCOOPMERCHANTS_ID { get; set; }
     }
 
     public partial class RTOWNERUNIT : TableObject<RTOWNERUNIT>
@@ -619,9 +619,9 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public RTOWNERUNIT() { }
         public RTOWNERUNIT(Transaction transaction) : base(transaction) { }
         public RTOWNERUNIT(TableObject other) : base(other) { }
+        public int? RTOWNERUNIT_ID { get; set; }
         public int? OWNERUNIT_ID { get; set; }
         public string OWNERUNIT_NAME { get; set; }
-        public int? RTOWNERUNIT_ID { get; set; }
     }
 
     public partial class RTQUALIFICATION : TableObject<RTQUALIFICATION>
@@ -629,9 +629,9 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public RTQUALIFICATION() { }
         public RTQUALIFICATION(Transaction transaction) : base(transaction) { }
         public RTQUALIFICATION(TableObject other) : base(other) { }
+        public int? RTQUALIFICATION_ID { get; set; }
         public DateTime? OPERATE_DATE { get; set; }
         public int? QUALIFICATION_ID { get; set; }
-        public int? RTQUALIFICATION_ID { get; set; }
         public int? STAFF_ID { get; set; }
         public string STAFF_NAME { get; set; }
         public int? TABLE_ID { get; set; }
@@ -643,6 +643,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public SUPPLIER() { }
         public SUPPLIER(Transaction transaction) : base(transaction) { }
         public SUPPLIER(TableObject other) : base(other) { }
+        public int? SUPPLIER_ID { get; set; }
         public string BANK_ACCOUNT { get; set; }
         public string BANK_NAME { get; set; }
         public int? MERCHANTTYPE_ID { get; set; }
@@ -660,7 +661,6 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public string SUPPLIER_EMAIL { get; set; }
         public string SUPPLIER_EN { get; set; }
         public string SUPPLIER_FAX { get; set; }
-        public int? SUPPLIER_ID { get; set; }
         public string SUPPLIER_LINKMAN { get; set; }
         public string SUPPLIER_MOBILE { get; set; }
         public string SUPPLIER_MOBILEPHONE { get; set; }

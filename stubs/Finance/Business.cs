@@ -12,8 +12,8 @@ namespace SuperMap.RealEstate.Finance.Running.Business
         public APPLYAPPROVE() { }
         public APPLYAPPROVE(Transaction transaction) : base(transaction) { }
         public APPLYAPPROVE(TableObject other) : base(other) { }
-        public string ACTINST_NAME { get; set; }
         public int? APPLYAPPROVE_ID { get; set; }
+        public string ACTINST_NAME { get; set; }
         public DateTime? APPROVE_DATE { get; set; }
         public string APPROVE_DESC { get; set; }
         public string APPROVE_INFO { get; set; }
@@ -30,9 +30,9 @@ namespace SuperMap.RealEstate.Finance.Running.Business
         public APPROVED() { }
         public APPROVED(Transaction transaction) : base(transaction) { }
         public APPROVED(TableObject other) : base(other) { }
+        public int? APPROVED_ID { get; set; }
         public DateTime? APPROVED_DATE { get; set; }
         public string APPROVED_DESC { get; set; }
-        public int? APPROVED_ID { get; set; }
         public string APPROVED_INFO { get; set; }
         public int? APPROVED_MARK { get; set; }
         public string APPROVED_NAME { get; set; }
@@ -52,8 +52,8 @@ namespace SuperMap.RealEstate.Finance.Running.Business
         public ATTACHMENT() { }
         public ATTACHMENT(Transaction transaction) : base(transaction) { }
         public ATTACHMENT(TableObject other) : base(other) { }
-        public string ATTACHMENT_DESC { get; set; }
         public int? ATTACHMENT_ID { get; set; }
+        public string ATTACHMENT_DESC { get; set; }
         public string ATTACHMENT_NAME { get; set; }
         public DateTime? CREATEDATE { get; set; }
         public string OTHER_NAME { get; set; }
@@ -67,10 +67,10 @@ namespace SuperMap.RealEstate.Finance.Running.Business
         public FINANCEPROINST() { }
         public FINANCEPROINST(Transaction transaction) : base(transaction) { }
         public FINANCEPROINST(TableObject other) : base(other) { }
+        public int? FINANCEPROINST_ID { get; set; }
         public string ACCEPT_NAME { get; set; }
         public int? ACCEPT_TYPE { get; set; }
         public DateTime? FINANCEPROINST_ENDDATE { get; set; }
-        public int? FINANCEPROINST_ID { get; set; }
         public int? FINANCEPROINST_NEXTID { get; set; }
         public string NOWACTDEF_IDS { get; set; }
         public int? NOWSTAFF_ID { get; set; }
@@ -138,8 +138,8 @@ namespace SuperMap.RealEstate.Finance.Storage.Business
         public ATTACHMENT() { }
         public ATTACHMENT(Transaction transaction) : base(transaction) { }
         public ATTACHMENT(TableObject other) : base(other) { }
-        public string ATTACHMENT_DESC { get; set; }
         public int? ATTACHMENT_ID { get; set; }
+        public string ATTACHMENT_DESC { get; set; }
         public string ATTACHMENT_NAME { get; set; }
         public DateTime? CREATEDATE { get; set; }
         public string OTHER_NAME { get; set; }
@@ -169,8 +169,8 @@ namespace SuperMap.RealEstate.Finance.Storage.Business
         public IMAGE() { }
         public IMAGE(Transaction transaction) : base(transaction) { }
         public IMAGE(TableObject other) : base(other) { }
-        public DateTime? IMAGE_DATE { get; set; }
         public int? IMAGE_ID { get; set; }
+        public DateTime? IMAGE_DATE { get; set; }
         public int? IMAGE_INDEX { get; set; }
         public string IMAGE_PATH { get; set; }
         public string IMAGE_TITLE { get; set; }

@@ -27,11 +27,11 @@ namespace SuperMap.RealEstate.MemberShip.Storage.Business
         public MEMBERSHIP() { }
         public MEMBERSHIP(Transaction transaction) : base(transaction) { }
         public MEMBERSHIP(TableObject other) : base(other) { }
+        public int? MEMBERSHIP_ID { get; set; }
         public double? ACCOUNT_BALANCE { get; set; }
         public int? EXTERNALMEMBER_ID { get; set; }
         public string MEMBERSHIP_CARD { get; set; }
         public int? MEMBERSHIP_COMPANY { get; set; }
-        public int? MEMBERSHIP_ID { get; set; }
         public string MEMBERSHIP_MOBILEPHONE { get; set; }
         public string MEMBERSHIP_NAME { get; set; }
         public DateTime? OPERATE_DATE { get; set; }
@@ -51,13 +51,13 @@ namespace SuperMap.RealEstate.MemberShip.Storage.Business
         public RECHARGERECORD() { }
         public RECHARGERECORD(Transaction transaction) : base(transaction) { }
         public RECHARGERECORD(TableObject other) : base(other) { }
+        public int? RECHARGERECORD_ID { get; set; }
         public string MACHINECODE { get; set; }
         public string MEMBERSHIP_CARD { get; set; }
         public int? MEMBERSHIP_ID { get; set; }
         public string MEMBERSHIP_NAME { get; set; }
         public DateTime? OPERATE_DATE { get; set; }
         public int? OPERATE_STATE { get; set; }
-        public int? RECHARGERECORD_ID { get; set; }
         public double? RECODE_AMOUNT { get; set; }
         public DateTime? RECODE_DATE { get; set; }
         public string RECODE_DESC { get; set; }

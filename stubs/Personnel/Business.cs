@@ -25,8 +25,8 @@ namespace SuperMap.RealEstate.Personnel.Storage.Business
         public IMAGE() { }
         public IMAGE(Transaction transaction) : base(transaction) { }
         public IMAGE(TableObject other) : base(other) { }
-        public DateTime? IMAGE_DATE { get; set; }
         public int? IMAGE_ID { get; set; }
+        public DateTime? IMAGE_DATE { get; set; }
         public int? IMAGE_INDEX { get; set; }
         public string IMAGE_PATH { get; set; }
         public string IMAGE_TITLE { get; set; }

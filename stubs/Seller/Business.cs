@@ -26,11 +26,11 @@ namespace SuperMap.RealEstate.Seller.Storage.Business
         public GOODSDELIVERDETAIL() { }
         public GOODSDELIVERDETAIL(Transaction transaction) : base(transaction) { }
         public GOODSDELIVERDETAIL(TableObject other) : base(other) { }
+        public int? GOODSDELIVERDETAIL_ID { get; set; }
         public double? DELIVER_COUNT { get; set; }
         public double? DELIVER_PRICE { get; set; }
         public double? DELIVER_SELLPRICE { get; set; }
         public string GOODSDELIVERDETAIL_DESC { get; set; }
-        public int? GOODSDELIVERDETAIL_ID { get; set; }
         public int? SELLERCOMMODITY_ID { get; set; }
     }
 
@@ -39,11 +39,11 @@ namespace SuperMap.RealEstate.Seller.Storage.Business
         public PURCHASE() { }
         public PURCHASE(Transaction transaction) : base(transaction) { }
         public PURCHASE(TableObject other) : base(other) { }
+        public int? PURCHASE_ID { get; set; }
         public string PROINST_ENDDATE { get; set; }
         public string PURCHASE_CODE { get; set; }
         public DateTime? PURCHASE_DATE { get; set; }
         public string PURCHASE_DESC { get; set; }
-        public int? PURCHASE_ID { get; set; }
         public string PURCHASE_PERSON { get; set; }
         public int? PURCHASE_STATE { get; set; }
         public int? SELLER_ID { get; set; }
