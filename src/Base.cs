@@ -13,6 +13,7 @@ using SuperMap.RealEstate.MobileServicePlatform.Business;
 using AlsaRen.Common.Model;
 using System.IO;
 using System.Text.RegularExpressions;
+using IMAGE = SuperMap.RealEstate.Coop.Merchant.Business.IMAGE;
 
 namespace AlsaRen.Common
 {

@@ -94,8 +94,8 @@ namespace AlsaRen.Common
                         // After the row is replaced, the commodity's type is looked up. Only types
                         // whose code starts with "51" are registered for outbound delivery.
                         SuperMap.RealEstate.HighWay.Storage.Business.COMMODITYTYPE commoditytype = new SuperMap.RealEstate.HighWay.Storage.Business.COMMODITYTYPE(transaction);
-                        ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.COMMODITYTYPE, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_COMMODITYTYPE>)commoditytype).AddSearchParameter("COMMODITYTYPE_ID", (object)((COMMODITY)dest).COMMODITY_TYPE);
-                        if (((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.COMMODITYTYPE, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_COMMODITYTYPE>)commoditytype).Search() && ((COMMODITYTYPE)commoditytype).COMMODITYTYPE_CODE.ToString().StartsWith("51"))
+                        commoditytype.AddSearchParameter("COMMODITYTYPE_ID", (object)((COMMODITY)dest).COMMODITY_TYPE);
+                        if (commoditytype.Search() && commoditytype.COMMODITYTYPE_CODE.ToString().StartsWith("51"))
                         {
                             SuperMap.RealEstate.SendRec.Storage.Business.OUTCOMMODITY outcommodity = new SuperMap.RealEstate.SendRec.Storage.Business.OUTCOMMODITY(transaction);
                             ((BusinessModelLogging<SuperMap.RealEstate.SendRec.Storage.Model.OUTCOMMODITY, SuperMap.RealEstate.SendRec.Storage.References.ServiceClient, SuperMap.RealEstate.SendRec.Storage.Interface.TableSchema_OUTCOMMODITY>)outcommodity).AddSearchParameter("SERVERPART_ID", (object)((COMMODITY)dest).SERVERPART_ID);
@@ -136,10 +136,10 @@ namespace AlsaRen.Common
                 foreach (SuperMap.RealEstate.HighWay.Running.Business.HIGHWAYPROINST highwayproinst in new SuperMap.RealEstate.HighWay.Running.Business.HIGHWAYPROINST(transaction).FillCollection("where HIGHWAYPROINST_ID = " + HIGHWAYPROINST_ID, (Dictionary<string, object>)null))
                 {
                     SuperMap.RealEstate.HighWay.Storage.Business.HIGHWAYPROINST highwayproinst1 = new SuperMap.RealEstate.HighWay.Storage.Business.HIGHWAYPROINST(transaction);
-                    ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.HIGHWAYPROINST, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_HIGHWAYPROINST>)highwayproinst1).CopyFrom((IBusinessModel)highwayproinst, true);
-                    ((HIGHWAYPROINST)highwayproinst1).HIGHWAYPROINST_ENDDATE = new DateTime?(DateTime.Now);
-                    ((HIGHWAYPROINST)highwayproinst1).HIGHWAYPROINST_NEXTID = new int?(9000);
-                    ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.HIGHWAYPROINST, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_HIGHWAYPROINST>)highwayproinst1).Insert();
+                    highwayproinst1.CopyFrom((IBusinessModel)highwayproinst, true);
+                    highwayproinst1.HIGHWAYPROINST_ENDDATE = new DateTime?(DateTime.Now);
+                    highwayproinst1.HIGHWAYPROINST_NEXTID = new int?(9000);
+                    highwayproinst1.Insert();
                 }
                 // Every write above uses the caller's transaction. This method does not commit or
                 // roll back; that is left to the caller.
@@ -194,10 +194,10 @@ namespace AlsaRen.Common
                 ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.COMMODITY, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_COMMODITY>)dest).CopyFrom((IBusinessModel)commodity, true);
                 ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.COMMODITY, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_COMMODITY>)dest).Insert();
                 SuperMap.RealEstate.HighWay.Storage.Business.COMMODITYTYPE commoditytype = new SuperMap.RealEstate.HighWay.Storage.Business.COMMODITYTYPE(transaction);
-                ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.COMMODITYTYPE, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_COMMODITYTYPE>)commoditytype).AddSearchParameter("COMMODITYTYPE_ID", (object)((COMMODITY)dest).COMMODITY_TYPE);
+                commoditytype.AddSearchParameter("COMMODITYTYPE_ID", (object)((COMMODITY)dest).COMMODITY_TYPE);
                 // The rules match the change method: only type codes starting with "51" are
                 // registered for outbound delivery.
-                if (((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.COMMODITYTYPE, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_COMMODITYTYPE>)commoditytype).Search() && ((COMMODITYTYPE)commoditytype).COMMODITYTYPE_CODE.ToString().StartsWith("51"))
+                if (commoditytype.Search() && commoditytype.COMMODITYTYPE_CODE.ToString().StartsWith("51"))
                 {
                     SuperMap.RealEstate.SendRec.Storage.Business.OUTCOMMODITY outcommodity = new SuperMap.RealEstate.SendRec.Storage.Business.OUTCOMMODITY(transaction);
                     ((BusinessModelLogging<SuperMap.RealEstate.SendRec.Storage.Model.OUTCOMMODITY, SuperMap.RealEstate.SendRec.Storage.References.ServiceClient, SuperMap.RealEstate.SendRec.Storage.Interface.TableSchema_OUTCOMMODITY>)outcommodity).AddSearchParameter("SERVERPART_ID", (object)((COMMODITY)dest).SERVERPART_ID);
@@ -235,10 +235,10 @@ namespace AlsaRen.Common
             foreach (SuperMap.RealEstate.HighWay.Running.Business.HIGHWAYPROINST highwayproinst in new SuperMap.RealEstate.HighWay.Running.Business.HIGHWAYPROINST(transaction).FillCollection("where HIGHWAYPROINST_ID = " + HIGHWAYPROINST_ID, (Dictionary<string, object>)null))
             {
                 SuperMap.RealEstate.HighWay.Storage.Business.HIGHWAYPROINST highwayproinst1 = new SuperMap.RealEstate.HighWay.Storage.Business.HIGHWAYPROINST(transaction);
-                ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.HIGHWAYPROINST, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_HIGHWAYPROINST>)highwayproinst1).CopyFrom((IBusinessModel)highwayproinst, true);
-                ((HIGHWAYPROINST)highwayproinst1).HIGHWAYPROINST_ENDDATE = new DateTime?(DateTime.Now);
-                ((HIGHWAYPROINST)highwayproinst1).HIGHWAYPROINST_NEXTID = new int?(9000);
-                ((BusinessModelLogging<SuperMap.RealEstate.HighWay.Storage.Model.HIGHWAYPROINST, ServiceClient, SuperMap.RealEstate.HighWay.Storage.Interface.TableSchema_HIGHWAYPROINST>)highwayproinst1).Insert();
+                highwayproinst1.CopyFrom((IBusinessModel)highwayproinst, true);
+                highwayproinst1.HIGHWAYPROINST_ENDDATE = new DateTime?(DateTime.Now);
+                highwayproinst1.HIGHWAYPROINST_NEXTID = new int?(9000);
+                highwayproinst1.Insert();
             }
             // The method always returns true when it completes. Any failure is raised as an
             // exception instead of returning false.

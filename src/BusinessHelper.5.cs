@@ -12,8 +12,6 @@ using SuperMap.RealEstate.WorkFlow.Support.Business;
 using SuperMap.RealEstate.WorkFlow.Instance.Business;
 using Newtonsoft.Json;
 using SuperMap.RealEstate;
-using SuperMap.RealEstate.FrameWork.Permission.Model;
-using SuperMap.RealEstate.FrameWork.Model;
 using System.Data;
 using SuperMap.RealEstate.FrameWork.Permission.Business;
 using SuperMap.RealEstate.FrameWork.Business;

@@ -2,13 +2,9 @@ using System;
 using System.Linq;
 using System.Web;
 using SuperMap.RealEstate.Utility;
-using SuperMap.RealEstate.Manager;
 using System.Data;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.Enum;
 
-using SuperMap.RealEstate.Security.Business;
-using SuperMap.RealEstate.Business;
 using SuperMap.RealEstate.FrameWork.Permission.Business;
 using SuperMap.RealEstate.Personnel.Business;
 using SuperMap.RealEstate.Seller.Business;

@@ -10,7 +10,6 @@ using SuperMap.RealEstate.Coop.Merchant.Model;
 using SuperMap.RealEstate.FrameWork.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.MobileServicePlatform.Model;
 
 
 namespace AlsaRen.Common

@@ -1,6 +1,5 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
-using MobileServicePlatform.References;
 using Newtonsoft.Json.Linq;
 using Pririvex.Sign.Util;
 using SuperMap.RealEstate;

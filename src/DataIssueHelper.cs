@@ -15,7 +15,6 @@ using SuperMap.RealEstate.Finance.Running.Model;
 using SuperMap.RealEstate.Contract.Storage.Model;
 using SuperMap.RealEstate.HighWay.Running.Model;
 using SuperMap.RealEstate.Personnel.Storage.Model;
-using SuperMap.RealEstate.MobileServicePlatform.Model;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.HighWay.SellData.Model;
 using SuperMap.RealEstate.HighWay.Storage.References;
@@ -25,12 +24,15 @@ using SuperMap.RealEstate.Coop.Merchant.Model;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Coop.Merchant.Interface;
 using SuperMap.RealEstate.Coop.Merchant.References;
-using SuperMap.RealEstate.ExchangeData.Model;
-using SuperMap.RealEstate.ExchangeData.References;
 using SuperMap.RealEstate.ExchangeData.Business;
 using SuperMap.RealEstate.HighWay.SellData.Interface;
 using SuperMap.RealEstate.MobileServicePlatform.Interface;
 using SuperMap.RealEstate.MemberShip.Storage.Interface;
+using SERVERPART = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPART;
+using SERVERPARTSHOP = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPARTSHOP;
+using USERDEFINEDTYPE = SuperMap.RealEstate.HighWay.Storage.Business.USERDEFINEDTYPE;
+using CASHWORKER = SuperMap.RealEstate.HighWay.Storage.Business.CASHWORKER;
+using AUTOTYPE = SuperMap.RealEstate.MobileServicePlatform.Business.AUTOTYPE;
 
 namespace AlsaRen.Common
 {

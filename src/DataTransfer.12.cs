@@ -1,7 +1,6 @@
 using HZQR.Common;
 using Newtonsoft.Json;
 using SuperMap.RealEstate;
-using SuperMap.RealEstate.Business;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using System;
 using System.Collections.Generic;

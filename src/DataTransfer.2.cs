@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Data;
 using AlsaRen.Common.Model;
 using AlsaRen.Common.Model.Transfer;
-using SuperMap.RealEstate.FrameWork.DataAccess;
 using SuperMap.RealEstate.ServiceModel;
 using HZQR.Common;
 using System.Data.Common;

@@ -19,7 +19,7 @@ namespace AlsaRen.Common
 
             if (!string.IsNullOrWhiteSpace(_EndAccountNew.PAYMENT_DETAILS))
             {
-                SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, out VIPPERSON, out COSTBILL, out WECHATPAY, out ALIPAY, out OTHERPAY);
+                SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, ref VIPPERSON, ref COSTBILL, ref WECHATPAY, ref ALIPAY, ref OTHERPAY);
             }
 
             if (_EndAccountNew.MOBILEPAY > (VIPPERSON + COSTBILL + WECHATPAY))

@@ -54,7 +54,7 @@ namespace AlsaRen.Common
 
             decimal bankAmount = 0, internalAmount = 0, groupBuyAmount = 0, chequeAmount = 0, wechatAmount = 0;
             if (!string.IsNullOrWhiteSpace(_EndAccountNew.PAYMENT_DETAILS))
-                SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, out bankAmount, out internalAmount, out groupBuyAmount, out chequeAmount, out wechatAmount);
+                SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, ref bankAmount, ref internalAmount, ref groupBuyAmount, ref chequeAmount, ref wechatAmount);
             //判断传入的手机支付是否有错误数据
             decimal? mobilePay = _EndAccountNew.MOBILEPAY;
             decimal netAmount = bankAmount + internalAmount + groupBuyAmount;
@@ -255,7 +255,7 @@ namespace AlsaRen.Common
 
             decimal bankAmount = 0, internalAmount = 0, groupBuyAmount = 0, chequeAmount = 0, wechatAmount = 0;
             if (!string.IsNullOrWhiteSpace(_EndAccount.PAYMENT_DETAILS))
-                SeparatePayType(_EndAccount.PAYMENT_DETAILS,out bankAmount, out internalAmount, out groupBuyAmount, out chequeAmount, out wechatAmount);
+                SeparatePayType(_EndAccount.PAYMENT_DETAILS,ref bankAmount, ref internalAmount, ref groupBuyAmount, ref chequeAmount, ref wechatAmount);
 
             // Daily closings always draw a new ID from the sequence. They never replace
             // placeholders and keep no data version.

@@ -28,7 +28,7 @@ namespace AlsaRen.Common
         decimal UNIONPAY = 0;//银联卡
         if (!string.IsNullOrWhiteSpace(_EndAccountNew.PAYMENT_DETAILS))
         {
-          SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, out MOBILEPAY, out ALIPAY, out WEICHATPAY, out INTERNALPAY, out UNIONPAY);
+          SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, ref MOBILEPAY, ref ALIPAY, ref WEICHATPAY, ref INTERNALPAY, ref UNIONPAY);
         }
         if (_EndAccountNew.MOBILEPAY > (MOBILEPAY + ALIPAY + WEICHATPAY))
         {

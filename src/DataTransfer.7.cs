@@ -6,14 +6,7 @@ using System.Security.Cryptography;
 using System.Data.Common;
 using System.Web.Caching;
 using SuperMap.RealEstate;
-using SuperMap.RealEstate.ProcessRule;
-using SuperMap.RealEstate.ProcessRule.Manager;
-using SuperMap.RealEstate.ProcessRule.ProcessInst;
-using SuperMap.RealEstate.ProcessRule.ProcessStepInst;
-using SuperMap.RealEstate.ProcessRule.ProcessStepPub;
-using SuperMap.Data;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.ServiceModel.Logging;
 using AlsaRen.Common.Model.Transfer;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 

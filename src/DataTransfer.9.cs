@@ -14,11 +14,9 @@ using HttpHelper = System.Web.HttpServerUtility;
 using System.Web;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
-using SuperMap.RealEstate.MobileServicePlatform.Model;
 using SuperMap.RealEstate.ServiceModel;
 using AlsaRen.Common.Model.Transfer;
 using HZQR.Common;
-using Oracle.ManagedDataAccess.Client;
 using System.Web.UI;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using Newtonsoft.Json.Converters;
@@ -73,7 +71,7 @@ namespace AlsaRen.Common
                         {
                             //促销记录编号
                             string PromotionRecord_Code = item.PromotionRecord_Code?.Replace("'", "''");
-                            string Promotion_ID = item.Promotion_ID;
+                            string Promotion_ID = item.Promotion_ID.ToString();
                             string Promotion_Name = item.Promotion_Name?.Replace("'", "''");
                             string ServerpartID = ""; string ServerpartName = "";
                             string ServerpartShopID = ""; string ShopctName = "";

@@ -33,7 +33,7 @@ namespace AlsaRen.Common
             decimal JMT = 0;
             if (!string.IsNullOrWhiteSpace(_EndAccountNew.PAYMENT_DETAILS))
             {
-                SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, out WX, out ALI, out UmsPay, out JD, out JMT);
+                SeparatePayType(_EndAccountNew.PAYMENT_DETAILS, ref WX, ref ALI, ref UmsPay, ref JD, ref JMT);
             }
             if (_EndAccountNew.MOBILEPAY > (WX + ALI + UmsPay))
             {

@@ -1,7 +1,5 @@
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Interface;
-using SuperMap.RealEstate.ExchangeData.Model;
 using SuperMap.RealEstate.HighWay.Model;
 using SuperMap.RealEstate.HighWay.Running.Enumeration;
 using SuperMap.RealEstate.HighWay.SellData.Business;
@@ -16,15 +14,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using QD_AlsaRen.MobileServicePlatform.Business;
-using QD_AlsaRen.MobileServicePlatform.Model;
+using SuperMap.RealEstate.MobileServicePlatform.Business;
 using System.Web.Script.Serialization;
 using AlsaRen.Common;
 using AlsaRen.Common.Model.Transfer;
 using AlsaRen.Common.Model;
-using QD_AlsaRen.Merchant.Business;
+using SuperMap.RealEstate.Coop.Merchant.Business;
 using System.Data.OracleClient;
-using QD_AlsaRen.Merchant.Model;
+using SuperMap.RealEstate.Coop.Merchant.Model;
 
 namespace AlsaRen.Common
 {

@@ -42,7 +42,7 @@ namespace AlsaRen.Common
             decimal MobilePay = 0, MzkPay = 0, YetPay = 0, OtherPay = 0, AbroadPay = 0;
             if (!string.IsNullOrWhiteSpace(_Personsell.PAYMENT_DETAILS))
             {
-                SeparatePayType(_Personsell.PAYMENT_DETAILS, out MobilePay, out MzkPay, out YetPay, out OtherPay, out AbroadPay);
+                SeparatePayType(_Personsell.PAYMENT_DETAILS, ref MobilePay, ref MzkPay, ref YetPay, ref OtherPay, ref AbroadPay);
             }
 
             // The insert only produces a row when the service area code and shop code both match a
@@ -170,7 +170,7 @@ namespace AlsaRen.Common
             decimal MobilePay = 0, MzkPay = 0, YetPay = 0, OtherPay = 0, AbroadPay = 0;
             if (!string.IsNullOrWhiteSpace(_PersonsellNew.PAYMENT_DETAILS))
             {
-                SeparatePayType(_PersonsellNew.PAYMENT_DETAILS, out MobilePay, out MzkPay, out YetPay, out OtherPay, out AbroadPay);
+                SeparatePayType(_PersonsellNew.PAYMENT_DETAILS, ref MobilePay, ref MzkPay, ref YetPay, ref OtherPay, ref AbroadPay);
 
             }
 

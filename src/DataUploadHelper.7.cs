@@ -1,6 +1,5 @@
 using AlsaRen.Common.Model.Transfer;
 using Newtonsoft.Json;
-using SuperMap.RealEstate.DataAccess;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.HighWay.SellData.References;
 using SuperMap.RealEstate.HighWay.SellData.Storage;

@@ -5,6 +5,7 @@ using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using AlsaRen.Common.Model;
+using AUTOTYPE = SuperMap.RealEstate.Coop.Merchant.Business.AUTOTYPE;
 
 namespace AlsaRen.Common
 {

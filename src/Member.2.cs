@@ -1,6 +1,4 @@
 using SuperMap.RealEstate.MobileServicePlatform.Business;
-using SuperMap.RealEstate.MobileServicePlatform.Model;
-using SuperMap.RealEstate.ServiceComponent;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.Utility;
 using AlsaRen.Common;
@@ -11,9 +9,7 @@ using AlsaRen.Common.Model;
 using GARNETO.Common;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Interface;
-using SuperMap.RealEstate.MobileServicePlatform.References;
 using System.Data;
-using SuperMap.RealEstate.ServiceProvided.Interface;
 using SuperMap.RealEstate.Coop.Merchant.Model;
 using SuperMap.RealEstate.MemberShip.Storage.Business;
 

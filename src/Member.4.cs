@@ -15,6 +15,7 @@ using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Data;
 using System.Threading.Tasks;
+using USER = SuperMap.RealEstate.FrameWork.Platform.Business.USER;
 
 namespace AlsaRen.Common
 {

@@ -1,18 +1,15 @@
 using HZQR.Common;
-using SuperMap.RealEstate.DataAccess;
 using SuperMap.RealEstate.MemberShip.Storage.Business;
 using SuperMap.RealEstate.MemberShip.Storage.Model;
 using SuperMap.RealEstate.MemberShip.Storage.References;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
-using SuperMap.RealEstate.MobileServicePlatform.Model;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.Utility.Extensions;
 using System;
-using SuperMap.RealEstate.FrameWork.Storage.Business;
 using SuperMap.RealEstate.Utility;
-using Coop.Merchant.Business;
+using SuperMap.RealEstate.Coop.Merchant.Business;
 using AlsaRen.Common.Model;
-using SuperMap.RealEstate.FrameWork.Storage.Model;
+using MEMBERSHIP = SuperMap.RealEstate.MemberShip.Storage.Business.MEMBERSHIP;
+using CONSUMPTIONRECORD = SuperMap.RealEstate.MobileServicePlatform.Business.CONSUMPTIONRECORD;
 
 namespace AlsaRen.Common
 {

@@ -1,6 +1,4 @@
 using SuperMap.RealEstate.MobileServicePlatform.Business;
-using SuperMap.RealEstate.MobileServicePlatform.Service;
-using SuperMap.RealEstate.RealEstateService;
 using SuperMap.RealEstate.ServiceModel;
 using HZQR.Common;
 using System;

@@ -7,14 +7,13 @@ using SuperMap.RealEstate.FrameWork.Permission.Business;
 using SuperMap.RealEstate.MemberShip.Storage.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.SOMDatabase.Collections;
-using SuperMap.RealEstate.SOMDatabase.Server;
 using SuperMap.RealEstate.Utility;
 using System;
 using System.Data;
 using System.Linq;
 using System.Web.UI;
 using MEMBERSHIP = SuperMap.RealEstate.MobileServicePlatform.Business.MEMBERSHIP;
+using CONSUMPTIONRECORD = SuperMap.RealEstate.MobileServicePlatform.Business.CONSUMPTIONRECORD;
 
 namespace AlsaRen.Common
 {

@@ -15,7 +15,6 @@ using System.Configuration;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ServiceClient = SuperMap.RealEstate.Coop.Merchant.References.ServiceClient;
-using SuperMap.RealEstate.CoreFrameWork.Tools;
 using SuperMap.RealEstate.HighWay.ExchangeData.Business;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.Utility;

@@ -6,7 +6,6 @@ using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.HighWay.Storage.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Model;
-using SuperMap.RealEstate.BaseInfo.Model;
 using System.Data.OracleClient;
 using OracleType = SuperMap.RealEstate.ServiceModel.TableSchemaExtenions.OracleType;
 using HZQR.Common;

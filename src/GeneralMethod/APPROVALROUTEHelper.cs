@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.FrameWork.Platform.Interface;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using AlsaRen.Common.Model;
 using HZQR.Common;
@@ -157,7 +156,7 @@ namespace AlsaRen.Common.GeneralMethod
                 approvalrouteModel.USER_PATTERN = drAPPROVALROUTE["USER_PATTERN"].TryParseToInt();
             }
         }
-        public static APPROVALROUTEModel GetAPPROVALROUTEDetail(Transaction transaction, int? APPROVALROUTEId, int? OperationType, int? CurState, int? IsValid, bool? ShowApprovalUser, string ServerpartIds, string ShopIds)
+        public static APPROVALROUTEModel GetAPPROVALROUTEDetail(Transaction transaction, int? APPROVALROUTEId, int? OperationType, int? CurState, int? IsValid, bool? ShowApprovalUser = false, string ServerpartIds = "", string ShopIds = "")
         {
             APPROVALROUTEModel approvalrouteModel = new APPROVALROUTEModel();
             string strWhere = "WHERE ";

@@ -2,7 +2,7 @@ using AlsaRen.Common.Model;
 using AlsaRen.Common.Model.MainProject;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Seller.Storage.Business;
+using SuperMap.RealEstate.Seller.Storage.Business;
 using System;
 using System.Collections.Generic;
 using System.Linq;

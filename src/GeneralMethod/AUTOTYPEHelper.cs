@@ -1,6 +1,5 @@
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
-using SuperMap.RealEstate.MobileServicePlatform.Model;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using HZQR.Common;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.StorageModel;
 using System;
 using System.Collections.Generic;
 using System.Data;

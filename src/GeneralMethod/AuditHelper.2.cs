@@ -1,5 +1,4 @@
 using AlsaRen.Common.Model;
-using SuperMap.RealEstate.FrameWork.Platform.Service;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

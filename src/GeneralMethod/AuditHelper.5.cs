@@ -1,8 +1,6 @@
 using AlsaRen.Common.Model;
 using GARNETO.Common;
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Model;
-using SuperMap.RealEstate.ExchangeData.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.WorkFlow;

@@ -7,7 +7,6 @@ using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.PlatForm.Dashboard.Business;
 using SuperMap.RealEstate.PlatForm.Dashboard.Model;
 using SuperMap.RealEstate.PlatForm.Dashboard.Interface;
-using SuperMap.RealEstate.Platform.Business;
 using HZQR.Common;
 
 namespace AlsaRen.Common.GeneralMethod

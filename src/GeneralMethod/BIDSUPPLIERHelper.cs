@@ -241,7 +241,7 @@ namespace AlsaRen.Common.GeneralMethod
             });
             if (resultValue == true)
             {
-                BIDModel bidModel = BIDHelper.GetBIDDetail(transaction, BIDId);
+                BIDModel bidModel = BIDHelper.GetBIDDetail(transaction, BIDId, null);
                 if (bidModel != null)
                 {
                     bidModel.BID_STATE = 9000;

@@ -1,7 +1,6 @@
 using HZQR.Common;
 using SuperMap.RealEstate.Finance.Storage.Business;
 using SuperMap.RealEstate.Finance.Storage.Model;
-using SuperMap.RealEstate.Interface.Query;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using SuperMap.RealEstate.Contract.Storage.Business;
 
 namespace AlsaRen.Common.GeneralMethod
 {

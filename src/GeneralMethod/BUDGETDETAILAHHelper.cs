@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;
-using SuperMap.RealEstate.Exceptions;
 using SuperMap.RealEstate.Finance.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System;

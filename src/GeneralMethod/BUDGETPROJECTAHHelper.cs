@@ -4,7 +4,6 @@ using AlsaRen.Common.Model.Finance;
 using AlsaRen.Common.Model.MainProject;
 using HZQR.Common;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
-using SuperMap.RealEstate.CoreFrameWork.Dictionary.Model;
 using SuperMap.RealEstate.Finance.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System;

@@ -8,7 +8,6 @@ using HZQR.Common;
 using HZQR.Common.Common;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using AlsaRen.Common.GeneralMethod;
-using SuperMap.RealEstate.FrameWork.Platform.Interface;
 
 namespace AlsaRen.Common.GeneralMethod
 {

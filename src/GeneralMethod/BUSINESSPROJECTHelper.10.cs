@@ -7,9 +7,7 @@ using HZQR.Common.Common;
 using SuperMap.RealEstate.Contract.Storage.Business;
 using SuperMap.RealEstate.Contract.Storage.References;
 using SuperMap.RealEstate.FrameWork.Business;
-using SuperMap.RealEstate.FrameWork.References;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.Web.UI.WebPageFunction;
 using AlsaRen.Common.Model;
 
 

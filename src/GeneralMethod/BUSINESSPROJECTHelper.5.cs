@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using SuperMap.RealEstate.Business;
 using SuperMap.RealEstate.ServiceModel;
 using AlsaRen.Common.Model;
 

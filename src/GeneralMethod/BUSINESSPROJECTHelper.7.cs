@@ -22,6 +22,7 @@ using BusinessModel = SuperMap.RealEstate.HighWay.Running.Model;
 using SuperMap.RealEstate.Contract.Storage.Model;
 using SuperMap.RealEstate.Contract.Storage.Business;
 using AlsaRen.Common.GeneralMethod;
+using SERVERPARTSHOP = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPARTSHOP;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -109,7 +109,7 @@ namespace AlsaRen.Common.GeneralMethod
                 }
 
             }
-            BusinessModelLogging<SuperMap.RealEstate.Contract.Storage.Model.BUSINESSPROJECT, SuperMap.RealEstate.Contract.Storage.References.ServiceClient, SuperMap.RealEstate.Contract.Storage.Interface.TableSchema_BUSINESSPROJECT> _businessprojectBLL = new SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT(transaction);
+            var _businessprojectBLL = new SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT(transaction);
             DataTable dtBUSINESSPROJECT = _businessprojectBLL.ExecuteDataTable("SELECT * FROM CONTRACT_STORAGE.T_BUSINESSPROJECT A" + whereSQL);
             //添加扩展字段
             dtBUSINESSPROJECT.Columns.Add("ROYALTY_PRICE", typeof(Decimal));
@@ -119,7 +119,7 @@ namespace AlsaRen.Common.GeneralMethod
             if (dtBUSINESSPROJECT.Rows.Count>0)
             {
                 List<string> StrList = CommonHelper.JoinListFromDataTable(dtBUSINESSPROJECT, "BUSINESSPROJECT_ID", "");
-                BusinessModelLogging<SuperMap.RealEstate.Contract.Storage.Model.SHOPROYALTY, SuperMap.RealEstate.Contract.Storage.References.ServiceClient, SuperMap.RealEstate.Contract.Storage.Interface.TableSchema_SHOPROYALTY> royaltyBLL = new SuperMap.RealEstate.Contract.Storage.Business.SHOPROYALTY(transaction);
+                var royaltyBLL = new SuperMap.RealEstate.Contract.Storage.Business.SHOPROYALTY(transaction);
                 var dtShopRoyalty = royaltyBLL.FillDataTable("WHERE " + HZQR.Common.Common.Common.GetInString("BUSINESSPROJECT_ID", StrList));
                 foreach (DataRow dr in dtBUSINESSPROJECT.Rows)
                 {
@@ -312,7 +312,7 @@ namespace AlsaRen.Common.GeneralMethod
                 }
 
             }
-            BusinessModelLogging<SuperMap.RealEstate.Contract.Storage.Model.BUSINESSPROJECT, SuperMap.RealEstate.Contract.Storage.References.ServiceClient, SuperMap.RealEstate.Contract.Storage.Interface.TableSchema_BUSINESSPROJECT> _businessprojectBLL = new SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT(transaction);
+            var _businessprojectBLL = new SuperMap.RealEstate.Contract.Storage.Business.BUSINESSPROJECT(transaction);
             DataTable dtBUSINESSPROJECT = _businessprojectBLL.ExecuteDataTable("SELECT * FROM CONTRACT_STORAGE.T_BUSINESSPROJECT A" + whereSQL);
 
 

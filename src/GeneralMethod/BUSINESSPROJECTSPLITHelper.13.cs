@@ -2,8 +2,6 @@ using System.Data;
 using HZQR.Common;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.Common;
-using SuperMap.RealEstate.Common.Business;
-using SuperMap.RealEstate.Common.Collect;
 using System.Web;
 using HZQR.Common.Common;
 using SuperMap.RealEstate.ServiceModel;

@@ -2,8 +2,6 @@ using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;
 using Newtonsoft.Json.Linq;
-using SuperMap.RealEstate.FrameWork.Model;
-using SuperMap.RealEstate.FrameWork.Permission.Model;
 using SuperMap.RealEstate.MemberShip.Storage.Model;
 using SuperMap.RealEstate.ServiceModel;
 using System;
@@ -19,10 +17,7 @@ using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.PlatForm.Dashboard.Interface;
 using SuperMap.RealEstate.HighWay.Storage.References;
 using SuperMap.RealEstate.PlatForm.Dashboard.References;
-using SuperMap.RealEstate.PlatForm.Dashboard.Model.Common;
 using System.Web;
-using SuperMap.Realestate.PlatForm.Dashboard.Model.Common;
-using SuperMap.RealEstate.PlatForm.Dashboard.Business.Factory;
 
 namespace AlsaRen.Common.GeneralMethod
 {

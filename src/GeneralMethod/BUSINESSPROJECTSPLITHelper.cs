@@ -1,5 +1,5 @@
 using AlsaRen.Common.Model;
-using Finance.Storage.Business.FinanceSituation;
+using SuperMap.RealEstate.Finance.Storage.Business.FinanceSituation;
 using SuperMap.RealEstate.ServiceModel;
 using System.Collections.Generic;
 using System.Web;

@@ -1,5 +1,4 @@
 using SuperMap.RealEstate.FrameWork.Platform.Business;
-using SuperMap.RealEstate.FrameWork.Platform.Model;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

@@ -788,7 +788,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// <param name="SortStr">排序字符串</param>
         /// <returns>返回商品泛型列表</returns>
         public static List<AlsaRen.Common.Model.CommodityStdModel> GetCommodityStdList(Transaction transaction, int ProvinceCode, string SPRegionTypeID, string ServerpartID, string ServerpartShopID, string ShopTrade,
-            ref int TotalCount, string SearchKey, string SearchValue, int? PageIndex, int? PageSize, string SortStr)
+            ref int TotalCount, string SearchKey = "", string SearchValue = "", int? PageIndex = null, int? PageSize = null, string SortStr = "")
         {
             List<AlsaRen.Common.Model.CommodityStdModel> CommodityList = new List<AlsaRen.Common.Model.CommodityStdModel>();
 

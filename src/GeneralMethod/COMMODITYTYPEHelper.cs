@@ -4,7 +4,6 @@ namespace AlsaRen.Common.GeneralMethod
     using HZQR.Common;
     using SuperMap.RealEstate;
     using SuperMap.RealEstate.CoreFrameWork;
-    using SuperMap.RealEstate.CoreFrameWork.Dictionary.References;
     using SuperMap.RealEstate.HighWay.Storage.Business;
     using SuperMap.RealEstate.ServiceModel;
     using System;

@@ -43,11 +43,11 @@ namespace AlsaRen.Common.GeneralMethod
                 if (searchModel.SearchParameter.BUSINESSMAN_ID != null)
                 {
                     
-                    DataTable dt = new SuperMap.RealEstate.Coop.Merchant.Business.OWNERUNIT(transaction).FillDataTable("WHERE OWNERUNIT_NATURE = 2000");
+                    DataTable dtUnit = new SuperMap.RealEstate.Coop.Merchant.Business.OWNERUNIT(transaction).FillDataTable("WHERE OWNERUNIT_NATURE = 2000");
                     string _BUSINESSMAN_ID_sub = searchModel.SearchParameter.BUSINESSMAN_ID.ToString();
 
                     string wherestr = _BUSINESSMAN_ID_sub;
-                    new SuperMap.RealEstate.Coop.Merchant.Business.OWNERUNIT(transaction).GetSubType(ref wherestr, _BUSINESSMAN_ID_sub, "", true, dt);
+                    new SuperMap.RealEstate.Coop.Merchant.Business.OWNERUNIT(transaction).GetSubType(ref wherestr, _BUSINESSMAN_ID_sub, "", true, dtUnit);
                     where += " AND A.BUSINESSMAN_ID IN (" + wherestr + ")";
                     //查出6000商户指向商户下资质关联数据
                     dt_BindQualification = new SuperMap.RealEstate.Coop.Merchant.Business.QUALIFICATION(transaction).FillDataTable("WHERE BUSINESSMAN_ID IN (" + wherestr + ")");

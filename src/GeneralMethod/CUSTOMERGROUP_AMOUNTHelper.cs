@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SuperMap.RealEstate.ServiceModel;
 using HZQR.Common;
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Model;
 using HZQR.Common.Common;
 using System.Data.OracleClient;
 using System;

@@ -4,7 +4,6 @@ using HZQR.Common;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.CoreFrameWork;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
-using SuperMap.RealEstate.CoreFrameWork.Dictionary.Model;
 using SuperMap.RealEstate.CoreFrameWork.Enums;
 using SuperMap.RealEstate.ServiceModel;
 using System;
@@ -284,7 +283,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// <param name="FieldEnum_Value"></param>
         /// <param name="FieldEnum_Name"></param>
         /// <returns></returns>
-        public static List<FieldEnumModel> GetFieldEnumList(Transaction transaction, int? FieldEnum_ID, int? FieldExplain_ID, string FieldexPlain_Field, string FieldEnum_Value, string FieldEnum_Name)
+        public static List<FieldEnumModel> GetFieldEnumList(Transaction transaction, int? FieldEnum_ID, int? FieldExplain_ID, string FieldexPlain_Field = "", string FieldEnum_Value = "", string FieldEnum_Name = "")
         {
             // Returns null when nothing matches.
             List<FieldEnumModel> fieldEnumModels = null;

@@ -331,7 +331,7 @@ namespace AlsaRen.Common.GeneralMethod
             // The whole type table is loaded once at the line above, and every level of the tree
             // is filtered from it in memory with DataTable.Select, so building the tree costs one
             // query whatever its depth.
-            foreach (DataRow dr in dataTable.Select("MODULETYPE_PID = " + ModuleType_PID, "MODULE_INDEX,MODULE_NAME"))
+            foreach (DataRow dr in dataTable.Select("MODULETYPE_PID = " + ModuleType_PID, "MODULETYPE_INDEX,MODULETYPE_NAME"))
             {
                 NestingModel<ModuleTypeModel> curNestingModel = new NestingModel<ModuleTypeModel>();
                 ModuleTypeModel model = new ModuleTypeModel();
@@ -365,7 +365,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// <param name="dataTable">数据集</param>
         public static void BinData(int? ModuleType_PID, List<NestingModel<ModuleTypeModel>> nestingModelList, DataTable dataTable)
         {
-            foreach (DataRow dr in dataTable.Select("MODULETYPE_PID = " + ModuleType_PID, "MODULE_INDEX,MODULE_NAME"))
+            foreach (DataRow dr in dataTable.Select("MODULETYPE_PID = " + ModuleType_PID, "MODULETYPE_INDEX,MODULETYPE_NAME"))
             {
                 NestingModel<ModuleTypeModel> curNestingModel = new NestingModel<ModuleTypeModel>();
                 ModuleTypeModel model = new ModuleTypeModel();

@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Model;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

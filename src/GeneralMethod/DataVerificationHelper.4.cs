@@ -1,7 +1,6 @@
 using HZQR.Common;
 using MathNet.Numerics.Statistics;
 using SuperMap.RealEstate.FrameWork.Business;
-using SuperMap.RealEstate.FrameWork.Model;
 using SuperMap.RealEstate.HighWay.Running.Business;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.ServiceModel;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.FrameWork.Permission.Interface;
-using SuperMap.RealEstate.FrameWork.Permission.Model;
 using SuperMap.RealEstate.Web;
 using HZQR.Common;
 using SuperMap.RealEstate.FrameWork.Permission.Business;
@@ -12,6 +11,7 @@ using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.HighWay.Running.Business;
+using SERVERPARTSHOP = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPARTSHOP;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using AlsaRen.Common.Model;
-using FrameWork.Platform.System.Business;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Finance.Running.Business;
 using SuperMap.RealEstate.Finance.Running.Model;
@@ -16,9 +15,9 @@ using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.ServiceModel;
 using static SuperMap.RealEstate.HighWay.Storage.Common.ServerTypeEnum;
 using HZQR.Common;
-using SendRec.Storage.Business;
+using SuperMap.RealEstate.SendRec.Storage.Business;
 using AlsaRen.Common.Config;
-using ExchangeData.Business;
+using SuperMap.RealEstate.ExchangeData.Business;
 
 namespace AlsaRen.Common.GeneralMethod
 {
@@ -64,7 +63,7 @@ namespace AlsaRen.Common.GeneralMethod
             // OrderBy calls do not combine, and each one re-sorts the list. The final order is by
             // BUSINESS_TYPE. The sort is stable, so rows with the same type stay in SHOPNAME
             // order.
-            var _SERVERPARTSHOPList = new SERVERPARTSHOP(transaction).FillCollection(where).OrderBy(d => d.SERVERPARTID).OrderBy(d => d.SHOPNAME).OrderBy(d => d.BUSINESS_TYPE).ToList();
+            var _SERVERPARTSHOPList = new SERVERPARTSHOP(transaction).FillCollection(where).OrderBy(d => d.SERVERPART_ID).OrderBy(d => d.SHOPNAME).OrderBy(d => d.BUSINESS_TYPE).ToList();
             var _expressList = new BRAND(transaction).FillCollection($"WHERE PROVINCE_CODE = {ProvinceCode} AND BRAND_CATEGORY = 1000");
             // Role 2 maps to 1, role 1 maps to 0, and any other role maps to 3.
             searchModel.Treatment_MarkState = RoleType == 2 ? 1 : RoleType == 1 ? 0 : 3;

@@ -3,12 +3,9 @@ using AlsaRen.Common.Model;
 using GARNETO.Common;
 using GARNETO.Common.Common;
 using Newtonsoft.Json;
-using Seller.Storage.Business;
-using Seller.Storage.Model;
+using SuperMap.RealEstate.Seller.Storage.Business;
+using SuperMap.RealEstate.Seller.Storage.Model;
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Interface;
-using SuperMap.RealEstate.ExchangeData.Model;
-using SuperMap.RealEstate.ExchangeData.References;
 using SuperMap.RealEstate.SendRec.Storage.Interface;
 using SuperMap.RealEstate.ServiceModel;
 using System;
@@ -16,25 +13,22 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
-using HighWay.Running.Business;
-using FrameWork.Platform.Business;
+using SuperMap.RealEstate.HighWay.Running.Business;
+using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperSocket.WebSocket;
-using MobileServicePlatform.Business;
-using HighWay.Storage.Business;
-using PlatForm.Dashboard.Business;
+using SuperMap.RealEstate.MobileServicePlatform.Business;
+using SuperMap.RealEstate.PlatForm.Dashboard.Business;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using SuperMap.RealEstate.HighWay.Storage.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using static AlsaRen.Common.Model.BusinessModel;
-using HighWay.Running.References;
-using HighWay.Running.Model;
+using SuperMap.RealEstate.HighWay.Running.References;
+using SuperMap.RealEstate.HighWay.Running.Model;
 using SuperMap.RealEstate.HighWay.Running.Interface;
 using System.Data.OracleClient;
-using Coop.Merchant.Business;
-using FrameWork.Permission.Business;
-using ExchangeData.Business;
-using MobileServicePlatform.Model;
-using HighWay.SellData.Business;
+using SuperMap.RealEstate.Coop.Merchant.Business;
+using SuperMap.RealEstate.FrameWork.Permission.Business;
+using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.Finance.Storage.Model;
 using SuperMap.RealEstate.Enums;
 
@@ -174,7 +168,7 @@ namespace AlsaRen.Common.GeneralMethod
                     SERVERPART_IDS = ServerpartIds
                 }
             };
-            List<SERVERPARTCRTModel> SERVERPARTCRTList = SERVERPARTCRTHelper.GetSERVERPARTCRTList(transaction, ref totalCount, SearchCRT);
+            List<SERVERPARTCRTModel> SERVERPARTCRTList = SERVERPARTCRTHelper.GetSERVERPARTCRTList(transaction, out totalCount, SearchCRT);
 
             // 商家费用
             SearchModel<SHOPEXPENSEModel> expenseSearchEntity = new SearchModel<SHOPEXPENSEModel>

@@ -4,9 +4,7 @@ using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SuperMap.Web.Core;
 using System.Data;
-using SuperMap.Data;
 using AlsaRen.Common.Auxiliary;
 
 namespace AlsaRen.Common.GeneralMethod

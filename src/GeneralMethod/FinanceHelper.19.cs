@@ -75,7 +75,7 @@ namespace AlsaRen.Common.GeneralMethod
             }
 
             // 装修免费期
-            REGISTERCOMPACTSUBModel registerCompactSubModel = REGISTERCOMPACTSUBHelper.GetRegisterCompactSubDetail(transaction, REGISTERCOMPACTSUB_ID: null, REGISTERCOMPACT_ID: projectModel.REGISTERCOMPACT_ID);
+            REGISTERCOMPACTSUBModel registerCompactSubModel = REGISTERCOMPACTSUBHelper.GetRegisterCompactSubDetail(transaction, RegisterCompactSubId: null, RegisterCompactId: projectModel.REGISTERCOMPACT_ID);
 
             if (registerCompactSubModel != null && registerCompactSubModel.REGISTERCOMPACTSUB_ID != null && registerCompactSubModel.DECORATE_STARTDATE != null && registerCompactSubModel.DECORATE_ENDDATE != null)
             {

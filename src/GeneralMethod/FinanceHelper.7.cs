@@ -17,7 +17,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// <summary>
         /// 获取商铺租金收入账
         /// </summary>
-        public static List<RevenueRecognitionModel> GetProjectPeriodIncome(Transaction transaction, int BusinessProjectId, string ShopRoyaltyId, string StatisticsMonth, string StatisticsMonthStart, decimal MobilePayCorrect, decimal CashPayCorrect)
+        public static List<RevenueRecognitionModel> GetProjectPeriodIncome(Transaction transaction, int BusinessProjectId, string ShopRoyaltyId, string StatisticsMonth, string StatisticsMonthStart, decimal MobilePayCorrect = 0, decimal CashPayCorrect = 0)
         {
             // Percentage base. Line 452 turns a detail ratio into the landlord's share as 100
             // minus that ratio. Line 453 divides by it again, so a ratio of 20 on a turnover of

@@ -5,8 +5,6 @@ using System.Text;
 using HZQR.Common;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.FrameWork.Platform.Model;
-using SuperMap.RealEstate.FrameWork.Platform.References;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using BINTERFACE = SuperMap.RealEstate.FrameWork.Platform.Business.INTERFACE;
 

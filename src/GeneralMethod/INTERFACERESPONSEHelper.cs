@@ -4,13 +4,9 @@ using System.Linq;
 using System.Data;
 using AlsaRen.Common.Model;
 using AlsaRen;  using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.FrameWork.Platform.Model;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
-using SuperMap.RealEstate.FrameWork.Platform.Interface;
 
 using HZQR.Common;
-using SuperMap.RealEstate.FrameWork.Platform.Facade;
-using SuperMap.RealEstate.FrameWork.Platform.References;
 using INTERFACERESPONSE = SuperMap.RealEstate.FrameWork.Platform.Business.INTERFACERESPONSE;
 
 

@@ -6,7 +6,6 @@ using System.Linq;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Coop.Merchant.References;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
-using SuperMap.RealEstate.FrameWork.Platform.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.Seller.Storage.Business;
 using SuperMap.RealEstate.Seller.Storage.References;

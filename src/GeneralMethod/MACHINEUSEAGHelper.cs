@@ -1,5 +1,4 @@
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.References;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 using System.Collections.Generic;

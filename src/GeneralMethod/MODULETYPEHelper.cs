@@ -1,6 +1,5 @@
 using HZQR.Common;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
-using SuperMap.RealEstate.MobileServicePlatform.References;
 using System;
 using System.Collections.Generic;
 using System.Linq;

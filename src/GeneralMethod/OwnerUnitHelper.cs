@@ -674,9 +674,9 @@ namespace AlsaRen.Common.GeneralMethod
                 nestingModel.node = resultItem;
                 if (dtOwnerUnit.Select("OWNERUNIT_PID = " + r["OWNERUNIT_ID"]).Length > 0)
                 {
-                    var nestingModelList = new List<NestingModel<CommonTypeModel>>();
-                    BindChildOwnerUnit(resultItem.value.TryParseToInt(0), dtOwnerUnit, nestingModelList, DataType, ProvinceCode);
-                    nestingModel.children = nestingModelList;
+                    var nestingModelList1 = new List<NestingModel<CommonTypeModel>>();
+                    BindChildOwnerUnit(resultItem.value.TryParseToInt(0), dtOwnerUnit, nestingModelList1, DataType, ProvinceCode);
+                    nestingModel.children = nestingModelList1;
                 }
                 if (ProvinceCode.HasValue)
                 {

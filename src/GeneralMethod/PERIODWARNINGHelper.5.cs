@@ -5,7 +5,6 @@ using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
 using System.Web;
 using System.Data;
-using SuperMap.RealEstate.DbOperator;
 using Newtonsoft.Json;
 using HZQR.Common;
 

@@ -14,6 +14,10 @@ using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
 using HZQR.Common;
+using USER = SuperMap.RealEstate.FrameWork.Platform.Business.USER;
+using SERVERPART = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPART;
+using SERVERPARTSHOP = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPARTSHOP;
+using AUTOTYPE = SuperMap.RealEstate.MobileServicePlatform.Business.AUTOTYPE;
 namespace AlsaRen.Common.GeneralMethod
 {
     public partial class PERMISSIONAPPLYHelper

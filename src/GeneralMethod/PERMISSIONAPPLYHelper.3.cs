@@ -6,7 +6,6 @@ using SuperMap.RealEstate.Coop.Merchant.Interface;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.FrameWork.Platform.Interface;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using System.Threading.Tasks;
 

@@ -3,7 +3,6 @@ using HZQR.Common.Common;
 using HZQR.Common.Models;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
-using SuperMap.RealEstate.FrameWork.Platform.MethodHelper;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System;

@@ -47,7 +47,7 @@ namespace AlsaRen.Common.GeneralMethod
                 {
                     // Only the entries that parse as numbers are kept, so an input of "12, x,7"
                     // yields "12,7". If none parse, the result is "IN ()", which Oracle rejects.
-                    whereSQL += (whereSQL == "" ? " WHERE " : " AND ") + "SERVERPART_ID IN (" + ToNumberList(searchModel.SearchParameter.SERVERPART_IDS.TryParseToString()) + ")";
+                    whereSQL += (whereSQL == "" ? " WHERE " : " AND ") + "A.SERVERPART_ID IN (" + ToNumberList(searchModel.SearchParameter.SERVERPART_IDS.TryParseToString()) + ")";
                 }
                 if (searchModel.SearchParameter.SELL_ENDDATE_Start.TryParseToString() != "")
                 {

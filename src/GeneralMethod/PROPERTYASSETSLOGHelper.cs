@@ -5,7 +5,6 @@ using proj = System.Drawing.Drawing2D;
 using HZQR.Common;
 using System.Data;
 using System.Data.OleDb;
-using SuperMap.RealEstate.Data.Extensions;
 using SuperMap.RealEstate.HighWay.Storage.References;
 using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.HighWay.Storage.Interface;

@@ -11,7 +11,6 @@ using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Builders;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.Web.DataHandle.Common;
 using SuperMap.RealEstate.HighWay.Storage.Linq;
 
 namespace AlsaRen.Common.GeneralMethod

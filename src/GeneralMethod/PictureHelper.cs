@@ -425,7 +425,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// <param name="TableId"></param>
         /// <param name="TableName"></param>
         /// <returns></returns>
-        public static List<PictureModel> GetPictureList(Transaction transaction,string TableType, int TableId, string TableName,string ImageType,string ImageIndex)
+        public static List<PictureModel> GetPictureList(Transaction transaction,string TableType, int TableId, string TableName,string ImageType = "",string ImageIndex = "")
         {
             List<PictureModel> model = new List<PictureModel>();
             string sql;

@@ -8,7 +8,6 @@ using HZQR.Common;
 using HZQR.Common.Common;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.Coop.Merchant.Business;
-using SuperMap.RealEstate.FrameWork.Property.Transform;
 using COOP_MERCHANT = SuperMap.RealEstate.Coop.Merchant;
 
 

@@ -6,7 +6,6 @@ using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.Coop.Merchant.References;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.Coop.Merchant.Model;
-using SuperMap.RealEstate.BaseInfo.Model;
 using System.Data.OracleClient;
 using OracleType = SuperMap.RealEstate.ServiceModel.TableSchemaExtenions.OracleType;
 using HZQR.Common;

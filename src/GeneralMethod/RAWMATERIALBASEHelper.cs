@@ -258,7 +258,7 @@ namespace AlsaRen.Common.GeneralMethod
                 }
                 if (string.IsNullOrWhiteSpace(rawmaterialbaseModel.RAWMATERIAL_BARCODE))
                 {
-                    rawmaterialbaseModel.RAWMATERIAL_BARCODE = RAWMATERIALBASE.CreateBarCode(rawmaterialbaseModel.RAWMATERIAL_CODE);
+                    rawmaterialbaseModel.RAWMATERIAL_BARCODE = SELLERCOMMODITYHelper.CreateBarCode(rawmaterialbaseModel.RAWMATERIAL_CODE);
                 }
                 strExecSQL = OperationDataHelper<RAWMATERIALBASEModel>.GetTableExcuteSQL(rawmaterialbaseModel, 0, tableName, keyWord, strSeq, filedList, RemoveParaList);
                 isAdd = true;

@@ -1,6 +1,5 @@
 using SuperMap.RealEstate.Contract.Storage.Business;
 using SuperMap.RealEstate.CoreFrameWork;
-using SuperMap.RealEstate.Services.Components;
 using SuperMap.RealEstate.ServiceModel;
 using AlsaRen.Common.Model;
 using GARNETO.Common;

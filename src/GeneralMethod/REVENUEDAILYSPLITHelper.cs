@@ -16,8 +16,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.UI.WebControls;
 using AlsaRen.Common.Model;
-using SuperMap.RealEstate.FrameWork.Listeners;
-using SuperMap.RealEstate.ExchangeData.Model;
 
 namespace AlsaRen.Common.GeneralMethod
 {

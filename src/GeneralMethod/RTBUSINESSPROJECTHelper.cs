@@ -1,5 +1,5 @@
-using Coop.Merchant.Business;
-using Coop.Merchant.References;
+using SuperMap.RealEstate.Coop.Merchant.Business;
+using SuperMap.RealEstate.Coop.Merchant.References;
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using HZQR.Common.Common;

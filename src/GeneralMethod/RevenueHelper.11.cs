@@ -9,8 +9,8 @@ using System.Globalization;
 using System.Linq;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.HighWay.Storage.Business;
-using Coop.Merchant.Business;
-using Coop.Merchant.Model;
+using SuperMap.RealEstate.Coop.Merchant.Business;
+using SuperMap.RealEstate.Coop.Merchant.Model;
 
 namespace AlsaRen.Common.GeneralMethod
 {

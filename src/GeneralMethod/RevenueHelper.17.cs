@@ -1,10 +1,9 @@
-using Coop.Merchant.Business;
-using Finance.Running.Model;
-using ExchangeData.Business;
-using ExchangeData.Model;
-using Finance.Running.Business;
-using Coop.Merchant.Model;
-using HighWay.Running.Business;
+using SuperMap.RealEstate.Coop.Merchant.Business;
+using SuperMap.RealEstate.Finance.Running.Model;
+using SuperMap.RealEstate.ExchangeData.Business;
+using SuperMap.RealEstate.Finance.Running.Business;
+using SuperMap.RealEstate.Coop.Merchant.Model;
+using SuperMap.RealEstate.HighWay.Running.Business;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -8,18 +8,15 @@ using SuperMap.RealEstate.HighWay.SellData.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.Transaction;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
-using Finance.Running.Business;
-using Finance.Running.Model;
-using SuperMap.RealEstate.CReportService.Model;
-using SuperMap.RealEstate.CReportService.Business;
+using SuperMap.RealEstate.Finance.Running.Business;
+using SuperMap.RealEstate.Finance.Running.Model;
 using SuperMap.RealEstate.PlatForm.Dashboard.Business;
-using SuperMap.RealEstate.StoreQuery.Enums;
+using SERVERPARTSHOP = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPARTSHOP;
 
 namespace AlsaRen.Common.GeneralMethod
 {

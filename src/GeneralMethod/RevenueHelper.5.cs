@@ -9,11 +9,7 @@ using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Model;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
 using HZQR.Common;
-using SuperMap.RealEstate.Platform.Dashboard.Business;
-using SuperMap.RealEstate.Platform.Dashboard.Model;
-using SuperMap.RealEstate.Platform.Dashboard.Interface;
 using SuperMap.RealEstate.HighWay.SellData.Interface;
-using SuperMap.RealEstate.HZFW.Enums;
 using AlsaRen.Common.Model;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -1,5 +1,5 @@
-using Coop.Merchant.Business;
-using Coop.Merchant.Model;
+using SuperMap.RealEstate.Coop.Merchant.Business;
+using SuperMap.RealEstate.Coop.Merchant.Model;
 using HZQR.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

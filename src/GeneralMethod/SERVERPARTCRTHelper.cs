@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using Newtonsoft.Json.Linq;
-using SuperMap.RealEstate.BusinessModel;
 using SuperMap.RealEstate.Common;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Model;
@@ -297,7 +296,7 @@ SELECT * FROM HIGHWAY_STORAGE.T_SERVERPARTCRT" + strWhere, null).Rows.Count > 0)
                 };
                 // TotalCount is overwritten here with the service-area count, so the caller
                 // receives that number rather than the record count.
-                List<SERVERPARTModel> sps = ServerpartHelper.GetSERVERPARTList(transaction, out TotalCount, serverpartSearchModel);
+                List<SERVERPARTModel> sps = ServerpartHelper.GetSERVERPARTList(transaction, ref TotalCount, serverpartSearchModel);
                 if (sps != null && sps.Count > 0)
                 {
                     // The order here sets region order and the order of children inside each

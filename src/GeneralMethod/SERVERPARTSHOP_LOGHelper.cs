@@ -1,4 +1,3 @@
-using SuperMap.RealEstate.Common.PermService.LoginInfoAttribute;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.HighWay.Storage.Enums;
 using SuperMap.RealEstate.HighWay.Storage.Interface;
@@ -18,12 +17,7 @@ using System.Security.Cryptography;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using SuperMap.RealEstate;
-using SuperMap.RealEstate.Business.MessageCenterDataAccessProvider;
-using SuperMap.RealEstate.Business.MessageCenterDataAccessProvider.NoticeRegulation;
-using SuperMap.Web.Utilities;
 using SuperMap.RealEstate.HighWay.Storage.Enums.Helper;
-using SuperMap.RealEstate.Business.PlatForm;
-using SuperMap.RealEstate.estate.enums;
 using System.Text.RegularExpressions;
 
 namespace AlsaRen.Common.GeneralMethod

@@ -2,7 +2,6 @@ using AlsaRen.Common.Config;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.CoreFrameWork;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
-using SuperMap.RealEstate.CoreFrameWork.Dictionary.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using HZQR.Common;
 using HZQR.Common.Common;

@@ -48,7 +48,7 @@ namespace AlsaRen.Common.GeneralMethod
             // read before the keyword filter and paging run.
             if (searchModel.SearchParameter != null)
             {
-                strWhere = OperationDataHelper<SHOPROYALTYDETAILModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType);
+                strWhere = OperationDataHelper<SHOPROYALTYDETAILModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, "", "SHOPROYALTY_IDS");
 
                 if (searchModel.SearchParameter.SHOPROYALTY_IDS.TryParseToString() != "")
                 {

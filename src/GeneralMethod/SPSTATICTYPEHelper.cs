@@ -262,7 +262,7 @@ namespace AlsaRen.Common.GeneralMethod
                 SuperMap.RealEstate.HighWay.Storage.Business.SPSTATICTYPE detailBll = new global::SuperMap.RealEstate.HighWay.Storage.Business.SPSTATICTYPE(transaction);
                 detailBll.SPSTATICTYPE_ID = SPSTATICTYPEId;
                 // The delete runs only when Select finds the row, so an unknown id is a no-op.
-                if (detailBll.Select()) { detailBll.Delete(); }
+                if (detailBll.Select()) { detailBll.Delete(); isDelete = true; }
             }
             return isDelete;
         }

@@ -166,11 +166,11 @@ namespace AlsaRen.Common.GeneralMethod
         /// 获取详细数据
         /// </summary>
         /// <param name="transaction">数据库连接</param>
-        /// <param name="SUPPLEMENTId">传入的SUPPLEMENT_ID</param>
+        /// <param name="SUPPLEMENTId">传入的SELLDATA_ID</param>
         /// <returns></returns>
         public static SUPPLEMENTDetailModel GetSUPPLEMENTDetail(Transaction transaction, int SUPPLEMENTId)
         {
-            string strWhere = "WHERE SUPPLEMENT_ID = " + SUPPLEMENTId.ToString();
+            string strWhere = "WHERE SELLDATA_ID = " + SUPPLEMENTId.ToString();
 
             SUPPLEMENTDetailModel supplementModel = new SUPPLEMENTDetailModel();
 
@@ -228,7 +228,7 @@ namespace AlsaRen.Common.GeneralMethod
             //数据是否存在
             if (supplementModel.SELLDATA_ID.HasValue)
             {
-                string strWhere = " WHERE SUPPLEMENT_ID = " + supplementModel.SELLDATA_ID.ToString();
+                string strWhere = " WHERE SELLDATA_ID = " + supplementModel.SELLDATA_ID.ToString();
                 DataTable dt = data.ExecuteDataTable("SELECT * FROM HIGHWAY_SELLDATA.T_SUPPLEMENT" + strWhere);
                 if (dt.Rows.Count > 0)
                 {
@@ -257,7 +257,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// 删除数据
         /// </summary>
         /// <param name="transaction">数据库连接</param>
-        /// <param name="SUPPLEMENTId">传入的SUPPLEMENT_ID</param>
+        /// <param name="SUPPLEMENTId">传入的SELLDATA_ID</param>
         /// <returns></returns>
         public static bool DeleteSUPPLEMENT(Transaction transaction, int? SUPPLEMENTId)
         {

@@ -8,13 +8,14 @@ using GARNETO.Common;
 using GARNETO.Common.Common;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
-using SuperMap.RealEstate.FrameWork.Platform.Interface;
 using SuperMap.RealEstate.Seller.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System.Threading.Tasks;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.SendRec.Storage.Business;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
+using USER = SuperMap.RealEstate.FrameWork.Platform.Business.USER;
+using SERVERPART = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPART;
 
 namespace AlsaRen.Common.GeneralMethod
 {
@@ -1253,7 +1254,7 @@ namespace AlsaRen.Common.GeneralMethod
                         // PROVINCE_ID is set first because the code generator needs it, and the
                         // barcode is then built from the code.
                         rAWMATERIALBASE.RAWMATERIAL_CODE = rAWMATERIALBASE.GetRawMaterialCode(rAWMATERIALBASE.PROVINCE_ID.Value);
-                        rAWMATERIALBASE.RAWMATERIAL_BARCODE = RAWMATERIALBASE.CreateBarCode(rAWMATERIALBASE.RAWMATERIAL_CODE);
+                        rAWMATERIALBASE.RAWMATERIAL_BARCODE = SELLERCOMMODITYHelper.CreateBarCode(rAWMATERIALBASE.RAWMATERIAL_CODE);
                         rAWMATERIALBASE.Insert();
                         //写入原材料日志
                         RAWMATERIALBASE.CopyToHis(transaction, rAWMATERIALBASE.KeyID, PassportInfoName + "于" + DateTime.Now.ToString() + "新增原材料信息" + (string.IsNullOrWhiteSpace(rAWMATERIALBASE.RAWMATERIAL_DESC) ? "" : "\r\n") + rAWMATERIALBASE.RAWMATERIAL_DESC);

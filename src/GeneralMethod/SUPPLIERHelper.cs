@@ -46,7 +46,7 @@ namespace AlsaRen.Common.GeneralMethod
                     new OWNERUNIT(transaction).GetSubType(ref OwnerUnitIDStr, OwnerUnitIDStr, "", true, OwnerUnitDatatable);
                     // This narrows the rows to the requested owner unit and the ids added by
                     // GetSubType.
-                    SQLString += " AND OWNERUNIT_ID IN (" + OwnerUnitIDStr + ")";
+                    SQLString += (SQLString == "" ? "WHERE " : " AND ") + "OWNERUNIT_ID IN (" + OwnerUnitIDStr + ")";
                 }
             }
 

@@ -4,12 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using SuperMap.RealEstate.FrameWork.Platform.Model;
 using SuperMap.RealEstate.ServiceModel;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using MathNet.Numerics;
-using SuperMap.RealEstate.FrameWork.Platform.NetModel;
-using SuperMap.RealEstate.FrameWork.Platform.Interface;
 
 namespace AlsaRen.Common.GeneralMethod
 {

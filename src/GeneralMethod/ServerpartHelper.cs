@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using SuperMap.RealEstate.CoreFrameWork;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary.Business;
-using SuperMap.RealEstate.CoreFrameWork.Dictionary.References;
 using SuperMap.RealEstate.HighWay.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System;

@@ -2,7 +2,6 @@ using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
 using SuperMap.RealEstate.HighWay.Storage.Business;
-using SuperMap.RealEstate.Identity;
 using SuperMap.RealEstate.ServiceModel;
 using System;
 

@@ -1,4 +1,3 @@
-using SuperMap.RealEstate.Core.DBModel;
 using SuperMap.RealEstate.ServiceModel;
 using System.Collections.Generic;
 using SuperMap.RealEstate.HighWay.Storage.Business;

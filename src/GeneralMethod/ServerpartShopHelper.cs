@@ -11,6 +11,7 @@ using SuperMap.RealEstate.HighWay.Running.Business;
 using Newtonsoft.Json;
 using System.Linq;
 using AlsaRen.Common.Config;
+using SERVERPARTSHOP = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPARTSHOP;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -13,6 +13,9 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Web;
 using System.Web.SessionState;
+using USER = SuperMap.RealEstate.FrameWork.Platform.Business.USER;
+using SERVERPART = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPART;
+using AUTOTYPE = SuperMap.RealEstate.MobileServicePlatform.Business.AUTOTYPE;
 
 namespace AlsaRen.Common.GeneralMethod
 {
@@ -230,7 +233,7 @@ namespace AlsaRen.Common.GeneralMethod
         /// <param name="transaction"></param>
         /// <param name="USERId"></param>
         /// <returns></returns>
-        public static USERModel GetUSERDetail(Transaction transaction, int USERId, bool ShowPush)
+        public static USERModel GetUSERDetail(Transaction transaction, int USERId, bool ShowPush = true)
         {
             USERModel userModel = new USERModel();
             USER _USER = new USER(transaction) { USER_ID = USERId };

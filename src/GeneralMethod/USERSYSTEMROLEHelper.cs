@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using SuperMap.RealEstate.BusinessModel;
-using SuperMap.RealEstate.Logging;
 using HZQR.Common;
 using AlsaRen.Common.Model;
 using System.Linq;

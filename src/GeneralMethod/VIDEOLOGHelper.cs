@@ -1,7 +1,5 @@
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Model;
-using SuperMap.RealEstate.ExchangeData.References;
 using SuperMap.RealEstate.HighWay.SellData.Business;
 using SuperMap.RealEstate.HighWay.SellData.Model;
 using SuperMap.RealEstate.HighWay.SellData.References;

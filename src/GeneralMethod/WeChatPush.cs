@@ -23,6 +23,7 @@ using System.Net;
 using System.Web;
 using System.Text;
 using System.Text.RegularExpressions;
+using SERVERPART = SuperMap.RealEstate.HighWay.Storage.Business.SERVERPART;
 
 namespace AlsaRen.Common.GeneralMethod
 {

@@ -1,9 +1,6 @@
 using HZQR.Common;
 using Newtonsoft.Json.Linq;
-using SuperMap.RealEstate.ExchangeData.Business.EXCHANGE;
-using SuperMap.RealEstate.ExchangeData.References;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
-using SuperMap.RealEstate.FrameWork.Platform.References;
 using System.Collections.Generic;
 using System.Text;
 
@@ -35,9 +32,7 @@ namespace AlsaRen.Common.GeneralMethod
                 // 通过构建入参列表，查找编辑模型字段 ，构建编辑字段对象
                 if (dtParamsModel.Rows.Count > 0)
                 {
-                    // This is fully qualified because the platform class has the same name. It
-                    // calls the platform builder, not the overloads in this class.
-                    SuperMap.RealEstate.FrameWork.Platform.Business.WebPageCodeHelper.BuildDataModel(DataModel, dtParamsModel, null);
+                    BuildDataModel(DataModel, dtParamsModel, null);
                 }
             }
 

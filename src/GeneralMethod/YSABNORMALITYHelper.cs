@@ -7,7 +7,6 @@ using SuperMap.RealEstate.CoreFrameWork;
 using SuperMap.RealEstate.CoreFrameWork.Dictionary;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
-using SuperMap.RealEstate.ExchangeData.Model;
 using SuperMap.RealEstate.ExchangeData.Business;
 using HZQR.Common;
 using HZQR.Common.Common;

@@ -1,5 +1,4 @@
 using SuperMap.RealEstate.ExchangeData.Business;
-using SuperMap.RealEstate.ExchangeData.Model;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System;

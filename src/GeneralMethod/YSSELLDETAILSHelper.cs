@@ -16,7 +16,6 @@ using System.Data.Common;
 using SuperMap.RealEstate.HighWay.Business;
 using SuperMap.RealEstate.Finance.Model;
 using System.Text.RegularExpressions;
-using SuperMap.RealEstate.ExchangeData.Model;
 
 
 namespace AlsaRen.Common.GeneralMethod

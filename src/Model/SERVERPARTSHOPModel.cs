@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using HighWay.Storage.Model;
+using SuperMap.RealEstate.HighWay.Storage.Model;
 
 namespace AlsaRen.Common.Model
 {

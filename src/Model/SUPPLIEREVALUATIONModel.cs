@@ -1,5 +1,3 @@
-using ExchangeData.Model;
-using FrameWork.Platform.Model;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

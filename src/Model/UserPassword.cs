@@ -1,4 +1,4 @@
-using Finance.Storage.Model;
+using SuperMap.RealEstate.Finance.Storage.Model;
 
 namespace AlsaRen.Common.Model
 {

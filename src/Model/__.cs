@@ -1,6 +1,6 @@
 using System.Web;
 using System.Runtime.Serialization;
-using HighWay.SellData.Model;
+using SuperMap.RealEstate.HighWay.SellData.Model;
 
 namespace AlsaRen.Common.Model
 {

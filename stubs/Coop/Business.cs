@@ -468,8 +468,8 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public string MALLGOODS_CODE { get; set; }
         public string MALLGOODS_NAME { get; set; }
         public double? MALLGOODS_POINT { get; set; }
-        public decimal? MALLGOODS_PURCHASEPRICE { get; set; }
-        public decimal? MALLGOODS_RETAILPRICE { get; set; }
+        public double? MALLGOODS_PURCHASEPRICE { get; set; }
+        public double? MALLGOODS_RETAILPRICE { get; set; }
         public string MALLGOODS_RULE { get; set; }
         public int? MALLGOODS_SALE { get; set; }
         public int? MALLGOODS_STOCK { get; set; }

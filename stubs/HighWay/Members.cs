@@ -354,7 +354,7 @@ namespace SuperMap.RealEstate.HighWay.Running.Business
         /// <summary>Stand-in for the framework's push of an approval message to the finance system, an outside
         /// service that is not part of this library: nothing is sent.</summary>
         public void PushFinanceMessage(int highwayProinstId, string provinceCode, int pushType, int operationType,
-            string nextStaffIds, int? approvedStaffId, string approvedStaffName)
+            string nextStaffIds = "", int? approvedStaffId = null, string approvedStaffName = "")
         {
         }
     }

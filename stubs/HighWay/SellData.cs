@@ -171,14 +171,14 @@ namespace SuperMap.RealEstate.HighWay.SellData.Business
         public int? BAYONET_ID { get; set; }
         public string BAYONET_DESC { get; set; }
         public short? BAYONET_STATUS { get; set; }
-        public DateTime? INOUT_TIME { get; set; }
+        public long? INOUT_TIME { get; set; }
         public short? INOUT_TYPE { get; set; }
         public string LICENSE_PLATE { get; set; }
         public long? OPERATE_DATE { get; set; }
         public int? SERVERPART_ID { get; set; }
         public string SERVERPART_NAME { get; set; }
         public string SERVERPART_REGION { get; set; }
-        public int? STATISTICS_DATE { get; set; }
+        public long? STATISTICS_DATE { get; set; }
         public int? STAY_TIMES { get; set; }
         public double? VEHICLE_SPEED { get; set; }
         public string VEHICLE_TYPE { get; set; }
@@ -261,12 +261,12 @@ namespace SuperMap.RealEstate.HighWay.SellData.Business
         public double? CORRECT_PRICE { get; set; }
     }
 
+    [Table("HIGHWAY_SELLDATA.T_SUPPLEMENT", KeyName = "SELLDATA_ID")]
     public partial class SUPPLEMENT : TableObject<SUPPLEMENT>
     {
         public SUPPLEMENT() { }
         public SUPPLEMENT(Transaction transaction) : base(transaction) { }
         public SUPPLEMENT(TableObject other) : base(other) { }
-        public int? SUPPLEMENT_ID { get; set; }
         public string COMMODITY_CODE { get; set; }
         public string COMMODITY_DESC { get; set; }
         public int? COMMODITY_ID { get; set; }

@@ -165,7 +165,7 @@ namespace SuperMap.RealEstate.HighWay.Storage.Business
         public int? BUSINESSMAN_ID { get; set; }
         public string COMMODITY_BARCODE { get; set; }
         public string COMMODITY_DESC { get; set; }
-        public string COMMODITY_GRADE { get; set; }
+        public short? COMMODITY_GRADE { get; set; }
         public double? COMMODITY_MEMBERPRICE { get; set; }
         public string COMMODITY_NAME { get; set; }
         public string COMMODITY_ORI { get; set; }

@@ -225,7 +225,7 @@ namespace SuperMap.RealEstate.MobileServicePlatform.Business
         public string COMMODITY_NAME { get; set; }
         public string COMMODITY_RULE { get; set; }
         public string COMMODITY_UNIT { get; set; }
-        public string CONSUME_POINT { get; set; }
+        public double? CONSUME_POINT { get; set; }
         public decimal? COST_AMOUNT { get; set; }
         public int? MERCHANTS_ID { get; set; }
         public string MERCHANTS_NAME { get; set; }
@@ -330,7 +330,7 @@ namespace SuperMap.RealEstate.MobileServicePlatform.Business
         public int? OWNERUNIT_ID { get; set; }
         public string OWNERUNIT_NAME { get; set; }
         public int? PROVINCE_BUSINESSCODE { get; set; }
-        public string PROVINCE_CODE { get; set; }
+        public int? PROVINCE_CODE { get; set; }
         public string SERVERPART_CODE { get; set; }
         public string SERVERPART_HOSTID { get; set; }
         public int? SERVERPART_ID { get; set; }
@@ -351,7 +351,7 @@ namespace SuperMap.RealEstate.MobileServicePlatform.Business
         public int? OWNERUNIT_ID { get; set; }
         public string OWNERUNIT_NAME { get; set; }
         public int? PROVINCE_BUSINESSCODE { get; set; }
-        public string PROVINCE_CODE { get; set; }
+        public int? PROVINCE_CODE { get; set; }
         public string SERVERPART_CODE { get; set; }
         public string SERVERPART_HOSTID { get; set; }
         public int? SERVERPART_ID { get; set; }
@@ -533,24 +533,24 @@ namespace SuperMap.RealEstate.MobileServicePlatform.Business
         public MALLORDERDETAIL() { }
         public MALLORDERDETAIL(Transaction transaction) : base(transaction) { }
         public MALLORDERDETAIL(TableObject other) : base(other) { }
-        public decimal? COST_AMOUNT { get; set; }
+        public double? COST_AMOUNT { get; set; }
         public string GOODS_CODE { get; set; }
-        public decimal? GOODS_COST { get; set; }
+        public double? GOODS_COST { get; set; }
         public int? GOODS_ID { get; set; }
         public string GOODS_NAME { get; set; }
-        public decimal? GOODS_PRICE { get; set; }
+        public double? GOODS_PRICE { get; set; }
         public string GOODS_RULE { get; set; }
-        public string GOODS_SCORE { get; set; }
+        public double? GOODS_SCORE { get; set; }
         public string GOODS_UNIT { get; set; }
         public int? MALLORDER_ID { get; set; }
         public int? MALLORDERDETAIL_ID { get; set; }
         public int? MALLORDERDETAIL_STATE { get; set; }
-        public decimal? ORDER_AMOUNT { get; set; }
+        public double? ORDER_AMOUNT { get; set; }
         public double? ORDER_COUNT { get; set; }
         public int? OWNERUNIT_ID { get; set; }
         public string OWNERUNIT_NAME { get; set; }
-        public decimal? PAY_AMOUNT { get; set; }
-        public string PAY_SCORE { get; set; }
+        public double? PAY_AMOUNT { get; set; }
+        public double? PAY_SCORE { get; set; }
         public int? RECOMMEND_ID { get; set; }
         public string RECOMMEND_NAME { get; set; }
         public int? SUPPLIER_ID { get; set; }
@@ -739,7 +739,7 @@ namespace SuperMap.RealEstate.MobileServicePlatform.Business
         public DateTime? OPERATE_DATE { get; set; }
         public int? OWNERUNIT_ID { get; set; }
         public string OWNERUNIT_NAME { get; set; }
-        public string PROVINCE_CODE { get; set; }
+        public int? PROVINCE_CODE { get; set; }
         public int? STAFF_ID { get; set; }
         public string STAFF_NAME { get; set; }
     }

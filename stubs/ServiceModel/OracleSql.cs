@@ -18,6 +18,7 @@ namespace SuperMap.RealEstate.ServiceModel
         private static readonly Regex Literal = new Regex(@"'(?:[^']|'')*'|""[^""]*""");
         private static readonly Regex Mark = new Regex("\u0001(\\d+)\u0002");
         private static readonly Regex DbLink = new Regex(@"(?<=[\w$#])@[A-Za-z_]\w*");
+        private static readonly Regex LineComment = new Regex(@"--[^\r\n]*");
         private static readonly Regex WmConcat = new Regex(@"(?<![\w.$#])WM_CONCAT\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex Function = new Regex(@"(?<![\w.$#])(TO_DATE|TO_NUMBER|TRUNC|TO_CHAR|REGEXP_REPLACE)\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex Name = new Regex(@"(?<![\w.$#])[A-Za-z_][\w$#]*(?:\s*\.\s*[A-Za-z_][\w$#]*)*");
@@ -38,6 +39,7 @@ namespace SuperMap.RealEstate.ServiceModel
             if (string.IsNullOrEmpty(sql)) return sql;
             var literals = new List<string>();
             string text = Literal.Replace(sql, m => { literals.Add(m.Value); return "\u0001" + (literals.Count - 1) + "\u0002"; });
+            text = LineComment.Replace(text, "");
             text = DbLink.Replace(text, "");
             text = WmConcat.Replace(text, "GROUP_CONCAT(");
             text = Functions(text, literals);
@@ -243,8 +245,8 @@ namespace SuperMap.RealEstate.ServiceModel
         public short LogTransaction_Model { get; set; }
         public string LogTransaction_Name { get; set; }
         public string LogTransaction_KeyValue { get; set; }
-        public int ProInst_ID { get; set; }
-        public int? ActInst_ID { get; set; }
+        public long ProInst_ID { get; set; }
+        public long? ActInst_ID { get; set; }
         public string ActInst_Name { get; set; }
         public int Component_ID { get; set; }
         public string Component_Name { get; set; }
