@@ -91,10 +91,13 @@ namespace AlsaRen.Common.GeneralMethod
                 foreach (var property in properties)
                 {
                     object value = property.GetValue(model);
+                    // Date text goes to a DATE column as a date and to a number column as
+                    // yyyyMMddHHmmss, as SynchroACCOUNTWARNING stores it.
                     Type type = shape.Columns[property.Name].DataType;
-                    if (value is string && type == typeof(DateTime))
+                    if (value is string && type != typeof(string))
                     {
-                        value = ((string)value).TryParseToDateTime();
+                        DateTime? date = ((string)value).TryParseToDateTime();
+                        value = type == typeof(DateTime) ? (object)date : date.HasValue ? (object)long.Parse(date.Value.ToString("yyyyMMddHHmmss")) : value;
                     }
                     parameters.Add(property.Name, value);
                 }

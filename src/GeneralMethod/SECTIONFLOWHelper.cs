@@ -211,9 +211,9 @@ namespace AlsaRen.Common.GeneralMethod
 
             if (!String.IsNullOrWhiteSpace(sectionflowModel.STATISTICS_DATE))
             {
-                // On save the date is stored as yyyyMMddHHmmss. An empty date is written as the
-                // literal NULL.
-                dictionary.Add("STATISTICS_DATE", DateTime.Parse(sectionflowModel.STATISTICS_DATE).ToString("yyyyMMddHHmmss"));
+                // On save the date is stored as yyyyMMdd, the form the filters compare. An empty
+                // date is written as the literal NULL.
+                dictionary.Add("STATISTICS_DATE", DateTime.Parse(sectionflowModel.STATISTICS_DATE).ToString("yyyyMMdd"));
             }
             else
             {

@@ -201,9 +201,9 @@ namespace AlsaRen.Common.GeneralMethod
             #region 日期格式化
             if (!string.IsNullOrWhiteSpace(sectionflowmonthModel.STATISTICS_MONTH))
             {
-                // Dates are passed to the SQL builder as yyyyMMddHHmmss text, or as NULL when
-                // empty. For example, "2023-03-01" becomes 20230301000000.
-                FieldFunctions.Add("STATISTICS_MONTH", DateTime.Parse(sectionflowmonthModel.STATISTICS_MONTH).ToString("yyyyMMddHHmmss"));
+                // The month is passed to the SQL builder as yyyyMM text, the form the filters
+                // compare, or as NULL when empty. For example, "2023-03-01" becomes 202303.
+                FieldFunctions.Add("STATISTICS_MONTH", DateTime.Parse(sectionflowmonthModel.STATISTICS_MONTH).ToString("yyyyMM"));
             }
             else
             {

@@ -184,14 +184,15 @@ namespace SuperMap.RealEstate.ServiceModel
             _searchParameters.Add(new KeyValuePair<string, object>(columnName, value));
         }
 
-        /// <summary>Loads the row with this object's key; without a key, the first row that its set properties match.</summary>
+        /// <summary>Loads the row with this object's key; without a key, the first row that its set properties and search parameters match.</summary>
         public bool Select()
         {
             var key = KeyProperty;
             object keyValue = key == null ? null : key.GetValue(this);
             var conditions = keyValue != null
                 ? new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>(key.Name, keyValue) }
-                : StoredColumns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).ToList();
+                : StoredColumns.Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(this))).Where(c => c.Value != null).Concat(_searchParameters).ToList();
+            _searchParameters.Clear();
             if (conditions.Count == 0) return false;
             return LoadFirst(conditions);
         }

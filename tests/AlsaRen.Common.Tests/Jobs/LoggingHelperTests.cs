@@ -1,0 +1,50 @@
+// LoggingHelper: a platform user signs in with the salted MD5 of the password; a token finds the user again.
+using System;
+using System.Collections.Generic;
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using HZQR.Common;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class LoggingHelperTests
+    {
+        private const int User = 9124001;
+        private readonly Transaction _transaction;
+
+        public LoggingHelperTests(DatabaseFixture fixture)
+        {
+            _transaction = fixture.Transaction;
+        }
+
+        [Fact]
+        public void UserSignsInWithSaltedPasswordAndIsFoundByToken()
+        {
+            string passport = "u124" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, USER_PASSPORT, USER_PASSWORD, USER_PATTERN, USER_STATUS, USER_CITYAUTHORITY, BUSINESSMAN_ID, BUSINESSMAN_NAME) VALUES (@id, 'name124', @p, @pw, 2000, 1, '11 12', 9124, 'bm124')",
+                new Dictionary<string, object> { { "id", User }, { "p", passport }, { "pw", "secret".ToEncrypt() } });
+            var redis = new RedisHelp.RedisHelper();
+            var info = new PassportInfo();
+            string failure = "";
+
+            Assert.False(LoggingHelper.UserLogin(_transaction, passport, MD5Util.GetMD5("wrong" + passport), ref info, ref failure, redis, "127.0.0.1", "", "", ""));
+            Assert.Contains("1", failure);
+            failure = "";
+            Assert.True(LoggingHelper.UserLogin(_transaction, passport, MD5Util.GetMD5("secret" + passport).ToUpper(), ref info, ref failure, redis, "127.0.0.1", "", "", ""));
+            Assert.Equal(User, info.ID);
+            Assert.Equal("11,12", info.ServerpartIds);
+            Assert.Equal(9124, info.BusinessManID);
+            Assert.Null(redis.StringGet("login:" + passport));
+
+            var byToken = new PassportInfo();
+            Assert.True(LoggingHelper.GetPassportInfoByToken(_transaction, info.UserToken, ref byToken, ref failure));
+            Assert.Equal("name124", byToken.Name);
+            string old = LoggingHelper.CreateAccessToken(User, "name124", DateTime.Now.AddHours(-2), null, null);
+            Assert.False(LoggingHelper.GetPassportInfoByToken(_transaction, old, ref byToken, ref failure));
+            Assert.False(LoggingHelper.CheckSession(old));
+        }
+    }
+}

@@ -1,0 +1,45 @@
+// PROMPTHelper: the update path of SynchroPROMPT and the type-list filter (the insert, list and
+// delete path is in StandInJobTests).
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class PROMPTHelperTests
+    {
+        private readonly Transaction _transaction;
+
+        public PROMPTHelperTests(DatabaseFixture fixture)
+        {
+            _transaction = fixture.Transaction;
+        }
+
+        [Fact]
+        public void PromptIsUpdatedAndBadTypeListsMatchNothing()
+        {
+            var prompt = new PROMPTModel { PROMPT_TYPE = 9153, PROMPT_CONTENT = "p153", PROMPT_STATE = 1, OPERATE_DATE = "2024/04/01 08:00:00" };
+            Assert.True(PROMPTHelper.SynchroPROMPT(_transaction, prompt));
+            prompt.PROMPT_CONTENT = "p153 changed";
+            prompt.OPERATE_DATE = "2024/04/02 09:30:00";
+            Assert.True(PROMPTHelper.SynchroPROMPT(_transaction, prompt));
+
+            int total = 0;
+            var found = PROMPTHelper.GetPROMPTList(_transaction, ref total, new SearchModel<PROMPTModel>
+            {
+                SearchParameter = new PROMPTModel { PROMPT_TYPES = "'9153', y", OPERATE_DATE_Start = "2024/04/02", OPERATE_DATE_End = "2024/04/02" },
+                PageIndex = 1, PageSize = 10
+            });
+            PROMPTModel row = Assert.Single(found, p => p.PROMPT_ID == prompt.PROMPT_ID);
+            Assert.Equal("p153 changed", row.PROMPT_CONTENT);
+
+            Assert.Empty(PROMPTHelper.GetPROMPTList(_transaction, ref total, new SearchModel<PROMPTModel>
+            {
+                SearchParameter = new PROMPTModel { PROMPT_TYPES = "y" }, PageIndex = 1, PageSize = 10
+            }));
+            Assert.False(PROMPTHelper.SynchroPROMPT(_transaction, new PROMPTModel { PROMPT_ID = -9153 }));
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+using SellerImage = AlsaRen.Common.Model.Seller.IMAGEModel;
+using SellerSupplier = AlsaRen.Common.Model.Seller.SUPPLIERModel;
+using SellerSupplierHelper = AlsaRen.Common.GeneralMethod.Seller.SUPPLIERHelper;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class SUPPLIERHelperTests
+    {
+        private readonly Transaction _transaction;
+
+        public SUPPLIERHelperTests(DatabaseFixture fixture) { _transaction = fixture.Transaction; }
+
+        [Fact]
+        public void MerchantSupplierTakesItsOwnerUnitAndCountsItsQualifications()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_PID, OWNERUNIT_NATURE, OWNERUNIT_STATE, OWNERUNIT_NAME)
+                SELECT 9120001, -1, 2000, 1, 'parent unit' FROM DUAL UNION ALL SELECT 9120002, 9120001, 2000, 1, 'child unit' FROM DUAL");
+            var supplier = new SUPPLIERModel { SUPPLIER_NAME = "coop supplier", BUSINESSMAN_ID = 9120002, PROVINCE_CODE = 9120, SUPPLIER_STATE = 1, OPERATE_DATE = DateTime.Now };
+            Assert.True(SUPPLIERHelper.SynchroSUPPLIER(_transaction, supplier));
+            Assert.Equal("child unit", supplier.OWNERUNIT_NAME);
+            foreach (int state in new[] { 1, 2, 2, 0 })
+                _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_QUALIFICATION (QUALIFICATION_ID, SUPPLIER_ID, QUALIFICATION_STATE) VALUES (COOP_MERCHANT.SEQ_QUALIFICATION.NEXTVAL, " + supplier.SUPPLIER_ID + ", " + state + ")");
+
+            int total = 0;
+            SUPPLIERModel row = Assert.Single(SUPPLIERHelper.GetSUPPLIERList(_transaction, ref total, new SearchModel<SUPPLIERModel>
+            {
+                SearchParameter = new SUPPLIERModel { OWNERUNIT_ID = 9120001 }, PageIndex = 1, PageSize = 10
+            }));
+            Assert.Equal(3, row.UPLOAD_QUALIFICATION);
+            Assert.Equal(2, row.EXPIRED_QUALIFICATION);
+            Assert.Equal(2, SUPPLIERHelper.GetSUPPLIERDetail(_transaction, supplier.SUPPLIER_ID.Value).EXPIRED_QUALIFICATION);
+            Assert.Equal(1, SUPPLIERHelper.GetUploadCount(_transaction, 9120));
+
+            Assert.True(SUPPLIERHelper.DeleteSUPPLIER(_transaction, supplier.SUPPLIER_ID));
+            Assert.Equal(0, SUPPLIERHelper.GetUploadCount(_transaction, 9120));
+        }
+
+        [Fact]
+        public void SellerSupplierReportsCountTheCheckImagesOfEachDay()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SELLER (SELLER_ID, PROVINCE, SELLER_NAME) VALUES (9130001, 9130, 'seller')");
+            var late = new SellerSupplier { SUPPLIER_NAME = "zz supplier", SELLER_ID = 9130001, SUPPLIER_VALID = 1 };
+            var early = new SellerSupplier { SUPPLIER_NAME = "aa supplier", SELLER_ID = 9130001, SUPPLIER_VALID = 1 };
+            var invalid = new SellerSupplier { SUPPLIER_NAME = "off supplier", SELLER_ID = 9130001, SUPPLIER_VALID = 1 };
+            foreach (var s in new[] { late, early, invalid })
+                Assert.True(SellerSupplierHelper.SynchroSUPPLIER(_transaction, s));
+            Assert.True(SellerSupplierHelper.DeleteSUPPLIER(_transaction, invalid.SUPPLIER_ID));
+            foreach (int day in new[] { 20240305, 20240305, 20240306 })
+                Assert.True(AlsaRen.Common.GeneralMethod.Seller.IMAGEHelper.SynchroIMAGE(_transaction, new SellerImage
+                {
+                    IMAGE_TYPE = 2000, IMAGE_INDEX = day, TABLE_ID = early.SUPPLIER_ID, TABLE_NAME = "SELLER_STORAGE.T_SUPPLIER"
+                }));
+
+            var ddl = SellerSupplierHelper.GetSupplierDDL(_transaction, 9130, null, 1);
+            Assert.Equal(new[] { late.SUPPLIER_ID, early.SUPPLIER_ID }, ddl.Select(d => (int?)d.value));
+            Assert.Equal("9130001-" + early.SUPPLIER_ID, ddl[1].key);
+
+            var report = SellerSupplierHelper.GetCheckReportList(_transaction, 9130, null, "2024/03/05", "2024/03/06");
+            Assert.Equal(new[] { "aa supplier", "zz supplier", "aa supplier", "zz supplier" }, report.Select(r => r.label));
+            Assert.Equal(new int?[] { 2, 0, 1, 0 }, report.Select(r => (int?)r.index));
+            Assert.Empty(SellerSupplierHelper.GetCheckReportList(_transaction, 9139, null, "2024/03/05", "2024/03/06"));
+
+            var byIds = SellerSupplierHelper.GetSUPPLIERList(_transaction, new SearchModel<SellerSupplier>
+            {
+                SearchParameter = new SellerSupplier { SUPPLIER_IDS = early.SUPPLIER_ID + ",x" }, PageIndex = 1, PageSize = 10
+            });
+            Assert.Equal("aa supplier", Assert.Single(byIds).SUPPLIER_NAME);
+        }
+    }
+}
