@@ -50,7 +50,7 @@ namespace AlsaRen.Common
         /// left as a part of the month they fall in, rounded to 2 places (2023-01-01 to
         /// 2023-03-31 gives 3, 2023-01-01 to 2023-01-15 gives 0.48); 0 when endDate is earlier.
         /// </summary>
-        public static decimal calcMonthCount(DateTime startDate, DateTime endDate)
+        public static decimal calcMonthCount(this DateTime startDate, DateTime endDate)
         {
             DateTime start = startDate.Date, end = endDate.Date.AddDays(1);
             if (end <= start) return 0;

@@ -1,7 +1,6 @@
 using AlsaRen.Common.Model;
 using HZQR.Common;
 using Newtonsoft.Json.Linq;
-using Pririvex.Sign.Util;
 using SuperMap.RealEstate;
 using SuperMap.RealEstate.Coop.Merchant.Business;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
@@ -183,7 +182,7 @@ namespace AlsaRen.Common
                                     string urlParam = "?orderNo=" + orderNo + "&cuponNo=" + redeemCode + "&username=" + username +
                                       "&outerOrderId=" + ticketCode + "&status=" + "2";
                                     // 调人保接口
-                                    vaildResult = Pririvex.Sign.Util.Base.PiccAction("PiccClub/cuponConfirmBobj", urlParam);
+                                    vaildResult = Base.PiccAction("PiccClub/cuponConfirmBobj", urlParam);
                                     if (vaildResult.Result_Code == 100)
                                     {
                                         LogUtil.WriteLog(null, "撤销凭证:" + vaildResult.Result_Code + "," + vaildResult.Result_Desc, DateTime.Now.ToString("yyyyMMdd_") + "picc");
@@ -755,7 +754,7 @@ namespace AlsaRen.Common
             }
             if (!string.IsNullOrEmpty(wechatAppAppId))
             {
-                WeChatAppSign weChatAppSign = Pririvex.Sign.Util.Base.GetWechatAppSignInfo(transaction, wechatAppAppId);
+                WeChatAppSign weChatAppSign = Base.GetWechatAppSignInfo(transaction, wechatAppAppId);
                 _COUPON_SEND.WECHATAPPSIGN_ID = weChatAppSign.weChatAppSignId;
                 _COUPON_SEND.WECHATAPPSIGN_NAME = weChatAppSign.weChatAppSignName;
                 _COUPON_SEND.WECHATAPP_APPID = weChatAppSign.weChatAppSignAppId;
@@ -771,7 +770,7 @@ namespace AlsaRen.Common
 
             if (ownerUnitId != null)
             {
-                OwnerUnit ownerUnit = Pririvex.Sign.Util.Base.GetOwnerUnitInfo(transaction, ownerUnitId.TryParseToInt());
+                OwnerUnit ownerUnit = Base.GetOwnerUnitInfo(transaction, ownerUnitId.TryParseToInt());
                 _COUPON_SEND.OWNERUNIT_ID = ownerUnit.ownerUnitId;
                 _COUPON_SEND.OWNERUNIT_NAME = ownerUnit.ownerName;
             }

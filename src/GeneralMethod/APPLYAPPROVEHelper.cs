@@ -9,7 +9,7 @@ using HZQR.Common.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class APPLYAPPROVEHelper
+    public partial class APPLYAPPROVEHelper
     {
         public static List<APPLYAPPROVEModel> GetAPPLYAPPROVEList(Transaction transaction, SearchModel<APPLYAPPROVEModel> searchModel)
         {

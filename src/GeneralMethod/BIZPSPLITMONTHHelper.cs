@@ -10,7 +10,7 @@ using GARNETO.Common.Common;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class BIZPSPLITMONTHHelper
+    public partial class BIZPSPLITMONTHHelper
     {
         #region 经营项目月度拆分
 

@@ -11,7 +11,7 @@ using AlsaRen.Common.GeneralMethod;
 
 namespace AlsaRen.Common.GeneralMethod
 {
-    public class BUSINESSAPPROVALHelper
+    public partial class BUSINESSAPPROVALHelper
     {
         /// <summary>
         /// 获取BUSINESSAPPROVAL列表

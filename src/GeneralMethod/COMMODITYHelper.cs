@@ -495,7 +495,7 @@ namespace AlsaRen.Common.GeneralMethod
 
                 // Shops are told to download the table again, with the saved operate date sent as
                 // the marker.
-                HZQR.Common.Common.CommonHelper.PostCommandToSocketService(businessTypeCode, ((int)WebSocketEnum.DownloadTable).ToString(), COMMODITY.OPERATE_DATE.ToString());
+                HZQR.Common.Common.CommonHelper.PostCommandToSocketService(businessTypeCode, ((int)WebSocketEnum.DownloadTable.商品表).ToString(), COMMODITY.OPERATE_DATE.ToString());
             }
 
             return blnReturn;

@@ -200,7 +200,7 @@ namespace AlsaRen.Common.GeneralMethod
             // Runs after both insert and update, and also when the id was given but no row was
             // found; in that last case the command is built from an unselected object, while the
             // method still returns false.
-            HZQR.Common.Common.CommonHelper.PostCommandToSocketService(SERVERPARTSHOP.GetSPShopCodeSByProvinceCode(transaction, commoditytype.PropertyObject.PROVINCE_ID.ToString(), ""), WebSocketEnum.DownloadTable.ToInt32().ToString(), commoditytype.PropertyObject.OPERATE_DATE.ToString());
+            HZQR.Common.Common.CommonHelper.PostCommandToSocketService(SERVERPARTSHOP.GetSPShopCodeSByProvinceCode(transaction, commoditytype.PropertyObject.PROVINCE_ID.ToString(), ""), WebSocketEnum.DownloadTable.商品类型表.ToInt32().ToString(), commoditytype.PropertyObject.OPERATE_DATE.ToString());
             return flag;
         }
         /// <summary>
@@ -242,7 +242,7 @@ namespace AlsaRen.Common.GeneralMethod
                     flag = commoditytype.Update();
                     // Sent after the update whether or not it succeeded; the return value alone
                     // reports the outcome.
-                    HZQR.Common.Common.CommonHelper.PostCommandToSocketService(SERVERPARTSHOP.GetSPShopCodeSByProvinceCode(transaction, commoditytype.PropertyObject.PROVINCE_ID.ToString(), ""), WebSocketEnum.DownloadTable.ToInt32().ToString(), commoditytype.PropertyObject.OPERATE_DATE.ToString());
+                    HZQR.Common.Common.CommonHelper.PostCommandToSocketService(SERVERPARTSHOP.GetSPShopCodeSByProvinceCode(transaction, commoditytype.PropertyObject.PROVINCE_ID.ToString(), ""), WebSocketEnum.DownloadTable.商品类型表.ToInt32().ToString(), commoditytype.PropertyObject.OPERATE_DATE.ToString());
                 }
             }
             return flag;

@@ -105,9 +105,9 @@ namespace AlsaRen.Common.GeneralMethod
                     #endregion
 
                     #region 服务区下门店 易流积分联网销售上传数据、易流积分非联网销售上传数据、易流点券联网销售上传数据、易流点券非联网销售上传数据
-                    // There is one detail row per combination of shop name, transactor and
+                    // There is one detail row per combination of shop name, transfer type and
                     // business type. The shop codes in a group are joined with commas.
-                    var _SERVERPARTSHOPGroup = _SERVERPARTSHOPList.Where(d => d.SERVERPART_ID == _SERVERPART.SERVERPART_ID).GroupBy(d => new { d.SHOPNAME, d.TRANSACTOR, d.BUSINESS_TYPE });
+                    var _SERVERPARTSHOPGroup = _SERVERPARTSHOPList.Where(d => d.SERVERPART_ID == _SERVERPART.SERVERPART_ID).GroupBy(d => new { d.SHOPNAME, d.TRANSFER_TYPE, d.BUSINESS_TYPE });
                     foreach (var shopAccount in _SERVERPARTSHOPGroup)
                     {
                         var endaccountList = _endaccountList.Where(e => e.ISCASH == "1");
@@ -140,7 +140,7 @@ namespace AlsaRen.Common.GeneralMethod
                                 Deal_Count = endaccountList.Count(d => d.Statistics_Result == 1),
                                 Total_Count = endaccountList.Count(d => d.Statistics_Result == 0),
                                 Business_Type = shopAccount.Select(p => p.BUSINESS_TYPE).FirstOrDefault(),
-                                Transfer_Type = shopAccount.Min(d => d.TRANSACTOR).TryParseToInt(),
+                                Transfer_Type = shopAccount.Min(d => d.TRANSFER_TYPE).TryParseToInt(),
                             };
                             // An icon is attached only when a brand name exactly matches the shop
                             // name. A value starting with "/" is treated as relative and gets
@@ -225,7 +225,7 @@ namespace AlsaRen.Common.GeneralMethod
                                     ServerpartShop_Code = string.Join(",", shopAccount.Select(d => d.SHOP_CODE)),
                                     ServerpartShop_Name = shopAccount.Select(d => d.SHOPNAME).FirstOrDefault(),
                                     Business_Type = shopAccount.Select(p => p.BUSINESS_TYPE).FirstOrDefault(),
-                                    Transfer_Type = shopAccount.Min(d => d.TRANSACTOR).TryParseToInt(),
+                                    Transfer_Type = shopAccount.Min(d => d.TRANSFER_TYPE).TryParseToInt(),
                                 };
                                 if (_expressList.Count(p => p.PROVINCE_CODE == ProvinceCode) > 0 && _expressList.Exists(p => p.BRAND_NAME == _DataVerificationDetailModel.ServerpartShop_Name))
                                 {

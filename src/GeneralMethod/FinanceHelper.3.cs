@@ -305,7 +305,7 @@ namespace AlsaRen.Common.GeneralMethod
                             // unApproveType must stay aligned with that order, because the parent
                             // roll-ups read unApproveType[i] by position.
                             shopExpenseItem_2.node.unApproveType.Clear();
-                            var fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 1).Sum(f => f.TURNOVER);
+                            var fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 1).Sum(f => (decimal?)f.SHOPEXPENSE_AMOUNT);
                             if (fee > 0)
                             {
                                 shopExpenseItem_2.node.PropertyFee = shopExpenseItem_2.node.PropertyFee + fee;
@@ -315,7 +315,7 @@ namespace AlsaRen.Common.GeneralMethod
                             {
                                 shopExpenseItem_2.node.unApproveType.Add(0);
                             }
-                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 2).Sum(f => f.TURNOVER);
+                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 2).Sum(f => (decimal?)f.SHOPEXPENSE_AMOUNT);
                             if (fee > 0)
                             {
                                 shopExpenseItem_2.node.HouseRent = shopExpenseItem_2.node.HouseRent + fee;
@@ -329,7 +329,7 @@ namespace AlsaRen.Common.GeneralMethod
                             // which keeps the list at exactly six entries so index 2 stays the
                             // penalty column.
                             shopExpenseItem_2.node.unApproveType.Add(0);
-                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 4).Sum(f => f.TURNOVER);
+                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 4).Sum(f => (decimal?)f.SHOPEXPENSE_AMOUNT);
                             if (fee > 0)
                             {
                                 shopExpenseItem_2.node.ElectricityCharge = shopExpenseItem_2.node.ElectricityCharge + fee;
@@ -339,7 +339,7 @@ namespace AlsaRen.Common.GeneralMethod
                             {
                                 shopExpenseItem_2.node.unApproveType.Add(0);
                             }
-                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 5).Sum(f => f.TURNOVER);
+                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 5).Sum(f => (decimal?)f.SHOPEXPENSE_AMOUNT);
                             if (fee > 0)
                             {
                                 shopExpenseItem_2.node.WaterCharge = shopExpenseItem_2.node.WaterCharge + fee;
@@ -349,7 +349,7 @@ namespace AlsaRen.Common.GeneralMethod
                             {
                                 shopExpenseItem_2.node.unApproveType.Add(0);
                             }
-                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 6).Sum(f => f.TURNOVER);
+                            fee = shopExpense.Where(f => f.SHOPEXPENSE_TYPE == 6).Sum(f => (decimal?)f.SHOPEXPENSE_AMOUNT);
                             if (fee > 0)
                             {
                                 shopExpenseItem_2.node.Other = shopExpenseItem_2.node.Other + fee;

@@ -358,7 +358,7 @@ namespace AlsaRen.Common.GeneralMethod
                 sp_codes = SERVERPARTSHOP.GetSPShopCodeSBySPID(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_ID.ToString(), "");
             }
             if (!string.IsNullOrWhiteSpace(sp_codes))
-                CommonHelper.PostCommandToSocketService(sp_codes, WebSocketEnum.DownloadTable.ToInt32().ToString(), DateTime.Now.ToString());
+                CommonHelper.PostCommandToSocketService(sp_codes, WebSocketEnum.DownloadTable.商品表.ToInt32().ToString(), DateTime.Now.ToString());
             return true;
         }
 
@@ -468,7 +468,7 @@ namespace AlsaRen.Common.GeneralMethod
                 sp_codes = SERVERPARTSHOP.GetSPShopCodeSBySPID(_HIGHWAYPROINST.Transaction, server_S.SERVERPART_ID.ToString(), "");
             }
             if (!string.IsNullOrWhiteSpace(sp_codes))
-                CommonHelper.PostCommandToSocketService(sp_codes, WebSocketEnum.DownloadTable.ToInt32().ToString(), DateTime.Now.ToString());
+                CommonHelper.PostCommandToSocketService(sp_codes, WebSocketEnum.DownloadTable.商品表.ToInt32().ToString(), DateTime.Now.ToString());
             return true;
         }
 

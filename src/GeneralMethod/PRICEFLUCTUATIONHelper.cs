@@ -48,19 +48,19 @@ namespace AlsaRen.Common.GeneralMethod
                 #region 时间筛选
                 if (string.IsNullOrWhiteSpace(TypeParseExtenions.TryParseToString(searchModel.SearchParameter.FLUCTUATION_STARTDATE_Start)) == false)
                 {
-                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_STARTDATE >= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_STARTDATE_Start).ToString("yyyyMMdd");
+                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_STARTDATE >= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_STARTDATE_Start).ToString("yyyyMMdd000000");
                 }
                 if (string.IsNullOrWhiteSpace(TypeParseExtenions.TryParseToString(searchModel.SearchParameter.FLUCTUATION_STARTDATE_End)) == false)
                 {
-                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_STARTDATE <= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_STARTDATE_End).ToString("yyyyMMdd");
+                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_STARTDATE <= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_STARTDATE_End).ToString("yyyyMMdd235959");
                 }
                 if (string.IsNullOrWhiteSpace(TypeParseExtenions.TryParseToString(searchModel.SearchParameter.FLUCTUATION_ENDDATE_Start)) == false)
                 {
-                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_ENDDATE >= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_ENDDATE_Start).ToString("yyyyMMdd");
+                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_ENDDATE >= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_ENDDATE_Start).ToString("yyyyMMdd000000");
                 }
                 if (string.IsNullOrWhiteSpace(TypeParseExtenions.TryParseToString(searchModel.SearchParameter.FLUCTUATION_ENDDATE_End)) == false)
                 {
-                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_ENDDATE <= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_ENDDATE_End).ToString("yyyyMMdd");
+                    strSql += (strSql == "" ? " WHERE " : " AND ") + "FLUCTUATION_ENDDATE <= " + DateTime.Parse(searchModel.SearchParameter.FLUCTUATION_ENDDATE_End).ToString("yyyyMMdd235959");
                 }
                 #endregion
                 #region 条件筛选

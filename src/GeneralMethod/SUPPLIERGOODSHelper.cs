@@ -8,6 +8,7 @@ using GARNETO.Common;
 using GARNETO.Common.Common;
 using Newtonsoft.Json;
 using SuperMap.RealEstate.FrameWork.Platform.Business;
+using SuperMap.RealEstate.FrameWork.Platform.Interface;
 using SuperMap.RealEstate.Seller.Storage.Business;
 using SuperMap.RealEstate.ServiceModel;
 using System.Threading.Tasks;

@@ -460,7 +460,7 @@ namespace AlsaRen.Common.GeneralMethod
             if (_SERVERPARTSHOP.Search())
             {
                 HZQR.Common.Common.CommonHelper.PostCommandToSocketService(_SERVERPARTSHOP.SERVERPART_CODE + _SERVERPARTSHOP.SHOPCODE,
-                    ((int)WebSocketEnum.DownloadTable).ToString(), DateTime.Now.ToString());
+                    ((int)WebSocketEnum.DownloadTable.商品表).ToString(), DateTime.Now.ToString());
             }
             return result;
         }
@@ -568,7 +568,7 @@ namespace AlsaRen.Common.GeneralMethod
                 foreach (DataRow dr in new COMMODITY(transaction).ExecuteDataTable(sqlCommand).Rows)
                 {
                     string strShopCode = dr[0].ToString();
-                    HZQR.Common.Common.CommonHelper.PostCommandToSocketService(strShopCode, ((int)WebSocketEnum.DownloadTable).ToString(), DateTime.Now.ToString());
+                    HZQR.Common.Common.CommonHelper.PostCommandToSocketService(strShopCode, ((int)WebSocketEnum.DownloadTable.商品表).ToString(), DateTime.Now.ToString());
                 }
             }
 
@@ -631,7 +631,7 @@ namespace AlsaRen.Common.GeneralMethod
                 foreach (DataRow dr in new COMMODITY(transaction).ExecuteDataTable(sqlCommand).Rows)
                 {
                     string strShopCode = dr[0].ToString();
-                    HZQR.Common.Common.CommonHelper.PostCommandToSocketService(strShopCode, ((int)WebSocketEnum.DownloadTable).ToString(), DateTime.Now.ToString());
+                    HZQR.Common.Common.CommonHelper.PostCommandToSocketService(strShopCode, ((int)WebSocketEnum.DownloadTable.商品表).ToString(), DateTime.Now.ToString());
                 }
             }
 

@@ -410,7 +410,7 @@ namespace AlsaRen.Common.GeneralMethod
                         {
                             // The device notification is posted before the commit below.
                             CommonHelper.PostCommandToSocketService(shopCode,
-                            ((int)WebSocketEnum.DownloadTable).ToString(),
+                            ((int)WebSocketEnum.DownloadTable.门店表).ToString(),
                             model.ServerPartShop.OPERATE_DATE.ToString());
                         }
                         #endregion

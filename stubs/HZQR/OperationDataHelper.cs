@@ -53,7 +53,8 @@ namespace HZQR.Common
             if (t_model == null) return "";
             var skip = new HashSet<string>((ExtFilter ?? new string[0]).Where(s => s != null).Select(s => s.Trim()), StringComparer.OrdinalIgnoreCase);
             var conditions = new List<string>();
-            foreach (PropertyInfo property in Properties(t_model.GetType()))
+            // The columns are T's: a derived search model's own range/list fields are no columns.
+            foreach (PropertyInfo property in Properties(typeof(T).IsInstanceOfType(t_model) ? typeof(T) : t_model.GetType()))
             {
                 if (skip.Contains(property.Name)) continue;
                 object value = property.GetValue(t_model, null);

@@ -28,6 +28,8 @@ namespace SuperMap.RealEstate.ServiceModel
         private static readonly Regex OpenParen = new Regex(@"\G\s*\(");
         private static readonly Regex IndexOwner = new Regex(@"^(\s*CREATE\s+(?:UNIQUE\s+)?INDEX\s+)\w+\.", RegexOptions.IgnoreCase);
         private static readonly Regex UsingIndex = new Regex(@"\s+USING\s+INDEX\s*$", RegexOptions.IgnoreCase);
+        // Oracle reads a number followed straight by a keyword ("= 1000AND ...") as two tokens; MariaDB does not.
+        private static readonly Regex NumberKeyword = new Regex(@"(?<![\w.$#])(\d+)(AND|OR|ORDER|GROUP)\b", RegexOptions.IgnoreCase);
         private static readonly HashSet<string> DateFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             FunctionDatabase + ".TO_DATE", FunctionDatabase + ".TRUNC", FunctionDatabase + ".TRUNC_DATE",
@@ -40,6 +42,7 @@ namespace SuperMap.RealEstate.ServiceModel
             var literals = new List<string>();
             string text = Literal.Replace(sql, m => { literals.Add(m.Value); return "\u0001" + (literals.Count - 1) + "\u0002"; });
             text = LineComment.Replace(text, "");
+            text = NumberKeyword.Replace(text, "$1 $2");
             text = DbLink.Replace(text, "");
             text = WmConcat.Replace(text, "GROUP_CONCAT(");
             text = Functions(text, literals);

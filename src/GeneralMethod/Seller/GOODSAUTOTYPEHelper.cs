@@ -28,6 +28,7 @@ namespace AlsaRen.Common.GeneralMethod.Seller
             if (searchModel.SearchParameter != null)
             {
                 tempSearch = OperationDataHelper<AlsaRen.Common.Model.Seller.GOODSAUTOTYPEModel>.GetWhereSQL(searchModel.SearchParameter, searchModel.QueryType, "", new string[] { "SUPPLIER_IDS" });
+                if (tempSearch != "") tempSearch = " AND " + tempSearch;
                 if (searchModel.SearchParameter.SUPPLIER_IDS.TryParseToString() != "")
                 {
                     string supplierIds = JoinIntegerIds(searchModel.SearchParameter.SUPPLIER_IDS.TryParseToString());

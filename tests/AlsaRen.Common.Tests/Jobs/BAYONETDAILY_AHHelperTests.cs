@@ -28,7 +28,7 @@ namespace AlsaRen.Common.Tests
                 BAYONETDAILY_AHHelper.GetBAYONETDAILY_AHList(_transaction, ref total, new SearchModel<BAYONETDAILY_AHModel> { SearchParameter = p, keyWord = k, PageIndex = 1, PageSize = 10 });
             var found = find(new BAYONETDAILY_AHModel { SERVERPART_IDS = sp + ",abc", INOUT_TYPES = "1,3", VEHICLE_TYPES = "小型车,中型车", STATISTICS_DATE_Start = "1987/03/01" }, null);
             Assert.Equal(120, Assert.Single(found).VEHICLE_COUNT);
-            Assert.Equal(new DateTime(1987, 3, 5), DateTime.Parse(found[0].STATISTICS_DATE));
+            Assert.Equal("19870305000000", found[0].STATISTICS_DATE);
             // keyword wildcards are taken literally
             Assert.Single(find(new BAYONETDAILY_AHModel { SERVERPART_IDS = sp.ToString() }, new KeyWord { Key = "SERVERPART_NAME", Value = "[北]区*" }));
             Assert.Empty(find(new BAYONETDAILY_AHModel { SERVERPART_IDS = "x" }, null));

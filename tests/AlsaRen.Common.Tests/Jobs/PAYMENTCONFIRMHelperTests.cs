@@ -1,0 +1,57 @@
+// PAYMENTCONFIRMHelper: a project's receivables saved with their month, listed by type, and voided unless repaid.
+using System.Collections.Generic;
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class PAYMENTCONFIRMHelperTests
+    {
+        private const int Project = 9141001;
+        private readonly Transaction _transaction;
+
+        public PAYMENTCONFIRMHelperTests(DatabaseFixture fixture)
+        {
+            _transaction = fixture.Transaction;
+        }
+
+        private PAYMENTCONFIRMModel Add(string type, double amount)
+        {
+            var payment = new PAYMENTCONFIRMModel { BUSINESSPROJECT_ID = Project, ACCOUNT_TYPE = type, ACCOUNT_NAME = "fee" + type, ACCOUNT_AMOUNT = amount, ACCOUNT_DATE = "2023/05/31", PAYMENTCONFIRM_VALID = 1 };
+            Assert.True(PAYMENTCONFIRMHelper.SynchroPAYMENTCONFIRM(_transaction, payment));
+            Assert.NotNull(payment.PAYMENTCONFIRM_ID);
+            return payment;
+        }
+
+        [Fact]
+        public void ReceivablesAreListedByTypeAndOnlyUnpaidOnesAreVoided()
+        {
+            var rent = Add("2000", 100.5);
+            var fee = Add("3000", 20);
+            Add("4000", 1);
+
+            int total = 0;
+            var found = PAYMENTCONFIRMHelper.GetPAYMENTCONFIRMList(_transaction, ref total, new SearchModel<PAYMENTCONFIRMModel>
+            {
+                SearchParameter = new PAYMENTCONFIRMModel { BUSINESSPROJECT_ID = Project, ACCOUNT_TYPE = "2000,3000" }, SortStr = "ACCOUNT_TYPE", PageIndex = 1, PageSize = 10
+            });
+            Assert.Equal(2, total);
+            Assert.Equal(100.5, found[0].ACCOUNT_AMOUNT);
+            Assert.Equal(202305, found[0].MANAGEMONTH);
+
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_RTPAYMENTRECORD (RTPAYMENTRECORD_ID, SEPARATE_ID, RTPAYMENTRECORD_VALID) VALUES (9141001, @id, 1)",
+                new Dictionary<string, object> { { "id", fee.PAYMENTCONFIRM_ID } });
+            string failure = "";
+            Assert.False(PAYMENTCONFIRMHelper.DeletePAYMENTCONFIRM(_transaction, fee.PAYMENTCONFIRM_ID, ref failure));
+            Assert.NotEqual("", failure);
+            Assert.True(PAYMENTCONFIRMHelper.DeletePAYMENTCONFIRM(_transaction, rent.PAYMENTCONFIRM_ID, ref failure));
+            Assert.Equal((short)0, PAYMENTCONFIRMHelper.GetPAYMENTCONFIRMDetail(_transaction, rent.PAYMENTCONFIRM_ID.Value).PAYMENTCONFIRM_VALID);
+            failure = "";
+            Assert.False(PAYMENTCONFIRMHelper.DeletePAYMENTCONFIRM(_transaction, -9141001, ref failure));
+            Assert.NotEqual("", failure);
+        }
+    }
+}
