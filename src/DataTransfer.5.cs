@@ -32,7 +32,7 @@ namespace AlsaRen.Common
             // {24}, so the database draws the next ID. It is replaced only when a placeholder row
             // is reused.
             string _ENDACCOUNT_ID = "HIGHWAY_SELLDATA.SEQ_ENDACCOUNT.NEXTVAL";
-            ENDACCOUNT _sellEndAccount = new ENDACCOUNT();
+            ENDACCOUNT _sellEndAccount = new ENDACCOUNT(_Transaction);
 
             // A placeholder row marked '无结账信息' for the same service area and shop on that calendar
             // day (midnight of ENDDATE, any register) is replaced. The real closing takes over its
@@ -307,7 +307,7 @@ namespace AlsaRen.Common
             obj[19] = EscapeSqlText(_EndAccount.SHOPCODE);
             string sqlEndAccount = string.Format(sql, obj);
 
-            ENDACCOUNT _sellEndAccount = new ENDACCOUNT();
+            ENDACCOUNT _sellEndAccount = new ENDACCOUNT(_Transaction);
             _sellEndAccount.ExecuteNonQuery(sqlEndAccount);
 
             DataRow newRow = dtEndAccountData.NewRow();

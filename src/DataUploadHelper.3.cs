@@ -31,7 +31,7 @@ namespace AlsaRen.Common
                 // Unless a placeholder is found, the id is the raw Oracle sequence expression,
                 // evaluated inside the INSERT.
                 String _ENDACCOUNT_ID = "HIGHWAY_SELLDATA.SEQ_ENDACCOUNT.NEXTVAL";
-                ENDACCOUNT _ENDACCOUNT = new ENDACCOUNT();
+                ENDACCOUNT _ENDACCOUNT = new ENDACCOUNT(_Transaction);
                 // A placeholder matches on service area, shop and calendar day only, not on
                 // machine code. A placeholder from any till of the shop that day is therefore
                 // replaced.

@@ -29,7 +29,7 @@ namespace AlsaRen.Common
                 // without quotes, so each insert draws a new ID unless a placeholder's ID replaces
                 // it below.
                 string strEndAccountID = "HIGHWAY_SELLDATA.SEQ_ENDACCOUNT.NEXTVAL";
-                ENDACCOUNT endAccountBusiness = new ENDACCOUNT();
+                ENDACCOUNT endAccountBusiness = new ENDACCOUNT(_Transaction);
                 // The placeholder lookup uses only the date part of the end time (midnight) and
                 // ignores the machine code. Any "无结账信息" row for this shop on that day is treated
                 // as the one to replace.
@@ -293,7 +293,7 @@ namespace AlsaRen.Common
                     EscapeSqlLiteral(_EndAccount.SERVERPARTCODE),
                     EscapeSqlLiteral(_EndAccount.SHOPCODE));
 
-                ENDACCOUNT endAccountBusiness = new ENDACCOUNT();
+                ENDACCOUNT endAccountBusiness = new ENDACCOUNT(_Transaction);
                 // The affected row count is not checked. The cache row below is added whether or
                 // not a shop row matched.
                 endAccountBusiness.ExecuteNonQuery(sql);

@@ -53,7 +53,7 @@ namespace AlsaRen.Common.GeneralMethod
                 node = new AssetsProfitLossModel()
                 {
                     SERVERPARTSHOP_ID = shopId,
-                    SERVERPARTSHOP_NAME = string.Join(",", shopList.Select(x => x.SERVERPARTSHOP_NAME).Distinct()),
+                    SERVERPARTSHOP_NAME = string.Join(",", shopList.Select(x => x.SHOPNAME).Distinct()),
                     REVENUE_AMOUNT = detailList.Sum(x => x.REVENUE).TryParseToDecimal(),
                     BUSINESS_DAYS = detailList.Count(x => x.REVENUE > 0),
                     LOSS_AMOUNT = detailList.Sum(x => x.LOSS).TryParseToDecimal(),
@@ -107,7 +107,7 @@ namespace AlsaRen.Common.GeneralMethod
                     {
                         STATISTICS_MONTH = curDate.ToString("yyyy/MM"),
                         SERVERPARTSHOP_ID = string.Join(",", monthList.Select(x => x.SERVERPARTSHOP_ID).Distinct()),
-                        SERVERPARTSHOP_NAME = string.Join(",", shopList.Where(x => monthList.Exists(y => y.SERVERPARTSHOP_ID == x.SERVERPARTSHOP_ID)).Select(x => x.SERVERPARTSHOP_NAME).Distinct()),
+                        SERVERPARTSHOP_NAME = string.Join(",", shopList.Where(x => monthList.Exists(y => y.SERVERPARTSHOP_ID == x.SERVERPARTSHOP_ID.ToString())).Select(x => x.SHOPNAME).Distinct()),
                         REVENUE_AMOUNT = monthList.Sum(x => x.REVENUE).TryParseToDecimal(),
                         BUSINESS_DAYS = monthList.Count(x => x.REVENUE > 0),
                         LOSS_AMOUNT = monthList.Sum(x => x.LOSS).TryParseToDecimal(),
@@ -154,7 +154,7 @@ namespace AlsaRen.Common.GeneralMethod
                                     node = new AssetsProfitLossModel()
                                     {
                                         SERVERPARTSHOP_ID = string.Join(",", holidayList.Select(x => x.SERVERPARTSHOP_ID).Distinct()),
-                                        SERVERPARTSHOP_NAME = string.Join(",", shopList.Where(x => holidayList.Exists(y => y.SERVERPARTSHOP_ID == x.SERVERPARTSHOP_ID)).Select(x => x.SERVERPARTSHOP_NAME).Distinct()),
+                                        SERVERPARTSHOP_NAME = string.Join(",", shopList.Where(x => holidayList.Exists(y => y.SERVERPARTSHOP_ID == x.SERVERPARTSHOP_ID.ToString())).Select(x => x.SHOPNAME).Distinct()),
                                         REVENUE_AMOUNT = holidayList.Sum(x => x.REVENUE).TryParseToDecimal(),
                                         BUSINESS_DAYS = holidayList.Count(x => x.REVENUE > 0),
                                         LOSS_AMOUNT = holidayList.Sum(x => x.LOSS).TryParseToDecimal(),
@@ -228,7 +228,7 @@ namespace AlsaRen.Common.GeneralMethod
                         node = new AssetsProfitLossModel()
                         {
                             SERVERPARTSHOP_ID = string.Join(",", dateTypeList.Select(x => x.SERVERPARTSHOP_ID).Distinct()),
-                            SERVERPARTSHOP_NAME = string.Join(",", shopList.Where(x => dateTypeList.Exists(y => y.SERVERPARTSHOP_ID == x.SERVERPARTSHOP_ID)).Select(x => x.SERVERPARTSHOP_NAME).Distinct()),
+                            SERVERPARTSHOP_NAME = string.Join(",", shopList.Where(x => dateTypeList.Exists(y => y.SERVERPARTSHOP_ID == x.SERVERPARTSHOP_ID.ToString())).Select(x => x.SHOPNAME).Distinct()),
                             REVENUE_AMOUNT = dateTypeList.Sum(x => x.REVENUE).TryParseToDecimal(),
                             BUSINESS_DAYS = dateTypeList.Count(x => x.REVENUE > 0),
                             LOSS_AMOUNT = dateTypeList.Sum(x => x.LOSS).TryParseToDecimal(),

@@ -313,7 +313,7 @@ namespace AlsaRen.Common.GeneralMethod
                     BindNestingList(nestChildModelList, businesstradeModel.BUSINESSTRADE_ID.ToString(), dtBUSINESSTRADE, SearchKey);
                     nestingModel.children = nestChildModelList;
                 }
-                if (nestChildModelList.Count > 0 || string.IsNullOrWhiteSpace(SearchKey))
+                if (nestChildModelList.Count > 0 || string.IsNullOrWhiteSpace(SearchKey) || drBUSINESSTRADE["BUSINESSTRADE_NAME"].ToString().Contains(SearchKey))
                 {
                     nestingModelList.Add(nestingModel);
                 }

@@ -132,7 +132,7 @@ namespace AlsaRen.Common.GeneralMethod
                             {
                                 Serverpart_Id = _DataVerificationModel.Serverpart_Id,
                                 Serverpart_Name = _DataVerificationModel.Serverpart_Name,
-                                ServerpartShop_Code = string.Join(",", shopAccount.Select(d => d.SHOP_CODE)),
+                                ServerpartShop_Code = string.Join(",", shopAccount.Select(d => d.SHOPCODE)),
                                 ServerpartShop_Name = shopAccount.Select(d => d.SHOPNAME).FirstOrDefault(),
                                 Ticket_Count = endaccountList.Sum(p => p.TICKETVARIETY.TryParseToDecimal()).TryParseToInt(),
                                 Revenue_Amount = endaccountList.Sum(p => p.OVERLINEAMOUNT).TryParseToDecimal(),
@@ -222,7 +222,7 @@ namespace AlsaRen.Common.GeneralMethod
                                 {
                                     Serverpart_Id = _DataVerificationModel.Serverpart_Id,
                                     Serverpart_Name = _DataVerificationModel.Serverpart_Name,
-                                    ServerpartShop_Code = string.Join(",", shopAccount.Select(d => d.SHOP_CODE)),
+                                    ServerpartShop_Code = string.Join(",", shopAccount.Select(d => d.SHOPCODE)),
                                     ServerpartShop_Name = shopAccount.Select(d => d.SHOPNAME).FirstOrDefault(),
                                     Business_Type = shopAccount.Select(p => p.BUSINESS_TYPE).FirstOrDefault(),
                                     Transfer_Type = shopAccount.Min(d => d.TRANSFER_TYPE).TryParseToInt(),

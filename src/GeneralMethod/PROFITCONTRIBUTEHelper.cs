@@ -390,7 +390,7 @@ namespace AlsaRen.Common.GeneralMethod
             string sql = "";
 
             //全部节点
-            DataTable dtPROFITCONTRIBUTE = new CATERINGGROSSMARGIN(transaction).FillDataTable(sql);
+            DataTable dtPROFITCONTRIBUTE = new CATERINGGROSSMARGIN(transaction).ExecuteDataTable("SELECT * FROM PLATFORM_DASHBOARD.T_PROFITCONTRIBUTE " + sql);
 
             // The string "-1" is the root parent ID and builds the whole forest. Any other value
             // shows that single record with its subtree.
@@ -483,7 +483,7 @@ namespace AlsaRen.Common.GeneralMethod
             string sql = "";
 
             //全部节点
-            DataTable dtPROFITCONTRIBUTE = new CATERINGGROSSMARGIN(transaction).FillDataTable(sql);
+            DataTable dtPROFITCONTRIBUTE = new CATERINGGROSSMARGIN(transaction).ExecuteDataTable("SELECT * FROM PLATFORM_DASHBOARD.T_PROFITCONTRIBUTE " + sql);
 
             if (PROFITCONTRIBUTE_PID == "-1")
             {

@@ -92,7 +92,7 @@ namespace AlsaRen.Common.Model
     ///周期日统计扩展
     ///</summary>
     [DataContract]
-    public class ASSETSPROFITSDetailExtendModel : ASSETSPROFITSDetailModel
+    public partial class ASSETSPROFITSDetailExtendModel : ASSETSPROFITSDetailModel
     {
         /// <summary>
         /// This contract serializes its members after the base members, and it requires

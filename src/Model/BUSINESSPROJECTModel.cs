@@ -10,7 +10,7 @@ namespace AlsaRen.Common.Model
     /// wire name and its position, and a peer still using the old name will no longer fill it.
     /// </summary>
     [DataContract]
-    public class BUSINESSPROJECTModel
+    public partial class BUSINESSPROJECTModel
     {
         /// <summary>
         /// Each setter stores only when != finds a difference, and nothing else runs on set. For

@@ -263,7 +263,7 @@ namespace AlsaRen.Common.Model
     /// <summary>
     /// 对账模型
     /// </summary>
-    public class ReconciliationModel
+    public partial class ReconciliationModel
     {
         /// <summary>
         /// 合同项目ID

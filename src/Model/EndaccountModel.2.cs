@@ -7,7 +7,7 @@ namespace AlsaRen.Common.Model
     /// <summary>
     /// 实体类EndaccountModel 。(属性说明自动提取数据库字段的描述信息)
     /// </summary>
-    public class EndaccountModel
+    public partial class EndaccountModel
     {
         /// <summary>
         /// Endaccount_Id 

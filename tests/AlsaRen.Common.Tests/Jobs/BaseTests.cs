@@ -18,33 +18,33 @@ namespace AlsaRen.Common.Tests
         [Fact]
         public void OwnerUnitIsReadAndFoundByServerpartCode()
         {
-            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_NAME, OWNERUNIT_NATURE, PROVINCE_CODE, ISSUPPORTPOINT) VALUES (9500001, 'unit 95', 1000, 950000, 1)");
-            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_OWNERSERVERPART (OWNERSERVERPART_ID, OWNERUNIT_ID, SERVERPART_CODE) VALUES (9500001, 9500001, 'SP9500')");
-            var unit = Base.GetOwnerUnitInfo(_transaction, 9500001);
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_NAME, OWNERUNIT_NATURE, PROVINCE_CODE, ISSUPPORTPOINT) VALUES (9510001, 'unit 95', 1000, 951000, 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_OWNERSERVERPART (OWNERSERVERPART_ID, OWNERUNIT_ID, SERVERPART_CODE) VALUES (9510001, 9510001, 'S10P00')");
+            var unit = Base.GetOwnerUnitInfo(_transaction, 9510001);
             Assert.Equal("unit 95", unit.ownerName);
-            Assert.Equal(950000, unit.provinceCode);
+            Assert.Equal(951000, unit.provinceCode);
             Assert.Equal(1, unit.isSupportPoint);
-            Assert.Null(Base.GetOwnerUnitInfo(_transaction, 9500999).ownerName);
-            Assert.Equal(9500001, Base.GetOwnerUnitId(_transaction, "SP9500"));
-            Assert.Equal(0, Base.GetOwnerUnitId(_transaction, "SP9509"));
+            Assert.Null(Base.GetOwnerUnitInfo(_transaction, 9510999).ownerName);
+            Assert.Equal(9510001, Base.GetOwnerUnitId(_transaction, "S10P00"));
+            Assert.Equal(0, Base.GetOwnerUnitId(_transaction, "S10P09"));
         }
 
         [Fact]
         public void SellerListFiltersCountsAndPages()
         {
-            foreach (int id in new[] { 9500001, 9500002, 9500003 })
+            foreach (int id in new[] { 9510001, 9510002, 9510003 })
             {
-                _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_SERVERPARTSELLER (SERVERPARTSELLER_ID, SELLER_ID, SELLER_NAME, SERVERPART_ID, PROVINCE_CODE, ISVALID, ISSHOW) VALUES (@id, @id, @n, 9500001, 950001, @v, 1)",
-                    new Dictionary<string, object> { { "id", id }, { "n", "seller " + id }, { "v", id == 9500003 ? 0 : 1 } });
-                _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, PROVINCE_CODE, SELLER_ID, SCANCODE_ORDER) VALUES (@id, 9500001, 950001, @id, 1)",
+                _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_SERVERPARTSELLER (SERVERPARTSELLER_ID, SELLER_ID, SELLER_NAME, SERVERPART_ID, PROVINCE_CODE, ISVALID, ISSHOW) VALUES (@id, @id, @n, 9510001, 951001, @v, 1)",
+                    new Dictionary<string, object> { { "id", id }, { "n", "seller " + id }, { "v", id == 9510003 ? 0 : 1 } });
+                _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, PROVINCE_CODE, SELLER_ID, SCANCODE_ORDER) VALUES (@id, 9510001, 951001, @id, 1)",
                     new Dictionary<string, object> { { "id", id } });
             }
             int total = 0;
-            DataTable all = Base.SellerList(_transaction, ref total, "950001", sorts: "SELLER_NAME DESC");
+            DataTable all = Base.SellerList(_transaction, ref total, "951001", sorts: "SELLER_NAME DESC");
             Assert.Equal(2, total);
-            Assert.Equal(new[] { "seller 9500002", "seller 9500001" }, all.Rows.Cast<DataRow>().Select(r => r["SELLER_NAME"].ToString()));
-            DataTable page = Base.SellerList(_transaction, ref total, "950001", 9500001, sorts: "x; DROP", rn: 1, rowNum: 2);
-            Assert.Equal("seller 9500002", page.Rows.Cast<DataRow>().Single()["SELLER_NAME"]);
+            Assert.Equal(new[] { "seller 9510002", "seller 9510001" }, all.Rows.Cast<DataRow>().Select(r => r["SELLER_NAME"].ToString()));
+            DataTable page = Base.SellerList(_transaction, ref total, "951001", 9510001, sorts: "x; DROP", rn: 1, rowNum: 2);
+            Assert.Equal("seller 9510002", page.Rows.Cast<DataRow>().Single()["SELLER_NAME"]);
         }
     }
 }

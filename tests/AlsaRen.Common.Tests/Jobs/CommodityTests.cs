@@ -20,11 +20,11 @@ namespace AlsaRen.Common.Tests
         {
             var saved = Commodity.SaveCommodity(_transaction, new List<CommodityModel>
             {
-                new CommodityModel { SERVERPART_ID = 9500001, COMMODITY_NAME = "tea", COMMODITY_BARCODE = "95001", COMMODITY_RETAILPRICE = 3, BUSINESSTYPE = 1 },
-                new CommodityModel { SERVERPART_ID = 9500001, COMMODITY_NAME = "no price", COMMODITY_BARCODE = "95002" },
+                new CommodityModel { SERVERPART_ID = 9513001, COMMODITY_NAME = "tea", COMMODITY_BARCODE = "95001", COMMODITY_RETAILPRICE = 3, BUSINESSTYPE = 1 },
+                new CommodityModel { SERVERPART_ID = 9513001, COMMODITY_NAME = "no price", COMMODITY_BARCODE = "95002" },
                 new CommodityModel { COMMODITY_NAME = "no area", COMMODITY_BARCODE = "95003", COMMODITY_RETAILPRICE = 1 },
             });
-            var list = Commodity.GetCommodityList(_transaction, 9500001);
+            var list = Commodity.GetCommodityList(_transaction, 9513001);
             var tea = Assert.Single(list);
             Assert.Equal("个", tea.COMMODITY_UNIT);
             Assert.Equal("1*1", tea.COMMODITY_RULE);
@@ -32,15 +32,15 @@ namespace AlsaRen.Common.Tests
 
             Commodity.SaveCommodity(_transaction, new List<CommodityModel>
             {
-                new CommodityModel { COMMODITY_ID = saved.COMMODITY_ID, SERVERPART_ID = 9500001, COMMODITY_NAME = "green tea", COMMODITY_BARCODE = "95001", COMMODITY_RETAILPRICE = 4, COMMODITY_UNIT = "瓶", BUSINESSTYPE = 2 },
-                new CommodityModel { SERVERPART_ID = 9500001, COMMODITY_NAME = "water", COMMODITY_BARCODE = "95004", COMMODITY_RETAILPRICE = 2, BUSINESSTYPE = 1 },
+                new CommodityModel { COMMODITY_ID = saved.COMMODITY_ID, SERVERPART_ID = 9513001, COMMODITY_NAME = "green tea", COMMODITY_BARCODE = "95001", COMMODITY_RETAILPRICE = 4, COMMODITY_UNIT = "瓶", BUSINESSTYPE = 2 },
+                new CommodityModel { SERVERPART_ID = 9513001, COMMODITY_NAME = "water", COMMODITY_BARCODE = "95004", COMMODITY_RETAILPRICE = 2, BUSINESSTYPE = 1 },
             });
-            Assert.Equal(2, Commodity.GetCommodityList(_transaction, 9500001).Count);
-            tea = Assert.Single(Commodity.GetCommodityList(_transaction, 9500001, 2));
+            Assert.Equal(2, Commodity.GetCommodityList(_transaction, 9513001).Count);
+            tea = Assert.Single(Commodity.GetCommodityList(_transaction, 9513001, 2));
             Assert.Equal(saved.COMMODITY_ID, tea.COMMODITY_ID);
             Assert.Equal("green tea", tea.COMMODITY_NAME);
             Assert.Equal("瓶", tea.COMMODITY_UNIT);
-            Assert.Equal("water", Commodity.GetCommodityList(_transaction, 9500001, 1).Single().COMMODITY_NAME);
+            Assert.Equal("water", Commodity.GetCommodityList(_transaction, 9513001, 1).Single().COMMODITY_NAME);
         }
     }
 }

@@ -30,28 +30,28 @@ namespace AlsaRen.Common.Tests
         [Fact]
         public void CategoriesAndGoodsAreListedWithTheirFilters()
         {
-            Type(9500001, -1, "top");
-            Type(9500002, 9500001, "child");
-            Type(9500003, 9500002, "grandchild");
-            AddGoods(9500001, 9500003, 1, "1");
-            AddGoods(9500002, 9500002, 1, "2");
-            AddGoods(9500003, 9500002, 0, "1");
-            AddGoods(9500004, 9599999, 1, "1");
-            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_IMAGE (IMAGE_ID, TABLE_ID, TABLE_NAME, IMAGE_TYPE, IMAGE_URL) VALUES (9500001, 9500001, 'T_MALLGOODS', 2000, 'head.png'), (9500002, 9500001, 'T_MALLGOODS', 5000, 'info.png')");
+            Type(9512001, -1, "top");
+            Type(9512002, 9512001, "child");
+            Type(9512003, 9512002, "grandchild");
+            AddGoods(9512001, 9512003, 1, "1");
+            AddGoods(9512002, 9512002, 1, "2");
+            AddGoods(9512003, 9512002, 0, "1");
+            AddGoods(9512004, 9599999, 1, "1");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_IMAGE (IMAGE_ID, TABLE_ID, TABLE_NAME, IMAGE_TYPE, IMAGE_URL) VALUES (9512001, 9512001, 'T_MALLGOODS', 2000, 'head.png'), (9512002, 9512001, 'T_MALLGOODS', 5000, 'info.png')");
 
             DataTable top = Goods.GetMallGoodsType(_transaction, "app95");
             Assert.Equal("top", top.Rows.Cast<DataRow>().Single()["USERDEFINEDTYPE_NAME"]);
-            var child = Assert.Single(Goods.GetChildUserDefinedTypeList(_transaction, 9500001));
+            var child = Assert.Single(Goods.GetChildUserDefinedTypeList(_transaction, 9512001));
             Assert.Equal("child", child.UserDefinedTypeName);
             Assert.Equal("grandchild", Assert.Single(child.UserDefinedTypes).UserDefinedTypeName);
 
-            DataTable list = Goods.GetMallGoodsList(_transaction, "app95", "9500002");
-            Assert.Equal(new[] { "goods 9500001", "goods 9500002" }, list.Rows.Cast<DataRow>().Select(r => r["MALLGOODS_NAME"].ToString()));
-            list = Goods.GetMallGoodsList(_transaction, "app95", "9500002", goodsNature: "2");
-            Assert.Equal("goods 9500002", list.Rows.Cast<DataRow>().Single()["MALLGOODS_NAME"]);
+            DataTable list = Goods.GetMallGoodsList(_transaction, "app95", "9512002");
+            Assert.Equal(new[] { "goods 9512001", "goods 9512002" }, list.Rows.Cast<DataRow>().Select(r => r["MALLGOODS_NAME"].ToString()));
+            list = Goods.GetMallGoodsList(_transaction, "app95", "9512002", goodsNature: "2");
+            Assert.Equal("goods 9512002", list.Rows.Cast<DataRow>().Single()["MALLGOODS_NAME"]);
 
-            var info = Goods.GetMallGoodsInfo(_transaction, 9500001);
-            Assert.Equal("goods 9500001", info.GoodsName);
+            var info = Goods.GetMallGoodsInfo(_transaction, 9512001);
+            Assert.Equal("goods 9512001", info.GoodsName);
             Assert.Equal(12.5, info.GoodsPrice);
             Assert.Equal("head.png", Assert.Single(info.HeadImagPathList).ImagPath);
             Assert.Equal("info.png", Assert.Single(info.InfoImagPathList).ImagPath);

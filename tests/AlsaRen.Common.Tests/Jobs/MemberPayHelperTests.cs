@@ -21,7 +21,7 @@ namespace AlsaRen.Common.Tests
         public void CouponCheckRefusesUnknownUsedFutureAndTooSmallOrders()
         {
             _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_COUPON_SEND (COUPON_SEND_ID, COUPON_CODE, COUPON_STATE, WITH_AMOUNT, VALID_START_TIME, COUPON_NAME, MEMBERSHIP_ID) VALUES
-                (9500001, 'C95001', 0, 50, NULL, 'ok coupon', 9500001), (9500002, 'C95002', 1, 0, NULL, 'used', 9500001), (9500003, 'C95003', 0, 0, @future, 'future', 9500001)",
+                (9516001, 'C95001', 0, 50, NULL, 'ok coupon', 9516001), (9516002, 'C95002', 1, 0, NULL, 'used', 9516001), (9516003, 'C95003', 0, 0, @future, 'future', 9516001)",
                 new Dictionary<string, object> { { "future", DateTime.Now.AddDays(2) } });
             Assert.Equal(208, CheckCode("C95009", 60));
             Assert.Equal(101, CheckCode("C95002", 60));
@@ -29,7 +29,7 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(103, CheckCode("C95001", 40));
             Result ok = MemberPayHelper.CouponCheck(_transaction, "000C95001", 60);
             Assert.Equal("ok coupon", ok.Coupon_Name);
-            Assert.Equal(9500001, ok.CouponSend_ID);
+            Assert.Equal(9516001, ok.CouponSend_ID);
         }
 
         private int? CheckCode(string code, double pay) { return MemberPayHelper.CouponCheck(_transaction, code, pay).Result_Code; }
@@ -37,30 +37,30 @@ namespace AlsaRen.Common.Tests
         [Fact]
         public void WalletPaymentIsRecordedAndOverdraftRefused()
         {
-            _transaction.ExecuteNonQuery("INSERT INTO MEMBERSHIP_STORAGE.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_CARD, MEMBERSHIP_STATE, ACCOUNT_BALANCE, MEMBERSHIP_NAME) VALUES (9500001, 'CARD95', 1, 100, 'member 95')");
+            _transaction.ExecuteNonQuery("INSERT INTO MEMBERSHIP_STORAGE.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_CARD, MEMBERSHIP_STATE, ACCOUNT_BALANCE, MEMBERSHIP_NAME) VALUES (9516001, 'CARD95', 1, 100, 'member 95')");
             var date = new DateTime(2024, 3, 5, 10, 0, 0);
-            Result paid = MemberPayHelper.BalanceChanges(_transaction, 9500011, 30, "S95", "01", "M1", "T95", date, 3008, "CARD95");
+            Result paid = MemberPayHelper.BalanceChanges(_transaction, 9516011, 30, "S95", "01", "M1", "T95", date, 3008, "CARD95");
             Assert.NotEqual(300, paid.Result_Code);
-            var row = _transaction.ExecuteDataTable("SELECT ACCOUNT_BALANCE, EXTERNALMEMBER_ID FROM MEMBERSHIP_STORAGE.T_MEMBERSHIP WHERE MEMBERSHIP_ID = 9500001").Rows[0];
+            var row = _transaction.ExecuteDataTable("SELECT ACCOUNT_BALANCE, EXTERNALMEMBER_ID FROM MEMBERSHIP_STORAGE.T_MEMBERSHIP WHERE MEMBERSHIP_ID = 9516001").Rows[0];
             Assert.Equal(70m, Convert.ToDecimal(row[0]));
-            Assert.Equal(9500011m, Convert.ToDecimal(row[1]));
+            Assert.Equal(9516011m, Convert.ToDecimal(row[1]));
             Assert.Equal(30m, Convert.ToDecimal(_transaction.ExecuteDataTable("SELECT RECODE_AMOUNT FROM MEMBERSHIP_STORAGE.T_RECHARGERECORD WHERE TICKET_CODE = 'T95'").Rows[0][0]));
 
-            Assert.Equal(300, MemberPayHelper.BalanceChanges(_transaction, 9500011, 80, "S95", "01", "M1", "T96", date, 3008, "CARD95").Result_Code);
-            Result mixed = MemberPayHelper.BalanceChanges(_transaction, 9500011, 80, "S95", "01", "M1", "T97", date, 3008, "CARD95", true);
+            Assert.Equal(300, MemberPayHelper.BalanceChanges(_transaction, 9516011, 80, "S95", "01", "M1", "T96", date, 3008, "CARD95").Result_Code);
+            Result mixed = MemberPayHelper.BalanceChanges(_transaction, 9516011, 80, "S95", "01", "M1", "T97", date, 3008, "CARD95", true);
             Assert.Equal(70.0, mixed.Fact_Amount);
-            Assert.Equal(105, MemberPayHelper.BalanceChanges(_transaction, 9500011, 1, "S95", "01", "M1", "T98", date, 3008, "NOCARD").Result_Code);
+            Assert.Equal(105, MemberPayHelper.BalanceChanges(_transaction, 9516011, 1, "S95", "01", "M1", "T98", date, 3008, "NOCARD").Result_Code);
         }
 
         [Fact]
         public void PointsAreLoggedAndMayNotGoBelowZero()
         {
-            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_POINT) VALUES (9500001, 10)");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_POINT) VALUES (9516001, 10)");
             MEMBERSHIP member = null;
-            Assert.Equal(104, MemberPayHelper.RecordMembershipPoint(_transaction, 9500001, MemberPointType.积分兑换, -11, ref member).Result_Code);
-            Assert.Equal(100, MemberPayHelper.RecordMembershipPoint(_transaction, 9500001, MemberPointType.积分兑换, -4, ref member, 95, "swap").Result_Code);
+            Assert.Equal(104, MemberPayHelper.RecordMembershipPoint(_transaction, 9516001, MemberPointType.积分兑换, -11, ref member).Result_Code);
+            Assert.Equal(100, MemberPayHelper.RecordMembershipPoint(_transaction, 9516001, MemberPointType.积分兑换, -4, ref member, 95, "swap").Result_Code);
             Assert.Equal(6.0, (double)member.MEMBERSHIP_POINT);
-            Assert.Equal(-4m, Convert.ToDecimal(_transaction.ExecuteDataTable("SELECT CURRENT_POINT FROM MOBILESERVICE_PLATFORM.T_POINTCHANGELOG WHERE MEMBERSHIP_ID = 9500001").Rows[0][0]));
+            Assert.Equal(-4m, Convert.ToDecimal(_transaction.ExecuteDataTable("SELECT CURRENT_POINT FROM MOBILESERVICE_PLATFORM.T_POINTCHANGELOG WHERE MEMBERSHIP_ID = 9516001").Rows[0][0]));
         }
     }
 }

@@ -19,23 +19,23 @@ namespace AlsaRen.Common.Tests
         public void MerchantRevenueSumsValidAccountsOfItsShopsAndDays()
         {
             _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_SELLDATA.T_ENDACCOUNT (ENDACCOUNT_ID, PROVINCE_CODE, SERVERPART_CODE, SERVERPARTSHOP_CODE, ENDACCOUNT_DATE, VALID, REVENUE_AMOUNT, TICKETBILL, OTHERPAY) VALUES
-                (9500001, 950000, 'SP95', '01', TO_DATE('2024/03/05 22:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 100, 40, 5),
-                (9500002, 950000, 'SP95', '02', TO_DATE('2024/03/04 22:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 50, 10, NULL),
-                (9500003, 950000, 'SP95', '01', TO_DATE('2024/03/05 23:00:00','YYYY/MM/DD HH24:MI:SS'), 0, 70, 0, 0),
-                (9500004, 950000, 'SP95', '01', TO_DATE('2024/03/06 01:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 30, 0, 0),
-                (9500005, 950000, 'SP95', '03', TO_DATE('2024/03/05 10:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 90, 0, 0)");
-            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_SELLDATA.T_REVENUE_ENDACCOUNT (REVENUE_ENDACCOUNT_ID, ENDACCOUNT_ID, TICKET_AMOUNT, PROVINCE_CODE) VALUES (9500001, 9500001, 42, 950000)");
+                (9518001, 951800, 'S18P', '01', TO_DATE('2024/03/05 22:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 100, 40, 5),
+                (9518002, 951800, 'S18P', '02', TO_DATE('2024/03/04 22:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 50, 10, NULL),
+                (9518003, 951800, 'S18P', '01', TO_DATE('2024/03/05 23:00:00','YYYY/MM/DD HH24:MI:SS'), 0, 70, 0, 0),
+                (9518004, 951800, 'S18P', '01', TO_DATE('2024/03/06 01:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 30, 0, 0),
+                (9518005, 951800, 'S18P', '03', TO_DATE('2024/03/05 10:00:00','YYYY/MM/DD HH24:MI:SS'), 1, 90, 0, 0)");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_SELLDATA.T_REVENUE_ENDACCOUNT (REVENUE_ENDACCOUNT_ID, ENDACCOUNT_ID, TICKET_AMOUNT, PROVINCE_CODE) VALUES (9518001, 9518001, 42, 951800)");
             _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_SELLDATA.T_REVENUE_NATURALDAY (TICKET_AMOUNT, TAXFEE_AMOUNT, VALID, SERVERPART_CODE, SERVERPARTSHOP_CODE, ORDER_DATE) VALUES
-                (42, 2, 1, 'SP95', '01', TO_DATE('2024/03/05 12:00:00','YYYY/MM/DD HH24:MI:SS')), (10, 1, 1, 'SP95', '02', TO_DATE('2024/03/04 12:00:00','YYYY/MM/DD HH24:MI:SS')),
-                (99, 0, 0, 'SP95', '01', TO_DATE('2024/03/05 12:00:00','YYYY/MM/DD HH24:MI:SS'))");
+                (42, 2, 1, 'S18P', '01', TO_DATE('2024/03/05 12:00:00','YYYY/MM/DD HH24:MI:SS')), (10, 1, 1, 'S18P', '02', TO_DATE('2024/03/04 12:00:00','YYYY/MM/DD HH24:MI:SS')),
+                (99, 0, 0, 'S18P', '01', TO_DATE('2024/03/05 12:00:00','YYYY/MM/DD HH24:MI:SS'))");
 
-            JObject summary = JObject.Parse(Revenue.GetYestodayMerchantRevenue(_transaction, "SP9501,SP9502", "2024/03/04", "2024/03/05"));
+            JObject summary = JObject.Parse(Revenue.GetYestodayMerchantRevenue(_transaction, "S18P01,S18P02", "2024/03/04", "2024/03/05"));
             Assert.Equal("100", (string)summary["Result_Code"]);
             Assert.Equal(150m, (decimal)summary["Result_Data"]["TotalAmount"]);
             Assert.Equal(42m, (decimal)summary["Result_Data"]["MobilePayment"]);
             Assert.Equal(49m, (decimal)summary["Result_Data"]["BankReceivedAmount"]);
 
-            DataTable list = Revenue.GetMerchantRevenueList(_transaction, "SP9501", "2024/03/05", "2024/03/05");
+            DataTable list = Revenue.GetMerchantRevenueList(_transaction, "S18P01", "2024/03/05", "2024/03/05");
             Assert.Equal(3m, System.Convert.ToDecimal(list.Rows.Cast<DataRow>().Single()["CONTRASTPRICE"]));
         }
     }

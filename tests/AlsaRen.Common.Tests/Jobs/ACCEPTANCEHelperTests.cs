@@ -1,0 +1,44 @@
+// ACCEPTANCEHelper: acceptances saved with their dates as numbers, listed by date range and
+// state (deleted ones hidden unless asked for), found by delivery, and soft-deleted.
+using System.Linq;
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class ACCEPTANCEHelperTests
+    {
+        private readonly Transaction _transaction;
+
+        public ACCEPTANCEHelperTests(DatabaseFixture fixture) { _transaction = fixture.Transaction; }
+
+        private int?[] Ids(ACCEPTANCEModel filter)
+        {
+            int total = 0;
+            return ACCEPTANCEHelper.GetACCEPTANCEList(_transaction, ref total, new SearchModel<ACCEPTANCEModel> { SearchParameter = filter, PageIndex = 1, PageSize = 10, SortStr = "ACCEPTANCE_ID" })
+                .Select(a => a.ACCEPTANCE_ID).ToArray();
+        }
+
+        [Fact]
+        public void AcceptancesAreSavedListedByDateAndStateAndSoftDeleted()
+        {
+            var march5 = new ACCEPTANCEModel { SUPPLIER_ID = 9522001, GOODSDELIVER_ID = 9522001, ACCEPTANCE_DATE = "2024/03/05 14:07:09", ACCEPTANCE_STATE = 1000 };
+            var march7 = new ACCEPTANCEModel { SUPPLIER_ID = 9522001, GOODSDELIVER_ID = 9522002, ACCEPTANCE_DATE = "2024/03/07 08:00:00", ACCEPTANCE_STATE = 2000 };
+            Assert.True(ACCEPTANCEHelper.SynchroACCEPTANCE(_transaction, march5));
+            Assert.True(ACCEPTANCEHelper.SynchroACCEPTANCE(_transaction, march7));
+            Assert.Equal(20240305140709m, System.Convert.ToDecimal(_transaction.ExecuteDataTable("SELECT ACCEPTANCE_DATE FROM SELLER_STORAGE.T_ACCEPTANCE WHERE ACCEPTANCE_ID = " + march5.ACCEPTANCE_ID).Rows[0][0]));
+
+            Assert.Equal(new[] { march5.ACCEPTANCE_ID }, Ids(new ACCEPTANCEModel { SUPPLIER_ID = 9522001, ACCEPTANCE_DATE_Start = "2024/03/05", ACCEPTANCE_DATE_End = "2024/03/06" }));
+            Assert.Equal(new[] { march7.ACCEPTANCE_ID }, Ids(new ACCEPTANCEModel { SUPPLIER_ID = 9522001, ACCEPTANCE_STATES = "2000, x" }));
+            Assert.Equal(march7.ACCEPTANCE_ID, ACCEPTANCEHelper.GetACCEPTANCEDetail(_transaction, null, 9522002).ACCEPTANCE_ID);
+
+            Assert.True(ACCEPTANCEHelper.DeleteACCEPTANCE(_transaction, march5.ACCEPTANCE_ID));
+            Assert.Equal(new[] { march7.ACCEPTANCE_ID }, Ids(new ACCEPTANCEModel { SUPPLIER_ID = 9522001 }));
+            Assert.Equal(new[] { march5.ACCEPTANCE_ID }, Ids(new ACCEPTANCEModel { SUPPLIER_ID = 9522001, ACCEPTANCE_STATES = "0" }));
+            Assert.False(ACCEPTANCEHelper.SynchroACCEPTANCE(_transaction, new ACCEPTANCEModel { ACCEPTANCE_ID = -9522001 }));
+        }
+    }
+}

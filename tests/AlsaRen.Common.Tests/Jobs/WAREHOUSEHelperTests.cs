@@ -1,0 +1,60 @@
+using System.Linq;
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class WAREHOUSEHelperTests
+    {
+        private readonly Transaction _transaction;
+
+        public WAREHOUSEHelperTests(DatabaseFixture fixture) { _transaction = fixture.Transaction; }
+
+        [Fact]
+        public void WarehouseIsSavedListedByIdsUpdatedAndSoftDeleted()
+        {
+            var store = new WAREHOUSEModel { WAREHOUSE_CODE = "9240", WAREHOUSE_NAME = "north 50%", WAREHOUSE_TYPE = 1, WAREHOUSE_STATE = 1, SELLER_ID = 9240 };
+            Assert.True(WAREHOUSEHelper.SynchroWAREHOUSE(_transaction, store));
+            var other = new WAREHOUSEModel { WAREHOUSE_CODE = "9241", WAREHOUSE_NAME = "north 500", WAREHOUSE_TYPE = 1, SELLER_ID = 9240 };
+            Assert.True(WAREHOUSEHelper.SynchroWAREHOUSE(_transaction, other));
+
+            int total = 0;
+            var found = WAREHOUSEHelper.GetWAREHOUSEList(_transaction, ref total, new SearchModel<WAREHOUSEModel>
+            {
+                SearchParameter = new WAREHOUSEModel { WAREHOUSE_IDS = store.WAREHOUSE_ID + ", " + other.WAREHOUSE_ID + ";x" },
+                keyWord = new KeyWord { Key = "WAREHOUSE_NAME", Value = "50%" }, PageIndex = 1, PageSize = 10
+            });
+            Assert.Equal(store.WAREHOUSE_ID, Assert.Single(found).WAREHOUSE_ID);
+            Assert.Equal(2, WAREHOUSEHelper.GetWarehouseListByIds(_transaction, store.WAREHOUSE_ID + "," + other.WAREHOUSE_ID).Count);
+
+            store.ADDRESS = "gate 2";
+            Assert.True(WAREHOUSEHelper.SynchroWAREHOUSE(_transaction, store));
+            Assert.Equal("gate 2", WAREHOUSEHelper.GetWAREHOUSEDetail(_transaction, store.WAREHOUSE_ID.Value).ADDRESS);
+            Assert.False(WAREHOUSEHelper.SynchroWAREHOUSE(_transaction, new WAREHOUSEModel { WAREHOUSE_ID = 999999940 }));
+
+            Assert.True(WAREHOUSEHelper.DeleteWAREHOUSE(_transaction, store.WAREHOUSE_ID));
+            Assert.Equal((short)0, WAREHOUSEHelper.GetWAREHOUSEDetail(_transaction, store.WAREHOUSE_ID.Value).WAREHOUSE_STATE);
+            Assert.False(WAREHOUSEHelper.DeleteWAREHOUSE(_transaction, 999999940));
+        }
+
+        [Fact]
+        public void TreeShowsTheUsersOwnWarehousesUnderTheirGroup()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME) VALUES (9240001, 'u240')");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_RTSELLERPASSPORT (RTSELLERPASSPORT_ID, USER_ID, WAREHOUSE_ID) VALUES (9240001, 9240001, '9240011,9240012')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_CODE, WAREHOUSE_NAME, WAREHOUSE_TYPE)
+                SELECT 9240011, '12', 'mine', 1 FROM DUAL UNION ALL SELECT 9240012, '13', 'mine too', 1 FROM DUAL UNION ALL SELECT 9240013, '14', 'not mine', 1 FROM DUAL");
+
+            var group = Assert.Single(WAREHOUSEHelper.GetWAREHOUSETree(_transaction, 0, false, 9240001));
+            Assert.Equal("管理处", group.node.label);
+            Assert.Equal(new[] { "1-9240011", "1-9240012" }, group.children.Select(c => c.node.key));
+            Assert.Equal(12, group.children[0].node.index);
+
+            Assert.Equal(2, WAREHOUSEHelper.GetWAREHOUSETree(_transaction, 1, false, 9240001).Count);
+            Assert.Null(WAREHOUSEHelper.GetWAREHOUSETree(_transaction, 0, false, 9240002));
+        }
+    }
+}
