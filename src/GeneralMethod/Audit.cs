@@ -40,7 +40,7 @@ namespace AlsaRen.Common.GeneralMethod
                 ORDER BY 
                     CASE WHEN CHECKACCOUNT_DESC IS NULL THEN 1 ELSE 0 END DESC,CHECK_ENDDATE DESC");
             // pageIndex is 1-based: with pageSize 20 and pageIndex 3 the rows are 41 to 60.
-            sql = CommonHelper.GetPageSql(sql, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
+            sql = CommonHelper.GetPageSql(sql, (pageIndex - 1) * pageSize, pageIndex * pageSize);
             return new SuperMap.RealEstate.HighWay.SellData.Business.CHECKACCOUNT(transaction).ExecuteDataTable(sql, null, 0, 0);
         }
         /// <summary>

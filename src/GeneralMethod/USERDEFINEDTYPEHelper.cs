@@ -302,7 +302,7 @@ namespace AlsaRen.Common.GeneralMethod
         {
             List<NestingModel<USERDEFINEDTYPEModel>> nestingModelList = new List<NestingModel<USERDEFINEDTYPEModel>>();
             string whereStr = "";
-            DataTable dtUSERDEFINEDTYPE = new HIGHWAYPROINST(transaction).FillDataTable(whereStr);
+            DataTable dtUSERDEFINEDTYPE = new USERDEFINEDTYPE(transaction).FillDataTable(whereStr);
             if (USERDEFINEDTYPE_PID == "-1")
             {
                 BindNestingList(nestingModelList, USERDEFINEDTYPE_PID, dtUSERDEFINEDTYPE, SearchKey);
@@ -367,7 +367,7 @@ namespace AlsaRen.Common.GeneralMethod
             List<NestingModel<CommonTypeModel>> nestingModelList = new List<NestingModel<CommonTypeModel>>();
             string whereStr = "";
             //获取所有的用户定义类型
-            DataTable dtUSERDEFINEDTYPE = new HIGHWAYPROINST(transaction).FillDataTable(whereStr);
+            DataTable dtUSERDEFINEDTYPE = new USERDEFINEDTYPE(transaction).FillDataTable(whereStr);
             if (USERDEFINEDTYPE_PID == "-1")
             {
                 BindNestingTree(nestingModelList, USERDEFINEDTYPE_PID, dtUSERDEFINEDTYPE, SearchKey);

@@ -19,6 +19,9 @@ namespace SuperMap.RealEstate.ServiceModel
         private static readonly Regex Mark = new Regex("\u0001(\\d+)\u0002");
         private static readonly Regex DbLink = new Regex(@"(?<=[\w$#])@[A-Za-z_]\w*");
         private static readonly Regex LineComment = new Regex(@"--[^\r\n]*");
+        private static readonly Regex SetRow = new Regex(@"(?<![\w.$#])SET\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex RowQuery = new Regex(@"\G\s*=\s*\(\s*(?=SELECT\b)", RegexOptions.IgnoreCase);
+        private static readonly Regex FromWord = new Regex(@"^\sFROM\s", RegexOptions.IgnoreCase);
         private static readonly Regex WmConcat = new Regex(@"(?<![\w.$#])WM_CONCAT\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex Function = new Regex(@"(?<![\w.$#])(TO_DATE|TO_NUMBER|TRUNC|TO_CHAR|REGEXP_REPLACE)\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex Name = new Regex(@"(?<![\w.$#])[A-Za-z_][\w$#]*(?:\s*\.\s*[A-Za-z_][\w$#]*)*");
@@ -45,6 +48,7 @@ namespace SuperMap.RealEstate.ServiceModel
             text = NumberKeyword.Replace(text, "$1 $2");
             text = DbLink.Replace(text, "");
             text = WmConcat.Replace(text, "GROUP_CONCAT(");
+            text = RowSet(text);
             text = Functions(text, literals);
             text = DateArithmetic(text);
             text = IndexOwner.Replace(text, "$1");
@@ -93,6 +97,50 @@ namespace SuperMap.RealEstate.ServiceModel
         }
 
         /// <summary>The index just past the parenthesis that closes the one at open.</summary>
+        /// <summary>Oracle's UPDATE ... SET (a, b) = (SELECT x, y FROM ...), which MariaDB lacks, as one
+        /// subquery a column: SET a = (SELECT x FROM ...), b = (SELECT y FROM ...).</summary>
+        private static string RowSet(string text)
+        {
+            for (Match m = SetRow.Match(text); m.Success; m = SetRow.Match(text, m.Index + 1))
+            {
+                int open = m.Index + m.Length - 1, close = End(text, open);
+                Match eq = RowQuery.Match(text, close);
+                if (!eq.Success) continue;
+                int query = text.IndexOf('(', close), queryEnd = End(text, query);
+                List<string> columns = Arguments(text, open);
+                string body = text.Substring(query + 1, queryEnd - query - 2);
+                int from = -1, depth = 0;
+                for (int i = 0; i < body.Length && from < 0; i++)
+                {
+                    if (body[i] == '(') depth++;
+                    else if (body[i] == ')') depth--;
+                    else if (depth == 0 && FromWord.IsMatch(body.Substring(i, Math.Min(6, body.Length - i)))) from = i;
+                }
+                if (from < 0) continue;
+                var values = SplitTop(Regex.Replace(body.Substring(0, from), @"^\s*SELECT\s+", "", RegexOptions.IgnoreCase));
+                if (values.Count != columns.Count) continue;
+                var sets = new List<string>();
+                for (int i = 0; i < columns.Count; i++)
+                    sets.Add(columns[i].Trim() + " = (SELECT " + values[i].Trim() + " " + body.Substring(from).Trim() + ")");
+                text = text.Substring(0, m.Index) + "SET " + string.Join(", ", sets) + text.Substring(queryEnd);
+            }
+            return text;
+        }
+
+        private static List<string> SplitTop(string list)
+        {
+            var parts = new List<string>();
+            int depth = 0, start = 0;
+            for (int i = 0; i < list.Length; i++)
+            {
+                if (list[i] == '(') depth++;
+                else if (list[i] == ')') depth--;
+                else if (list[i] == ',' && depth == 0) { parts.Add(list.Substring(start, i - start)); start = i + 1; }
+            }
+            parts.Add(list.Substring(start));
+            return parts;
+        }
+
         private static int End(string text, int open)
         {
             int depth = 0;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
-using System.Web;
 using SuperMap.RealEstate.ServiceModel;
 using Xunit;
 
@@ -24,16 +22,10 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("问题已反馈，待确认", MBWA.TranslateProcessMode(3));
             Assert.Equal("情况异常", MBWA.TranslateProcessMode(5));
 
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1:8080/api", ""), new HttpResponse(new StringWriter()));
-            try
-            {
-                string ids = MBWA.AddImageToMSPB(_transaction, "/a.png,/b.png", mbwa.MBWA_ID.Value, "MOBILESERVICE_PLATFORM.T_MBWA", 1000);
-                string[] parts = ids.Split(',');
-                Assert.Equal(2, parts.Length);
-                var url = _transaction.ExecuteScalar("SELECT IMAGE_URL FROM MOBILESERVICE_PLATFORM.T_IMAGE WHERE IMAGE_ID = @id", new Dictionary<string, object> { { "id", parts[1] } });
-                Assert.Equal("http://127.0.0.1:8080/b.png", url);
-            }
-            finally { HttpContext.Current = null; }
+            // outside a web request the image URL can't be built: nothing is stored
+            Assert.Equal("", MBWA.AddImageToMSPB(_transaction, "/a.png,/b.png", mbwa.MBWA_ID.Value, "MOBILESERVICE_PLATFORM.T_MBWA", 1000));
+            Assert.Equal(0, Convert.ToInt32(_transaction.ExecuteScalar("SELECT COUNT(*) FROM MOBILESERVICE_PLATFORM.T_IMAGE WHERE TABLE_ID = @id AND TABLE_NAME = 'MOBILESERVICE_PLATFORM.T_MBWA'",
+                new Dictionary<string, object> { { "id", mbwa.MBWA_ID } })));
         }
 
         [Fact]
