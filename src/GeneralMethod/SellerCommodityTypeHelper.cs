@@ -247,7 +247,7 @@ namespace AlsaRen.Common.GeneralMethod
             bool delResult = false;
             if (SELLERCOMMODITYTYPEId != null)
             {
-                string sql = "UPDATE SELLER_STORAGE.T_SELLERCOMMODITYTYPE SET SELLERCOMMODITYTYPE_STATE = 0 WHERE SELLERCOMMODITYTYPE_ID = " + SELLERCOMMODITYTYPEId.ToString();
+                string sql = "UPDATE SELLER_STORAGE.T_SELLERCOMMODITYTYPE SET TYPE_STATE = 0 WHERE SELLERCOMMODITYTYPE_ID = " + SELLERCOMMODITYTYPEId.ToString();
                 if (new SuperMap.RealEstate.Seller.Storage.Business.SELLERPROINST(transaction).ExecuteNonQuery(sql) > 0)
                 {
                     delResult = true;

@@ -24,7 +24,7 @@ namespace AlsaRen.Common.Tests
             Assert.True(SHOPEXPENSEHelper.SynchroSHOPEXPENSE(_transaction, expense));
             int id = expense.SHOPEXPENSE_ID.Value;
             var saved = SHOPEXPENSEHelper.GetSHOPEXPENSEDetail(_transaction, id);
-            Assert.Equal(1, saved.SHOPEXPENSE_STATE);
+            Assert.Equal((short)1, saved.SHOPEXPENSE_STATE);
             Assert.Equal(202305m, _transaction.ExecuteScalar("SELECT STATISTICS_MONTH FROM HIGHWAY_STORAGE.T_SHOPEXPENSE WHERE SHOPEXPENSE_ID = " + id));
 
             expense.ApprovalProcess = true;
@@ -36,7 +36,7 @@ namespace AlsaRen.Common.Tests
 
             Assert.True(SHOPEXPENSEHelper.DeleteSHOPEXPENSE(_transaction, id, 7, "clerk"));
             var voided = SHOPEXPENSEHelper.GetSHOPEXPENSEDetail(_transaction, id);
-            Assert.Equal(0, voided.SHOPEXPENSE_STATE);
+            Assert.Equal((short)0, voided.SHOPEXPENSE_STATE);
             Assert.StartsWith("rent\n", voided.SHOPEXPENSE_DESC);
             Assert.Contains("clerk[7]", voided.SHOPEXPENSE_DESC);
             Assert.False(SHOPEXPENSEHelper.SynchroSHOPEXPENSE(_transaction, new SHOPEXPENSEModel { SHOPEXPENSE_ID = -9210001 }));
