@@ -264,10 +264,9 @@ namespace AlsaRen.Common.GeneralMethod
 
             if (!string.IsNullOrWhiteSpace(curCUSTOMERGROUP_AMOUNTModel.STATISTICS_MONTH))
             {
-                // STATISTICS_MONTH is supplied as a custom value formatted yyyyMMddHHmmss, so the
-                // time parts are kept as well as the month. DateTime.Parse throws on text that is
-                // not a date.
-                customColumns.Add("STATISTICS_MONTH", DateTime.Parse(curCUSTOMERGROUP_AMOUNTModel.STATISTICS_MONTH).ToString("yyyyMMddHHmmss"));
+                // STATISTICS_MONTH is stored as a yyyyMM number, as the list and the customer
+                // reports read it. DateTime.Parse throws on text that is not a date.
+                customColumns.Add("STATISTICS_MONTH", DateTime.Parse(curCUSTOMERGROUP_AMOUNTModel.STATISTICS_MONTH).ToString("yyyyMM"));
             }
             else
             {

@@ -39,7 +39,7 @@ namespace AlsaRen.Common.GeneralMethod
                 if (permissionapply.Select())
                 {
                     permissionapply.ExecuteNonQuery("DELETE FROM PLATFORM_FRAMEWORK.T_PERMISSIONAPPLYDETAIL WHERE PERMISSIONAPPLY_ID = " + PERMISSIONAPPLYId.ToString());
-                    permissionapply.Delete();
+                    result = permissionapply.Delete();
                 }
             }
             return result;

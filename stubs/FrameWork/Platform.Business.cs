@@ -511,7 +511,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
         public string ACCEPT_CODE { get; set; }
         public string APPOVED_NAME { get; set; }
         public long? BUSINESS_ENDDATE { get; set; }
-        public DateTime? BUSINESS_STARTDATE { get; set; }
+        public long? BUSINESS_STARTDATE { get; set; }
         public string BUSINESSAPPROVAL_DESC { get; set; }
         public int? BUSINESSAPPROVAL_ID { get; set; }
         public int? BUSINESSAPPROVAL_STATE { get; set; }

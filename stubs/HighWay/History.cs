@@ -26,7 +26,7 @@ namespace SuperMap.RealEstate.HighWay.History.Business
         public string COMMODITY_UNIT { get; set; }
         public double? DUTY_PARAGRAPH { get; set; }
         public int? METERINGMETHOD { get; set; }
-        public DateTime? OPERATE_DATE { get; set; }
+        public long? OPERATE_DATE { get; set; }
         public int? QUALIFICATION_ENDDATE { get; set; }
         public string QUALIFICATION_ID { get; set; }
         public double? RETAIL_DUTY { get; set; }

@@ -20,12 +20,18 @@ namespace AlsaRen.Common.Tests
             _transaction = fixture.Transaction;
         }
 
-        [Fact]
-        public void UserSignsInWithSaltedPasswordAndIsFoundByToken()
+        private string AddUser(int id)
         {
             string passport = "u124" + Guid.NewGuid().ToString("N").Substring(0, 8);
             _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, USER_PASSPORT, USER_PASSWORD, USER_PATTERN, USER_STATUS, USER_CITYAUTHORITY, BUSINESSMAN_ID, BUSINESSMAN_NAME) VALUES (@id, 'name124', @p, @pw, 2000, 1, '11 12', 9124, 'bm124')",
-                new Dictionary<string, object> { { "id", User }, { "p", passport }, { "pw", "secret".ToEncrypt() } });
+                new Dictionary<string, object> { { "id", id }, { "p", passport }, { "pw", "secret".ToEncrypt() } });
+            return passport;
+        }
+
+        [Fact]
+        public void UserSignsInWithSaltedPasswordAndIsFoundByToken()
+        {
+            string passport = AddUser(User);
             var redis = new RedisHelp.RedisHelper();
             var info = new PassportInfo();
             string failure = "";
@@ -45,6 +51,22 @@ namespace AlsaRen.Common.Tests
             string old = LoggingHelper.CreateAccessToken(User, "name124", DateTime.Now.AddHours(-2), null, null);
             Assert.False(LoggingHelper.GetPassportInfoByToken(_transaction, old, ref byToken, ref failure));
             Assert.False(LoggingHelper.CheckSession(old));
+        }
+        [Fact]
+        public void FiveWrongPasswordsLockTheAccountForTenMinutes()
+        {
+            string passport = AddUser(User + 1);
+            var redis = new RedisHelp.RedisHelper();
+            var info = new PassportInfo();
+            string failure = "";
+            for (int i = 0; i < 5; i++)
+                Assert.False(LoggingHelper.UserLogin(_transaction, passport, "wrong", ref info, ref failure, redis, "", "", "", ""));
+            Assert.False(LoggingHelper.UserLogin(_transaction, passport, MD5Util.GetMD5("secret" + passport), ref info, ref failure, redis, "", "", "", ""));
+            Assert.Contains("5", failure);
+
+            redis.StringSet("login:" + passport, "{\"errorCounts\":5,\"errorTime\":\"" + DateTime.Now.AddMinutes(-11).ToString("yyyy-MM-dd HH:mm:ss") + "\"}");
+            Assert.True(LoggingHelper.UserLogin(_transaction, passport, MD5Util.GetMD5("secret" + passport), ref info, ref failure, redis, "", "", "", ""));
+            Assert.Null(redis.StringGet("login:" + passport));
         }
     }
 }

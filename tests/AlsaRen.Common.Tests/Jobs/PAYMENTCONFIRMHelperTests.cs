@@ -53,5 +53,22 @@ namespace AlsaRen.Common.Tests
             Assert.False(PAYMENTCONFIRMHelper.DeletePAYMENTCONFIRM(_transaction, -9141001, ref failure));
             Assert.NotEqual("", failure);
         }
+        [Fact]
+        public void RepaymentIsCappedAtTheReceivableAndSplitFromThePayment()
+        {
+            foreach (var (id, amount) in new[] { (9141101, 500), (9141102, 100) })
+                _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_PAYMENTCONFIRM (PAYMENTCONFIRM_ID, BUSINESSPROJECT_ID, ACCOUNT_AMOUNT, ACTUAL_PAYMENT, PAYMENTCONFIRM_VALID) VALUES (@id, 9141100, @a, 0, 1)",
+                    new Dictionary<string, object> { { "id", id }, { "a", amount } });
+
+            Assert.True(PAYMENTCONFIRMHelper.SavePaymentRecord(_transaction, new List<PAYMENTCONFIRMModel>
+            {
+                new PAYMENTCONFIRMModel { PAYMENTCONFIRM_ID = 9141102, PAYMENTCONFIRM_PID = 9141101, ACTUAL_PAYMENT = 120, PAYMENTDATE = "2023/05/31", STAFF_NAME = "clerk" }
+            }));
+            var receivable = PAYMENTCONFIRMHelper.GetPAYMENTCONFIRMDetail(_transaction, 9141102);
+            Assert.Equal(100, receivable.ACTUAL_PAYMENT);
+            Assert.Equal(0, receivable.CURRENTBALANCE);
+            Assert.Equal(100m, _transaction.ExecuteScalar("SELECT SEPARATE_AMOUNT FROM CONTRACT_STORAGE.T_RTPAYMENTRECORD WHERE SEPARATE_ID = 9141102 AND PAYMENTCONFIRM_ID = 9141101"));
+            Assert.Equal(400m, _transaction.ExecuteScalar("SELECT CURRENTBALANCE FROM CONTRACT_STORAGE.T_PAYMENTCONFIRM WHERE PAYMENTCONFIRM_ID = 9141101"));
+        }
     }
 }

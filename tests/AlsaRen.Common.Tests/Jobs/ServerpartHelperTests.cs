@@ -17,7 +17,7 @@ namespace AlsaRen.Common.Tests
         public void AreaIsSavedWithItsDivisionEntryFoundByCodeAndNameAndDeleted()
         {
             _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDEXPLAIN (FIELDEXPLAIN_ID, FIELDEXPLAIN_FIELD) VALUES (9228001, 'DIVISION_CODE')");
-            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDENUM (FIELDENUM_ID, FIELDEXPLAIN_ID, FIELDENUM_VALUE, FIELDENUM_NAME) VALUES (9228001, 9228001, '922801', 'Lake228')");
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDENUM (FIELDENUM_ID, FIELDEXPLAIN_ID, FIELDENUM_VALUE, FIELDENUM_NAME) VALUES (9228001, 9228001, '922801', 'Lake228'), (9228002, 9228001, '922802', 'Hill228')");
             var area = new SERVERPARTModel { SERVERPART_CODE = "922801", SERVERPART_NAME = "Lake228", PROVINCE_CODE = 9228, STATISTICS_TYPE = "1000", SERVERPART_INDEX = 2, RtServerPart = new RTSERVERPARTModel(), ServerPartInfo = new System.Collections.Generic.List<SERVERPARTINFOModel>() };
             Assert.True(ServerpartHelper.SynchroSERVERPART(_transaction, area));
             Assert.NotNull(area.SERVERPART_ID);

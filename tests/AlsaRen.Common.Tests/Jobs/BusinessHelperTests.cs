@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using AlsaRen.Common;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class BusinessHelperTests
+    {
+        public BusinessHelperTests(DatabaseFixture fixture) { }
+
+        private static object Scalar(Transaction transaction, string sql, int id)
+        {
+            var rows = transaction.ExecuteDataTable(sql, new Dictionary<string, object> { { "id", id } }).Rows;
+            return rows.Count == 0 ? null : rows[0][0];
+        }
+
+        [Fact]
+        public void NewCommodityCaseIsArchivedWithTheNextSymbolAndItsRunningRowsRemoved()
+        {
+            // the job rolls back on failure itself: it gets a transaction of its own, released (rolled back) at the end
+            var transaction = new Transaction();
+            try
+            {
+                int id = new Random().Next(9000000, 9900000);
+                var p = new Dictionary<string, object> { { "id", id }, { "old", id + 1 } };
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_SYMBOL) VALUES (@old, @id, 1000, 'A5')", p);
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_NAME) VALUES (@id, @id, 1000, '新品')", p);
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE (MODIFYFROMSTORAGE_ID, FIELD_VALUE, HIGHWAYPROINST_ID, TABLE_NAME) VALUES (@id, @id, @id, 'T_COMMODITY')", p);
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_APPROVED (APPROVED_ID, HIGHWAYPROINST_ID, APPROVED_INFO) VALUES (@id, @id, '同意')", p);
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, ACCEPT_CODE) VALUES (@id, '100100')", p);
+
+                Assert.True(BusinessHelper.EndProinst(id, "100100", id.ToString(), transaction));
+
+                Assert.Equal("6", Scalar(transaction, "SELECT COMMODITY_SYMBOL FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = @id", id));
+                Assert.Equal(9000m, Scalar(transaction, "SELECT HIGHWAYPROINST_NEXTID FROM HIGHWAY_STORAGE.T_HIGHWAYPROINST WHERE HIGHWAYPROINST_ID = @id", id));
+                Assert.Equal("同意", Scalar(transaction, "SELECT APPROVED_INFO FROM HIGHWAY_STORAGE.T_APPROVED WHERE HIGHWAYPROINST_ID = @id", id));
+                Assert.Equal(id.ToString(), Scalar(transaction, "SELECT FIELD_VALUE FROM HIGHWAY_STORAGE.T_MODIFYFROMSTORAGE WHERE HIGHWAYPROINST_ID = @id", id));
+                foreach (string table in new[] { "T_HIGHWAYPROINST", "T_APPROVED", "T_MODIFYFROMSTORAGE" })
+                    Assert.Null(Scalar(transaction, "SELECT 1 FROM HIGHWAY_RUNNING." + table + " WHERE HIGHWAYPROINST_ID = @id", id));
+                Assert.Null(Scalar(transaction, "SELECT 1 FROM HIGHWAY_RUNNING.T_COMMODITY WHERE COMMODITY_ID = @id", id));
+            }
+            finally
+            {
+                transaction.Release();
+            }
+        }
+
+        [Fact]
+        public void ElapsedTimeIsShownInHoursUnderADayAndInWholeDaysAfter()
+        {
+            var start = new DateTime(2026, 3, 1, 8, 0, 0);
+            Assert.Equal("处理时效：小于1小时", BusinessHelper.GetSumTimes(start, start.AddMinutes(59)));
+            Assert.Equal("处理时效：5时", BusinessHelper.GetSumTimes(start, start.AddMinutes(340)));
+            Assert.Equal("处理时效：2天", BusinessHelper.GetSumTimes(start, start.AddHours(50)));
+        }
+    }
+}

@@ -1,0 +1,60 @@
+// HIGHWAYPROINSTHelper: the to-do list joins running processes with finished ones; ending a
+// commodity-change process moves its commodity into storage, files the process as done and
+// clears the running tables.
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
+using HZQR.Common;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class HIGHWAYPROINSTHelperTests
+    {
+        private readonly Transaction _transaction;
+
+        public HIGHWAYPROINSTHelperTests(DatabaseFixture fixture) { _transaction = fixture.Transaction; }
+
+        [Fact]
+        public void ToDoListHoldsRunningAndFinishedProcesses()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_INSTANCE.T_PROINST (PROINST_ID, PROINST_STATE) VALUES (9116001, 1), (9116002, 4), (9116003, 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_INSTANCE.T_NOWACTINST (NOWACTINST_ID, PROINST_ID) VALUES (9116001, 9116001)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, PROINST_ID, ACCEPT_CODE, STAFF_ID, HIGHWAYPROINST_NEXTID, HIGHWAYPROINST_DESC)
+                VALUES (9116001, 9116001, '100100', 9116, 2, 'new tea'), (9116003, 9116003, '100100', 9116, 1, 'no step')");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, PROINST_ID, ACCEPT_CODE, STAFF_ID, HIGHWAYPROINST_NEXTID, HIGHWAYPROINST_DESC) VALUES (9116002, 9116002, '100200', 9116, 9000, 'tea price')");
+
+            int total = 0;
+            var search = new SearchModel<HIGHWAYPROINSTModel> { SearchParameter = new HIGHWAYPROINSTModel { STAFF_ID = 9116 }, PageIndex = 1, PageSize = 10 };
+            var list = HIGHWAYPROINSTHelper.GetHIGHWAYPROINSTList(_transaction, ref total, search);
+            Assert.Equal(new int?[] { 9116001, 9116002 }, list.Select(p => p.HIGHWAYPROINST_ID));
+            search.keyWord = new KeyWord { Key = "HIGHWAYPROINST_DESC", Value = "price" };
+            Assert.Equal(9116002, Assert.Single(HIGHWAYPROINSTHelper.GetHIGHWAYPROINSTList(_transaction, ref total, search)).HIGHWAYPROINST_ID);
+        }
+
+        [Fact]
+        public void EndingAChangeMovesTheCommodityIntoStorage()
+        {
+            var transaction = new Transaction();
+            try
+            {
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, PROINST_ID, ACCEPT_CODE, DEPT_ID) VALUES (9116011, 9116011, '100200', 9116011)");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_NAME) VALUES (9116011, 9116011, 1000, 'green tea')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE (MODIFYFROMSTORAGE_ID, HIGHWAYPROINST_ID, TABLE_NAME, FIELD_VALUE) VALUES (9116011, 9116011, 'T_COMMODITY', '9116011')");
+
+                Assert.True(HIGHWAYPROINSTHelper.EndProinst(transaction, 9116011, "100200", ""));
+                Assert.Equal("green tea", transaction.ExecuteDataTable("SELECT COMMODITY_NAME FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = 9116011").Rows[0][0]);
+                Assert.Equal(9000, transaction.ExecuteDataTable("SELECT HIGHWAYPROINST_NEXTID FROM HIGHWAY_STORAGE.T_HIGHWAYPROINST WHERE HIGHWAYPROINST_ID = 9116011").Rows[0][0].TryParseToInt());
+                Assert.Equal(1, transaction.ExecuteDataTable("SELECT COUNT(*) FROM HIGHWAY_STORAGE.T_MODIFYFROMSTORAGE WHERE HIGHWAYPROINST_ID = 9116011").Rows[0][0].TryParseToInt());
+                Assert.Equal(0, transaction.ExecuteDataTable(@"SELECT (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_HIGHWAYPROINST WHERE HIGHWAYPROINST_ID = 9116011)
+                    + (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_COMMODITY WHERE COMMODITY_ID = 9116011) + (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE WHERE HIGHWAYPROINST_ID = 9116011) FROM DUAL").Rows[0][0].TryParseToInt());
+                Assert.False(HIGHWAYPROINSTHelper.EndProinst(transaction, 9116011, "100200", ""));
+            }
+            finally { transaction.Release(); }
+        }
+    }
+}

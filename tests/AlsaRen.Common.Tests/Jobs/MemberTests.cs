@@ -1,0 +1,52 @@
+using System;
+using AlsaRen.Common;
+using HZQR.Common;
+using SuperMap.RealEstate.MobileServicePlatform.Business;
+using SuperMap.RealEstate.ServiceModel;
+using Xunit;
+
+namespace AlsaRen.Common.Tests
+{
+    [Collection("Database")]
+    public class MemberTests
+    {
+        private readonly Transaction _transaction;
+
+        public MemberTests(DatabaseFixture fixture) { _transaction = fixture.Transaction; }
+
+        [Fact]
+        public void MemberIsAddedFoundByPhoneInItsUnitAndItsPointsCannotGoBelowZero()
+        {
+            int unit = new Random().Next(9000000, 9900000);
+            string phone = "139" + unit;
+            MEMBERSHIP member = Member.AddMemberShip(_transaction, phone, "", "赵六", 1, null, "", "staff", "", unit);
+            int id = member.MEMBERSHIP_ID.Value;
+            Assert.Equal(id, Member.GetMemberInfoByMobile(_transaction, phone, unit).MEMBERSHIP_ID);
+            Assert.Null(Member.GetMemberInfoByMobile(_transaction, phone, unit + 1).MEMBERSHIP_ID);
+
+            Assert.Equal(100, Member.RecordMembershipPoint(_transaction, id, MemberEnum.MemberPointType.注册赠送, 50, ref member).Result_Code);
+            Assert.Equal(104, Member.RecordMembershipPoint(_transaction, id, MemberEnum.MemberPointType.积分兑换, -60, ref member).Result_Code);
+            Assert.Equal(100, Member.RecordMembershipPoint(_transaction, id, MemberEnum.MemberPointType.积分兑换, -50, ref member).Result_Code);
+            Assert.Equal(0, Member.GetMemberInfoById(_transaction, id).MEMBERSHIP_POINT);
+        }
+
+        [Fact]
+        public void ReceiveAddressIsSavedChangedOnlyByItsOwnerAndDeleted()
+        {
+            int owner = new Random().Next(9000000, 9900000), other = owner + 1;
+            MEMBERADDRESS saved = Member.SaveReceiveAddress(_transaction, owner, "", "浙江省", "杭州市", "西湖区", "文三路1号", "钱七", 1, "13900000000", 1, 1);
+            Assert.Equal("浙江省杭州市西湖区", saved.ADDRESS);
+
+            string key = saved.MEMBERADDRESS_ID.Value.ToEncrypt();
+            Member.SaveReceiveAddress(_transaction, owner, key, "浙江省", "杭州市", "西湖区", "文三路2号", "钱七", 1, "13900000000", 1, 1);
+            Assert.Equal("文三路2号", Assert.Single(Member.MemberAddressList(_transaction, owner)).DOORPLATE);
+            // another member's save with this address's key makes an address of its own
+            Assert.NotEqual(saved.MEMBERADDRESS_ID, Member.SaveReceiveAddress(_transaction, other, key, "江苏省", "南京市", "", "x", "y", 0, "1", 0, 1).MEMBERADDRESS_ID);
+            Assert.Single(Member.MemberAddressList(_transaction, owner));
+
+            Assert.Equal("没有权限删除!", Member.DelReceiveAddress(_transaction, other, saved.MEMBERADDRESS_ID.Value).Result_Desc);
+            Member.DelReceiveAddress(_transaction, owner, saved.MEMBERADDRESS_ID.Value);
+            Assert.Empty(Member.MemberAddressList(_transaction, owner));
+        }
+    }
+}
