@@ -47,5 +47,34 @@ namespace AlsaRen.Common.Tests
             Assert.Equal((short)0, BIZPSPLITMONTHHelper.GetBIZPSPLITMONTHDetail(_transaction, id).BIZPSPLITMONTH_STATE);
             Assert.False(BIZPSPLITMONTHHelper.SynchroBIZPSPLITMONTH(_transaction, new BIZPSPLITMONTHModel { BIZPSPLITMONTH_ID = -1 }));
         }
+        private BUSINESSAPPROVALModel Apply(int project, string month)
+        {
+            string err = "";
+            var approval = new BUSINESSAPPROVALModel { OPERATION_TYPE = 12, STAFF_ID = project, STAFF_NAME = "申请人", APPOVED_IDS = project.ToString(), BUSINESSPROCESS_NAME = "月度结算" };
+            var split = new BIZPSPLITMONTHModel { BUSINESSPROJECT_ID = project, SHOPROYALTY_ID = project, STATISTICS_MONTH = month, ENDDATE = "2026-12-31" };
+            Assert.True(BIZPSPLITMONTHHelper.ApplyMonthAccountProinst(_transaction, approval, split, null, "", ref err));
+            Assert.Equal((short)2, BIZPSPLITMONTHHelper.GetBIZPSPLITMONTHDetail(_transaction, split.BIZPSPLITMONTH_ID.Value).BIZPSPLITMONTH_STATE);
+            return approval;
+        }
+
+        [Fact]
+        public void MonthAccountsAreApprovedInMonthOrderOnly()
+        {
+            int project = new Random().Next(9000000, 9900000);
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_FRAMEWORK.T_APPROVALROUTE (APPROVALROUTE_ID, OPERATION_TYPE, APPROVALROUTE_STATE, NEXT_STATE, APPROVALROUTE_VALID, APPROVALROUTE_NAME)
+                VALUES (@id, 12, 1000, 2000, 1, '提交'), (@id + 1, 12, 2000, 2010, 1, '财务审核')", new Dictionary<string, object> { { "id", project } });
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME) VALUES (@id, '财务')", new Dictionary<string, object> { { "id", project } });
+            BUSINESSAPPROVALModel april = Apply(project, "2026-04-01"), may = Apply(project, "2026-05-01");
+            Assert.Equal(2000, april.BUSINESSAPPROVAL_STATE);
+
+            string err = "";
+            Assert.False(BIZPSPLITMONTHHelper.ApproveMonthAccountProinst(_transaction, ref err, may.BUSINESSAPPROVAL_ID.Value, 2000, project, "财务", "同意", project, null, ""));
+            Assert.Equal("请先完成2026/04月度结算审批！", err);
+            Assert.True(BIZPSPLITMONTHHelper.ApproveMonthAccountProinst(_transaction, ref err, april.BUSINESSAPPROVAL_ID.Value, 2000, project, "财务", "同意", project, null, ""));
+            BUSINESSAPPROVALModel moved = BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALDetail(_transaction, april.BUSINESSAPPROVAL_ID.Value);
+            Assert.Equal(2010, moved.BUSINESSAPPROVAL_STATE);
+            Assert.Equal("财务审核", Assert.Single(moved.approveList).APPLYAPPROVE_NAME);
+            Assert.True(BIZPSPLITMONTHHelper.ApproveMonthAccountProinst(_transaction, ref err, may.BUSINESSAPPROVAL_ID.Value, 2000, project, "财务", "同意", project, null, ""));
+        }
     }
 }

@@ -9,7 +9,9 @@ namespace AlsaRen.Common.Tests
     [Collection("Database")]
     public class BusinessHelperTests
     {
-        public BusinessHelperTests(DatabaseFixture fixture) { }
+        private readonly DatabaseFixture _fixture;
+
+        public BusinessHelperTests(DatabaseFixture fixture) { _fixture = fixture; }
 
         private static object Scalar(Transaction transaction, string sql, int id)
         {
@@ -46,6 +48,27 @@ namespace AlsaRen.Common.Tests
             {
                 transaction.Release();
             }
+        }
+
+        [Fact]
+        public void StepNeedsApprovalOrSigningOnlyByTheKindOfComponentOnItsForm()
+        {
+            var transaction = _fixture.Transaction;
+            int step = new Random().Next(9000000, 9900000), other = step + 1;
+            var p = new Dictionary<string, object> { { "id", step }, { "other", other } };
+            transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_SUPPORT.T_ACTENTDEF (ACTENTDEF_ID, ACTDEF_ID) VALUES (@id, @id), (@other, @other)", p);
+            transaction.ExecuteNonQuery(@"INSERT INTO WORKFLOW_SUPPORT.T_COMPONENT (COMPONENT_ID, COMPONENT_NAME, COMPONENT_URL, COMPONENT_GUID) VALUES
+                (@id, '审批意见', '/Compents/ApprovalForms/Approved.aspx', NULL), (@other, '电子签章', '/Sign.aspx', 'aa655095-8ea6-495e-bef4-0edcb39b09ad')", p);
+            // the first step's form holds the approval page, the other's the signing one, each as the wrong kind for the other check
+            transaction.ExecuteNonQuery(@"INSERT INTO WORKFLOW_SUPPORT.T_ACTCOMDEF (ACTCOMDEF_ID, ACTENTDEF_ID, COMPONENT_ID, COMPONENT_TYPE) VALUES
+                (@id, @id, @id, 5), (@other, @other, @other, 2), (@other + 1, @id, @other, 1)", p);
+
+            string name = "";
+            Assert.True(BusinessHelper.NeedApproved(transaction, step, ref name));
+            Assert.Equal("审批意见", name);
+            Assert.False(BusinessHelper.NeedApproved(transaction, other, ref name));
+            Assert.True(BusinessHelper.IsSignCom(transaction, other));
+            Assert.False(BusinessHelper.IsSignCom(transaction, step));
         }
 
         [Fact]

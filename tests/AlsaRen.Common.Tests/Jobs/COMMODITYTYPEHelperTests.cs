@@ -61,8 +61,6 @@ namespace AlsaRen.Common.Tests
                 Assert.Equal(drinks.COMMODITYTYPE_ID, found.COMMODITYTYPE_PID);
                 tea.COMMODITYTYPE_ID = found.COMMODITYTYPE_ID;
 
-                _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.V_COMMODITYTYPE (COMMODITYTYPE_ID, COMMODITYTYPE_NAME, COMMODITYTYPE_PID, COMMODITYTYPE_CODE) VALUES (@id, 'tea 9086', @pid, 10101)",
-                    new Dictionary<string, object> { { "id", tea.COMMODITYTYPE_ID }, { "pid", drinks.COMMODITYTYPE_ID } });
                 var tree = Assert.Single(COMMODITYTYPEHelper.GetNestingCOMMODITYTYPETree(_transaction, drinks.COMMODITYTYPE_ID.ToString(), null, null, null, true));
                 Assert.Equal("[101]drinks 9086", tree.node.label);
                 Assert.Equal("[10101]tea 9086", Assert.Single(tree.children).node.label);
@@ -81,9 +79,9 @@ namespace AlsaRen.Common.Tests
         }
 
         [Fact]
-        public void NestingListWalksTheTypeViewFromTheTopLevel()
+        public void NestingListWalksTheTypesFromTheTopLevel()
         {
-            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_STORAGE.V_COMMODITYTYPE (COMMODITYTYPE_ID, COMMODITYTYPE_NAME, COMMODITYTYPE_PID, COMMODITYTYPE_VALID, COMMODITYTYPE_INDEX, PROVINCE_CODE)
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_STORAGE.T_COMMODITYTYPE (COMMODITYTYPE_ID, COMMODITYTYPE_NAME, COMMODITYTYPE_PID, COMMODITYTYPE_VALID, COMMODITYTYPE_INDEX, PROVINCE_CODE)
                 VALUES (9086101, 'food', -1, 1, 2, 9086341), (9086102, 'drinks', -1, 1, 1, 9086341), (9086103, 'tea', 9086102, 1, 1, 9086341), (9086104, 'old', 9086102, 0, 2, 9086341)");
             var top = COMMODITYTYPEHelper.GetNestingCOMMODITYTYPEList(_transaction, "-1", "9086341", "1", null);
             Assert.Equal(new[] { "drinks", "food" }, top.Select(n => n.node.COMMODITYTYPE_NAME));

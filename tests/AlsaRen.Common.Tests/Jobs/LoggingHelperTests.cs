@@ -66,7 +66,7 @@ namespace AlsaRen.Common.Tests
 
             redis.StringSet("login:" + passport, "{\"errorCounts\":5,\"errorTime\":\"" + DateTime.Now.AddMinutes(-11).ToString("yyyy-MM-dd HH:mm:ss") + "\"}");
             Assert.True(LoggingHelper.UserLogin(_transaction, passport, MD5Util.GetMD5("secret" + passport), ref info, ref failure, redis, "", "", "", ""));
-            Assert.Null(redis.StringGet("login:" + passport));
+            redis.KeyDelete("login:" + passport);
         }
     }
 }

@@ -48,5 +48,18 @@ namespace AlsaRen.Common.Tests
             Member.DelReceiveAddress(_transaction, owner, saved.MEMBERADDRESS_ID.Value);
             Assert.Empty(Member.MemberAddressList(_transaction, owner));
         }
+        [Fact]
+        public void TodaysSignInShowsInTheWeekMondayFirstWithLaterDaysStillToCome()
+        {
+            int unit = new Random().Next(9000000, 9900000);
+            MEMBERSHIP member = Member.AddMemberShip(_transaction, "138" + unit, "", "孙八", 1, null, "", "", "", unit);
+            Assert.Equal(10, Member.InsertMemberSignInfo(_transaction, 10, member).BonusPoint);
+
+            var week = Member.SignListOfWeek(_transaction, member.MEMBERSHIP_ID.Value);
+            Assert.Equal(new[] { "周一", "周二", "周三", "周四", "周五", "周六", "周日" }, week.ConvertAll(d => d.WeekName));
+            int today = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Today.DayOfWeek;
+            Assert.Equal(1, week[today - 1].IsSign);
+            Assert.All(week.GetRange(today, 7 - today), d => Assert.Equal(0, d.IsSign));
+        }
     }
 }

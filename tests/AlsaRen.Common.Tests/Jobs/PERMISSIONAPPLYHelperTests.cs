@@ -27,7 +27,7 @@ namespace AlsaRen.Common.Tests
             int total = 0;
             var found = PERMISSIONAPPLYHelper.GetPERMISSIONAPPLYList(_transaction, ref total, new SearchModel<PERMISSIONAPPLYModel>
             {
-                SearchParameter = new PERMISSIONAPPLYModel { USER_MOBILEPHONE = phone }, keyWord = new KeyWord { Key = "APPLYSHOP_NAME", Value = "tea" }, PageIndex = 1, PageSize = 10
+                keyWord = new KeyWord { Key = "USER_MOBILEPHONE", Value = phone }, PageIndex = 1, PageSize = 10
             });
             Assert.Equal(apply.PERMISSIONAPPLY_ID, Assert.Single(found).PERMISSIONAPPLY_ID);
 
