@@ -1,4 +1,0 @@
--- Columns that testsC's jobs read and the schema lacked (for the lead to merge).
-ALTER TABLE HIGHWAY_SELLDATA.T_CONSUMPTIONRECORD ADD COLUMN IF NOT EXISTS COMMODITY_BARCODE VARCHAR2(100);
--- SECTIONFLOWHelper.AddSectionFlow writes OPERATE_DATE as a yyyyMMddHHmmss number (the model's long?).
-ALTER TABLE HIGHWAY_SELLDATA.T_SECTIONFLOW MODIFY COLUMN OPERATE_DATE NUMBER(18);
