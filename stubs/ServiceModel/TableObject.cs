@@ -217,7 +217,7 @@ namespace SuperMap.RealEstate.ServiceModel
                 values["p" + i] = conditions[i].Value;
             }
             DataTable table = ExecuteDataTable("SELECT * FROM " + TableName + where, values);
-            if (table.Rows.Count == 0) return false;
+            if (table.Rows.Count == 0) { NotFoundKey = KeyID; return false; }
             Load(table.Rows[0]);
             return true;
         }
@@ -225,6 +225,7 @@ namespace SuperMap.RealEstate.ServiceModel
         /// <summary>Sets the column properties from a row of this table.</summary>
         public void Load(DataRow row)
         {
+            NotFoundKey = null;
             foreach (var property in Columns)
                 if (row.Table.Columns.Contains(property.Name))
                     property.SetValue(this, ConvertTo(row[property.Name], property.PropertyType));
@@ -232,6 +233,7 @@ namespace SuperMap.RealEstate.ServiceModel
 
         public bool Insert()
         {
+            NotFoundKey = null;
             var key = KeyProperty;
             if (key != null && key.GetValue(this) == null)
             {

@@ -8,6 +8,9 @@ namespace SuperMap.RealEstate.ServiceModel
 {
     public abstract partial class TableObject
     {
+        /// <summary>The key that the last Select or Search found no row for (null once a row is loaded or inserted).</summary>
+        internal string NotFoundKey;
+
         /// <summary>The encrypted form of a key value (the token of ToEncrypt); "" for null.</summary>
         public static string EncryptKey(object value)
         {
@@ -48,10 +51,10 @@ namespace SuperMap.RealEstate.ServiceModel
 
     public abstract partial class TableObject<T>
     {
-        /// <summary>The object itself once it holds a row (its key is set), else null.</summary>
+        /// <summary>The object itself once it holds a row (its key is set and was not just looked up in vain), else null.</summary>
         public T PropertyObject
         {
-            get { return KeyID == "" ? null : (T)this; }
+            get { return KeyID == "" || KeyID == NotFoundKey ? null : (T)this; }
         }
     }
 }

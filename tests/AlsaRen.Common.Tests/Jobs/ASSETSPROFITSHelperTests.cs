@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -41,6 +42,22 @@ namespace AlsaRen.Common.Tests
 
             Assert.True(ASSETSPROFITSHelper.DeleteASSETSPROFITS(_transaction, row.ASSETSPROFITS_ID));
             Assert.Equal((short)0, ASSETSPROFITSHelper.GetASSETSPROFITSDetail(_transaction, row.ASSETSPROFITS_ID.Value).ASSETSPROFITS_STATE);
+        }
+        [Fact]
+        public void RevenueFlowGivesOneRowPerMonthAndTradeCountingDaysWithRevenue()
+        {
+            int sp = new Random().Next(9000000, 9900000);
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DASHBOARD.T_REVENUEDAILY (REVENUEDAILY_ID, SERVERPART_ID, BUSINESS_TRADE, STATISTICS_DATE, REVENUE_AMOUNT) VALUES
+                (@sp, @sp, '餐饮', 20260401, 100), (@sp + 1, @sp, '餐饮', 20260401, 50), (@sp + 2, @sp, '餐饮', 20260430, 25),
+                (@sp + 3, @sp, '超市', 20260502, 10), (@sp + 4, @sp, '餐饮', 20260601, 99)", new Dictionary<string, object> { { "sp", sp } });
+
+            var rows = ASSETSPROFITSHelper.GetReveueFlowList(_transaction, sp + ",x", 202604, 202605);
+            var april = Assert.Single(rows, r => r.STATISTICS_DATE == 202604);
+            Assert.Equal("餐饮", april.BUSINESS_TRADE);
+            Assert.Equal(2, april.ASSETSPROFITS_DAY);
+            Assert.Equal(175, april.REVENUE_AMOUNT);
+            Assert.Equal("超市", Assert.Single(rows, r => r.STATISTICS_DATE == 202605).BUSINESS_TRADE);
+            Assert.Equal(2, rows.Count);
         }
     }
 }

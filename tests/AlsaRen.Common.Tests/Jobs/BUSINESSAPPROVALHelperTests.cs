@@ -48,5 +48,25 @@ namespace AlsaRen.Common.Tests
             Assert.True(BUSINESSAPPROVALHelper.DeleteBUSINESSAPPROVAL(_transaction, approval.BUSINESSAPPROVAL_ID));
             Assert.Equal(0, BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALDetail(_transaction, approval.BUSINESSAPPROVAL_ID.Value).BUSINESSAPPROVAL_STATE);
         }
+        [Fact]
+        public void DetailOffersTheLatestApproverOfEachEarlierStepAndTheApplicantToSendBackTo()
+        {
+            int op = new Random().Next(9000000, 9900000);
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_FRAMEWORK.T_APPROVALROUTE (APPROVALROUTE_ID, OPERATION_TYPE, APPROVALROUTE_STATE, NEXT_STATE, APPROVALROUTE_VALID, APPROVALROUTE_NAME)
+                VALUES (@id, @id, 2010, 9000, 1, '复核'), (@id + 1, @id, 1000, 2000, 1, '提交')", new Dictionary<string, object> { { "id", op } });
+            var approval = new BUSINESSAPPROVALModel { OPERATION_TYPE = op, BUSINESSAPPROVAL_STATE = 2010, STAFF_ID = op, STAFF_NAME = "申请人【商户】" };
+            BUSINESSAPPROVALHelper.SynchroBUSINESSAPPROVAL(_transaction, approval);
+            foreach (var step in new[] { new object[] { 2000, "甲", "2026-03-01 10:00:00" }, new object[] { 2000, "乙", "2026-03-02 10:00:00" }, new object[] { 2010, "丙", "2026-03-03 10:00:00" } })
+                APPLYAPPROVEHelper.SynchroAPPLYAPPROVE(_transaction, new APPLYAPPROVEModel
+                {
+                    TABLE_ID = approval.BUSINESSAPPROVAL_ID, TABLE_NAME = "PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL", APPLYAPPROVE_TYPE = (int)step[0], STAFF_NAME = (string)step[1], APPLYAPPROVE_DATE = (string)step[2]
+                });
+
+            BUSINESSAPPROVALModel detail = BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALDetail(_transaction, approval.BUSINESSAPPROVAL_ID.Value);
+            Assert.Equal("复核", detail.BUSINESSAPPROVAL_NAME);
+            Assert.Equal(3, detail.approveList.Count);
+            Assert.Equal(new[] { "2000:乙", "1000:申请人【商户】" }, detail.rejectList.ConvertAll(r => r.APPROVALROUTE_STATE + ":" + r.APPROVALSTAFF_NAME));
+            Assert.Equal("提交", detail.rejectList[1].APPROVALROUTE_NAME);
+        }
     }
 }

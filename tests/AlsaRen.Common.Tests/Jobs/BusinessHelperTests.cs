@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using AlsaRen.Common;
 using SuperMap.RealEstate.ServiceModel;
 using Xunit;
@@ -69,6 +71,24 @@ namespace AlsaRen.Common.Tests
             Assert.False(BusinessHelper.NeedApproved(transaction, other, ref name));
             Assert.True(BusinessHelper.IsSignCom(transaction, other));
             Assert.False(BusinessHelper.IsSignCom(transaction, step));
+        }
+
+        [Fact]
+        public void StepUsersAreTheActiveHoldersOfItsRoleShownWithTheirUserType()
+        {
+            var transaction = _fixture.Transaction;
+            int id = new Random().Next(9000000, 9900000);
+            var p = new Dictionary<string, object> { { "id", id } };
+            transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USERTYPE (USERTYPE_ID, USERTYPE_NAME) VALUES (@id, '职员')", p);
+            transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, USERTYPE_ID, USER_STATUS) VALUES (@id, '在岗', @id, 1), (@id + 1, '离职', @id, 0)", p);
+            transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_SUPPORT.T_PRODEF (PRODEF_ID, PRODEF_NAME, ENABLED_DIVISION) VALUES (@id, 'process', 0)", p);
+            transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_SUPPORT.T_ACTDEF (ACTDEF_ID, PRODEF_ID, ACTDEF_NAME, ACTDEF_TYPE) VALUES (@id, @id, 'check', 2010)", p);
+            transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_SUPPORT.T_ACTENTDEF (ACTENTDEF_ID, ACTDEF_ID, ROLE_ID) VALUES (@id, @id, @id)", p);
+            transaction.ExecuteNonQuery("INSERT INTO WORKFLOW_SUPPORT.T_USERROLE (USERROLE_ID, USER_ID, ROLE_ID) VALUES (@id, @id, @id), (@id + 1, @id + 1, @id)", p);
+
+            DataTable users = BusinessHelper.GetTransferUser(transaction, id.ToString(), null);
+            Assert.Equal("在岗【职员】", users.Rows.Cast<DataRow>().Single()["USER_NAME"]);
+            Assert.Equal(0, BusinessHelper.GetTransferUser(transaction, id + " OR 1=1", null).Rows.Count);
         }
 
         [Fact]

@@ -51,5 +51,24 @@ namespace AlsaRen.Common.Tests
             DataTable mine = Coupon.ConponListByMemberShipId(_transaction, id, "1");
             Assert.Equal("CP" + id, Assert.Single(mine.Rows.Cast<DataRow>())["COUPON_CODE"]);
         }
+        [Fact]
+        public void RuleShopsAreGroupedByServiceAreaAndSellersCountOnlyValidCouponsOfTheirShops()
+        {
+            int rule = new Random().Next(9000000, 9900000), seller = rule;
+            var p = new Dictionary<string, object> { { "rule", rule } };
+            _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_COOPSHOP_RULE_ITEM (COOPSHOP_RULE_ITEM_ID, COOPSHOP_RULE_ID, ISVALID, PROVINCE_CODE, SERVERPART_ID, SERVERPART_NAME, SERVERPARTSHOP_ID, SHOPNAME) VALUES
+                (@rule, @rule, 1, '340000', @rule, '北区', @rule, '便利店'), (@rule + 1, @rule, 1, '340000', @rule, '北区', @rule + 1, '餐厅'),
+                (@rule + 2, @rule, 1, '340000', @rule + 1, '南区', @rule + 2, '超市'), (@rule + 3, @rule, 0, '340000', @rule + 1, '南区', @rule + 3, '停用店')", p);
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SELLER_ID) VALUES (@rule, @rule, @rule)", p);
+            _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_COUPON (COUPON_ID, COOPSHOP_RULE_ID, COUPON_TYPE, COUPON_ISVALID) VALUES
+                (@rule, @rule, 1000, 1), (@rule + 1, @rule, 4000, 1), (@rule + 2, @rule, 1000, 0)", p);
+
+            var areas = Coupon.GetShopRuleList(_transaction, rule);
+            Assert.Equal(new[] { "北区", "南区" }, areas.ConvertAll(a => a.ServerpartName));
+            Assert.Equal(new[] { "便利店", "餐厅" }, areas[0].ServerpartShopList.ConvertAll(s => s.ServerpartShopName));
+            Assert.Equal("超市", Assert.Single(areas[1].ServerpartShopList).ServerpartShopName);
+            // coupons of type 4000 and invalid ones are not counted
+            Assert.Equal(1, Coupon.CounponCountBySellerId(_transaction, seller));
+        }
     }
 }

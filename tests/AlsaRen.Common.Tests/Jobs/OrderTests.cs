@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using AlsaRen.Common;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.Coop.Merchant.Business;
@@ -42,6 +45,36 @@ namespace AlsaRen.Common.Tests
             Order.CancelOrder(_transaction, order.MALLORDER_ID.Value, (int)OrderEnum.OrderType.商城订单);
             Assert.Equal(10, Stock(id));
             Assert.Equal((int)OrderEnum.OrderState.已取消, Order.GetMallOrderInfo(_transaction, order.MALLORDER_ID.Value).OrderState);
+        }
+        [Fact]
+        public void PaidMallOrderKeepsOnePayRecordAndIsSplitIntoADeliveryBillPerSupplier()
+        {
+            int id = new Random().Next(9000000, 9900000);
+            var p = new Dictionary<string, object> { { "id", id } };
+            _transaction.ExecuteNonQuery(@"INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERADDRESS (MEMBERADDRESS_ID, MEMBERSHIP_ID, USER_NAME, MOBILEPHONE, ADDRESS, DOORPLATE)
+                VALUES (@id, @id, '收货人', '13700000000', '安徽省合肥市', '1号')", p);
+            new MALLGOODS(_transaction) { MALLGOODS_ID = id, SUPPLIER_ID = 1, SUPPLIER_NAME = "甲", MALLGOODS_RETAILPRICE = 5, MALLGOODS_STOCK = 9, MALLGOODS_SALE = 3 }.Insert();
+            new MALLGOODS(_transaction) { MALLGOODS_ID = id + 1, SUPPLIER_ID = 2, SUPPLIER_NAME = "乙", MALLGOODS_RETAILPRICE = 7, MALLGOODS_STOCK = 9 }.Insert();
+            MALLORDER order = Order.CreateMallOrder(_transaction, id, "王五", "", "", "", "", null, "", (int)OrderEnum.PayMethod.微信支付);
+            Order.CreateMallOrderDetail(_transaction, order, null, "[{\"commodityId\":" + id + ",\"orderCount\":2},{\"commodityId\":" + (id + 1) + ",\"orderCount\":1}]");
+            Order.AddSaleAddress(_transaction, order.MALLORDER_ID, id);
+
+            string code = "MO" + id;
+            Order.AddPayRecorrd(_transaction, "wx", code, DateTime.Now, 17, 0, 17);
+            PAYRECORD pay = Order.AddPayRecorrd(_transaction, "wx", code, DateTime.Now, 17, 0, 17);
+            Assert.Equal("2", pay.PAYRECORD_DESC);
+            Order.PaySuccess(_transaction, (int)OrderEnum.OrderType.商城订单, "T" + id, 17, (int)OrderEnum.PayMethod.微信支付, pay, null, order);
+
+            Assert.Equal("1", _transaction.ExecuteDataTable("SELECT PAY_STATE FROM MOBILESERVICE_PLATFORM.T_PAYRECORD WHERE SALEBILL_CODE = @c",
+                new Dictionary<string, object> { { "c", code } }).Rows.Cast<DataRow>().Single()[0]);
+            MallOrderInfo info = Order.GetMallOrderInfo(_transaction, order.MALLORDER_ID.Value);
+            Assert.Equal("已支付", info.OrderStateText);
+            Assert.Equal("1号", info.RecDoorPlate);
+            DataTable bills = _transaction.ExecuteDataTable("SELECT SUPPLIER_NAME, RECEIVER_NAME FROM COOP_MERCHANT.T_DELIVERYBILL WHERE MALLORDER_ID = @o ORDER BY SUPPLIER_ID",
+                new Dictionary<string, object> { { "o", order.MALLORDER_ID } });
+            Assert.Equal(new[] { "甲", "乙" }, bills.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            Assert.Equal("收货人", bills.Rows[0][1]);
+            Assert.Equal(5, Order.GetGoodsInfo(_transaction, id, null).MALLGOODS_SALE);
         }
     }
 }
