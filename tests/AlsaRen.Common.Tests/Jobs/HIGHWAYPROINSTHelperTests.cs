@@ -1,6 +1,7 @@
 // HIGHWAYPROINSTHelper: the to-do list joins running processes with finished ones; ending a
 // commodity-change process moves its commodity into storage, files the process as done and
-// clears the running tables.
+// clears the running tables; a new commodity takes the area's next symbol, revalidates its
+// business links and stamps the area's data version.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -53,6 +54,29 @@ namespace AlsaRen.Common.Tests
                 Assert.Equal(0, transaction.ExecuteDataTable(@"SELECT (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_HIGHWAYPROINST WHERE HIGHWAYPROINST_ID = 9116011)
                     + (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_COMMODITY WHERE COMMODITY_ID = 9116011) + (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE WHERE HIGHWAYPROINST_ID = 9116011) FROM DUAL").Rows[0][0].TryParseToInt());
                 Assert.False(HIGHWAYPROINSTHelper.EndProinst(transaction, 9116011, "100200", ""));
+            }
+            finally { transaction.Release(); }
+        }
+
+        [Fact]
+        public void NewCommodityTakesTheNextSymbolAndRevalidatesItsBusinessLink()
+        {
+            var transaction = new Transaction();
+            try
+            {
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_CODE, SERVERPART_NAME) VALUES (9116021, '911621', 'area 116')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_SYMBOL) VALUES (9116021, 9116021, 1000, 'A7'), (9116022, 9116021, 2000, '30')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_COMMODITY_BUSINESS (COMMODITY_BUSINESS_ID) VALUES (9116021)");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_RTCOMMODITYBUSINESS (RTCOMMODITYBUSINESS_ID, COMMODITY_ID, COMMODITY_BUSINESS_ID, VALID_STATUS) VALUES (9116021, 9116023, 9116021, 0)");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, PROINST_ID, ACCEPT_CODE, DEPT_ID) VALUES (9116021, 9116021, '100100', 9116021)");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_NAME, COMMODITY_SYMBOL) VALUES (9116023, 9116021, 1000, 'milk', 'X')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE (MODIFYFROMSTORAGE_ID, HIGHWAYPROINST_ID, TABLE_NAME, FIELD_VALUE) VALUES (9116021, 9116021, 'T_COMMODITY', '9116023')");
+
+                Assert.True(HIGHWAYPROINSTHelper.EndProinst(transaction, 9116021, "100100", ""));
+                Assert.Equal("8", transaction.ExecuteDataTable("SELECT COMMODITY_SYMBOL FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = 9116023").Rows[0][0]);
+                Assert.Equal(1, transaction.ExecuteDataTable("SELECT VALID_STATUS FROM HIGHWAY_STORAGE.T_RTCOMMODITYBUSINESS WHERE RTCOMMODITYBUSINESS_ID = 9116021").Rows[0][0].TryParseToInt());
+                Assert.Equal("area 116", transaction.ExecuteDataTable("SELECT SERVERPART_NAME FROM HIGHWAY_STORAGE.T_COMMODITY_BUSINESS WHERE COMMODITY_BUSINESS_ID = 9116021").Rows[0][0]);
+                Assert.Equal(1, transaction.ExecuteDataTable("SELECT COUNT(*) FROM HIGHWAY_EXCHANGE.T_DATAVERSION WHERE SERVERPARTCODE = '911621' AND TABLENAME = 'T_COMMODITYEX_UNIT'").Rows[0][0].TryParseToInt());
             }
             finally { transaction.Release(); }
         }

@@ -1,5 +1,7 @@
 // ProinstHelper.CreateProInst commits its transaction: it gets one of its own, and every row made
 // (the set-up, the process, the request and its goods, approval and messages) is deleted after.
+// The class stays out of the "Database" collection (it runs before or after it, never beside it),
+// so that the shared transaction's locks can't hold up the committing one.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,8 +12,7 @@ using Xunit;
 
 namespace AlsaRen.Common.Tests
 {
-    [Collection("Database")]
-    public class ProinstHelperTests
+    public class ProinstHelperTests : IClassFixture<DatabaseFixture>
     {
         private const int Id = 9160001;
         private readonly Transaction _transaction;
@@ -24,36 +25,37 @@ namespace AlsaRen.Common.Tests
             return rows.Rows.Count == 0 ? null : rows.Rows[0][0];
         }
 
+        // Rows are found with a plain read and deleted by key: a DELETE on another column would
+        // wait on the rows that the shared transaction holds.
+        private static void DeleteBy(Transaction transaction, string table, string key, string where)
+        {
+            foreach (DataRow row in transaction.ExecuteDataTable("SELECT " + key + " FROM " + table + " WHERE " + where, new Dictionary<string, object> { { "id", Id } }).Rows)
+                transaction.ExecuteNonQuery("DELETE FROM " + table + " WHERE " + key + " = @k", new Dictionary<string, object> { { "k", row[0] } });
+        }
+
         private static void CleanUp()
         {
             var transaction = new Transaction();
             try
             {
-                foreach (DataRow table in transaction.ExecuteDataTable("SELECT TABLE_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = 'WORKFLOW_INSTANCE' AND COLUMN_NAME = 'PROINST_ID'").Rows)
-                    transaction.ExecuteNonQuery("DELETE FROM WORKFLOW_INSTANCE." + table[0] + " WHERE PROINST_ID IN (SELECT PROINST_ID FROM WORKFLOW_INSTANCE.T_PROINST WHERE PRODEF_ID = @id)", new Dictionary<string, object> { { "id", Id } });
+                string proInsts = "PROINST_ID IN (SELECT PROINST_ID FROM WORKFLOW_INSTANCE.T_PROINST WHERE PRODEF_ID = @id)";
+                foreach (DataRow table in transaction.ExecuteDataTable(@"SELECT A.TABLE_NAME, B.COLUMN_NAME FROM information_schema.COLUMNS A, information_schema.COLUMNS B
+                    WHERE A.TABLE_SCHEMA = 'WORKFLOW_INSTANCE' AND A.COLUMN_NAME = 'PROINST_ID' AND B.TABLE_SCHEMA = A.TABLE_SCHEMA AND B.TABLE_NAME = A.TABLE_NAME AND B.COLUMN_KEY = 'PRI'
+                    ORDER BY A.TABLE_NAME = 'T_PROINST'").Rows)
+                    DeleteBy(transaction, "WORKFLOW_INSTANCE." + table[0], table[1].ToString(), proInsts);
                 string case_ = "(SELECT HIGHWAYPROINST_ID FROM HIGHWAY_RUNNING.T_HIGHWAYPROINST WHERE DEPT_ID = @id)";
-                foreach (string sql in new[]
+                DeleteBy(transaction, "PLATFORM_FRAMEWORK.T_MESSAGE", "MESSAGE_ID", "TABLE_NAME = 'HIGHWAY_RUNNING.T_HIGHWAYPROINST' AND TABLE_ID IN " + case_);
+                DeleteBy(transaction, "HIGHWAY_RUNNING.T_COMMODITY", "COMMODITY_ID", "SUPPLIER_ID IN " + case_);
+                foreach (string table in new[] { "MODIFYFROMSTORAGE", "ACTINSTOPINION", "APPROVED" })
+                    DeleteBy(transaction, "HIGHWAY_RUNNING.T_" + table, table + "_ID", "HIGHWAYPROINST_ID IN " + case_);
+                DeleteBy(transaction, "HIGHWAY_RUNNING.T_HIGHWAYPROINST", "HIGHWAYPROINST_ID", "DEPT_ID = @id");
+                DeleteBy(transaction, "PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL", "BUSINESSAPPROVAL_ID", "SERVERPART_ID = @id");
+                foreach (string table in new[] { "PLATFORM_FRAMEWORK.T_USER", "PLATFORM_FRAMEWORK.T_USERTYPE", "WORKFLOW_SUPPORT.T_USERROLE", "WORKFLOW_SUPPORT.T_PRODEF", "WORKFLOW_SUPPORT.T_ACTDEF",
+                    "WORKFLOW_SUPPORT.T_ACTENTDEF", "WORKFLOW_SUPPORT.T_ROUTE", "PLATFORM_DICTIONARY.T_FIELDENUM", "HIGHWAY_STORAGE.T_SERVERPART", "HIGHWAY_STORAGE.T_SERVERPARTSHOP", "HIGHWAY_STORAGE.T_COMMODITY" })
                 {
-                    "DELETE FROM PLATFORM_FRAMEWORK.T_MESSAGE WHERE TABLE_NAME = 'HIGHWAY_RUNNING.T_HIGHWAYPROINST' AND TABLE_ID IN " + case_,
-                    "DELETE FROM HIGHWAY_RUNNING.T_COMMODITY WHERE SUPPLIER_ID IN " + case_,
-                    "DELETE FROM HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE WHERE HIGHWAYPROINST_ID IN " + case_,
-                    "DELETE FROM HIGHWAY_RUNNING.T_ACTINSTOPINION WHERE HIGHWAYPROINST_ID IN " + case_,
-                    "DELETE FROM HIGHWAY_RUNNING.T_APPROVED WHERE HIGHWAYPROINST_ID IN " + case_,
-                    "DELETE FROM HIGHWAY_RUNNING.T_HIGHWAYPROINST WHERE DEPT_ID = @id",
-                    "DELETE FROM PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL WHERE SERVERPART_ID = @id",
-                    "DELETE FROM PLATFORM_FRAMEWORK.T_USER WHERE USER_ID IN (@id, @id + 1)",
-                    "DELETE FROM PLATFORM_FRAMEWORK.T_USERTYPE WHERE USERTYPE_ID = @id",
-                    "DELETE FROM WORKFLOW_SUPPORT.T_USERROLE WHERE USERROLE_ID = @id",
-                    "DELETE FROM WORKFLOW_SUPPORT.T_PRODEF WHERE PRODEF_ID = @id",
-                    "DELETE FROM WORKFLOW_SUPPORT.T_ACTDEF WHERE PRODEF_ID = @id",
-                    "DELETE FROM WORKFLOW_SUPPORT.T_ACTENTDEF WHERE ACTENTDEF_ID IN (@id, @id + 1)",
-                    "DELETE FROM WORKFLOW_SUPPORT.T_ROUTE WHERE PRODEF_ID = @id",
-                    "DELETE FROM PLATFORM_DICTIONARY.T_FIELDENUM WHERE FIELDENUM_ID = @id",
-                    "DELETE FROM HIGHWAY_STORAGE.T_SERVERPART WHERE SERVERPART_ID = @id",
-                    "DELETE FROM HIGHWAY_STORAGE.T_SERVERPARTSHOP WHERE SERVERPARTSHOP_ID = @id",
-                    "DELETE FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = @id",
-                })
-                    transaction.ExecuteNonQuery(sql, new Dictionary<string, object> { { "id", Id } });
+                    string key = table.Substring(table.IndexOf(".T_") + 3) + "_ID";
+                    DeleteBy(transaction, table, key, key + " IN (@id, @id + 1)");
+                }
                 transaction.Commit();
             }
             finally

@@ -78,5 +78,24 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(3, bodies.Count);
             Assert.All(bodies, b => Assert.Contains("ShopCodes=J" + sp + "01", b));
         }
+            [Fact]
+        public void UploadRefusesMissingShopsCaseOrStoredGoods()
+        {
+            int id = new Random().Next(9000000, 9900000);
+            string failure = "";
+            var goods = new List<SaleCommodityModel> { new SaleCommodityModel { COMMODITY_ID = id, COMMODITY_NAME = "tea", COMMODITY_BARCODE = "69" + id } };
+            Assert.False(SaleCommodityHelper.UploadBusinessCommodity(_transaction, ref failure, null, id, " ", goods, null));
+            Assert.Equal("请选择门店！", failure);
+            Assert.False(SaleCommodityHelper.UploadBusinessCommodity(_transaction, ref failure, null, id, id.ToString(), goods, null));
+            Assert.Equal("业务信息不存在", failure);
+
+            var ids = new Dictionary<string, object> { { "id", id } };
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, ACCEPT_CODE, DEPT_ID) VALUES (@id, '100200', @id)", ids);
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME) VALUES (@id, 'area')", ids);
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPTRADE) VALUES (@id, @id, '226')", ids);
+            Assert.False(SaleCommodityHelper.UploadBusinessCommodity(_transaction, ref failure, null, id, id.ToString(), goods, null));
+            Assert.Contains("以下商品不存在于当前服务区，请申请商品新增流程！", failure);
+            Assert.EndsWith("tea[69" + id + "]", failure);
+        }
     }
 }
