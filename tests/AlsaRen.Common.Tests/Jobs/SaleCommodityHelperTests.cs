@@ -45,35 +45,35 @@ namespace AlsaRen.Common.Tests
             var bodies = new ConcurrentQueue<string>();
             using (var listener = new HttpListener())
             {
-            Serve(listener, bodies);
-            var tea = new SaleCommodityModel { COMMODITY_NAME = "tea " + sp, COMMODITY_BARCODE = "69" + sp, SERVERPART_ID = sp, BUSINESSTYPE = 226, PROVINCE_CODE = 620000, COMMODITY_STATE = 1, COMMODITY_RETAILPRICE = 5 };
-            Assert.True(SaleCommodityHelper.SynchroCOMMODITY(_transaction, tea));
-            int id = Convert.ToInt32(_transaction.ExecuteScalar("SELECT COMMODITY_ID FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_BARCODE = @b", new Dictionary<string, object> { { "b", "69" + sp } }));
-            Assert.Equal(5, SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id).COMMODITY_RETAILPRICE);
+                Serve(listener, bodies);
+                var tea = new SaleCommodityModel { COMMODITY_NAME = "tea " + sp, COMMODITY_BARCODE = "69" + sp, SERVERPART_ID = sp, BUSINESSTYPE = 226, PROVINCE_CODE = 620000, COMMODITY_STATE = 1, COMMODITY_RETAILPRICE = 5 };
+                Assert.True(SaleCommodityHelper.SynchroCOMMODITY(_transaction, tea));
+                int id = Convert.ToInt32(_transaction.ExecuteScalar("SELECT COMMODITY_ID FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_BARCODE = @b", new Dictionary<string, object> { { "b", "69" + sp } }));
+                Assert.Equal(5, SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id).COMMODITY_RETAILPRICE);
 
-            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.V_WHOLE_COMMODITY (COMMODITY_ID, COMMODITY_NAME, SERVERPART_ID, BUSINESSTYPE, COMMODITY_STATE) VALUES (@id, 'tea', @sp, 226, 1), (@id + 1, 'cake', @sp, 226, 1)",
-                new Dictionary<string, object> { { "id", id }, { "sp", sp } });
-            int total = 0;
-            var found = SaleCommodityHelper.GetCOMMODITYList(_transaction, ref total, new SearchModel<SaleCommodityModel>
-            {
-                SearchParameter = new SaleCommodityModel { SERVERPART_ID = sp, QUALIFICATION_ID = "-1" }, keyWord = new KeyWord { Key = "COMMODITY_NAME", Value = "te" }, PageIndex = 1, PageSize = 10
-            });
-            SaleCommodityModel row = Assert.Single(found);
-            Assert.Equal(id, row.COMMODITY_ID);
-            Assert.Equal("shop J", row.SHOPNAME);
-            Assert.Equal("area J", row.SERVERPART_NAME);
+                _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.V_WHOLE_COMMODITY (COMMODITY_ID, COMMODITY_NAME, SERVERPART_ID, BUSINESSTYPE, COMMODITY_STATE) VALUES (@id, 'tea', @sp, 226, 1), (@id + 1, 'cake', @sp, 226, 1)",
+                    new Dictionary<string, object> { { "id", id }, { "sp", sp } });
+                int total = 0;
+                var found = SaleCommodityHelper.GetCOMMODITYList(_transaction, ref total, new SearchModel<SaleCommodityModel>
+                {
+                    SearchParameter = new SaleCommodityModel { SERVERPART_ID = sp, QUALIFICATION_ID = "-1" }, keyWord = new KeyWord { Key = "COMMODITY_NAME", Value = "te" }, PageIndex = 1, PageSize = 10
+                });
+                SaleCommodityModel row = Assert.Single(found);
+                Assert.Equal(id, row.COMMODITY_ID);
+                Assert.Equal("shop J", row.SHOPNAME);
+                Assert.Equal("area J", row.SERVERPART_NAME);
 
-            Assert.True(SaleCommodityHelper.LowerShelfCommodity(_transaction, 620000, id.ToString(), 2));
-            Assert.Equal(2, SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id).COMMODITY_STATE);
-            Assert.Equal(1, Convert.ToInt32(_transaction.ExecuteScalar("SELECT COUNT(*) FROM HIGHWAY_HISTORY.T_COMMODITY WHERE COMMODITY_ID = @id", new Dictionary<string, object> { { "id", id } })));
-            Assert.True(SaleCommodityHelper.OnShelfCommodity(_transaction, 620000, id.ToString(), "wang"));
-            SaleCommodityModel back = SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id);
-            Assert.Equal(1, back.COMMODITY_STATE);
-            Assert.StartsWith("wang于", back.COMMODITY_DESC);
+                Assert.True(SaleCommodityHelper.LowerShelfCommodity(_transaction, 620000, id.ToString(), 2));
+                Assert.Equal(2, SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id).COMMODITY_STATE);
+                Assert.Equal(1, Convert.ToInt32(_transaction.ExecuteScalar("SELECT COUNT(*) FROM HIGHWAY_HISTORY.T_COMMODITY WHERE COMMODITY_ID = @id", new Dictionary<string, object> { { "id", id } })));
+                Assert.True(SaleCommodityHelper.OnShelfCommodity(_transaction, 620000, id.ToString(), "wang"));
+                SaleCommodityModel back = SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id);
+                Assert.Equal(1, back.COMMODITY_STATE);
+                Assert.StartsWith("wang于", back.COMMODITY_DESC);
 
-            Assert.True(SaleCommodityHelper.DeleteCOMMODITY(_transaction, id));
-            Assert.Equal(0, SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id).COMMODITY_STATE);
-            Assert.False(SaleCommodityHelper.DeleteCOMMODITY(_transaction, null));
+                Assert.True(SaleCommodityHelper.DeleteCOMMODITY(_transaction, id));
+                Assert.Equal(0, SaleCommodityHelper.GetCOMMODITYDetail(_transaction, id).COMMODITY_STATE);
+                Assert.False(SaleCommodityHelper.DeleteCOMMODITY(_transaction, null));
             }
             Assert.Equal(3, bodies.Count);
             Assert.All(bodies, b => Assert.Contains("ShopCodes=J" + sp + "01", b));
