@@ -40,7 +40,7 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(0, BIZPSPLITMONTHHelper.GetBIZPSPLITMONTHDetail(_transaction, id).Approvalstate);
             // a correction under approval (operation type 12) marks the month as being approved
             _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL (BUSINESSAPPROVAL_ID, BUSINESSPROCESS_ID, OPERATION_TYPE, BUSINESSAPPROVAL_STATE)
-                VALUES (@id, @id, 12, 1000)", new Dictionary<string, object> { { "id", id } });
+                VALUES (@key, @id, 12, 1000)", new Dictionary<string, object> { { "key", royalty }, { "id", id } });
             Assert.Equal(1, BIZPSPLITMONTHHelper.GetBIZPSPLITMONTHDetail(_transaction, id).Approvalstate);
 
             Assert.True(BIZPSPLITMONTHHelper.DeleteBIZPSPLITMONTH(_transaction, id));

@@ -30,10 +30,15 @@ namespace AlsaRen.Common.Tests
             _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, PROVINCE_CODE, SHOPCODE, SHOPSHORTNAME, SHOPREGION)
                 SELECT 9511001, 9511001, 951100, '02', 'b', '1' FROM DUAL UNION ALL SELECT 9511002, 9511001, 951100, '01', 'a', '1' FROM DUAL UNION ALL SELECT 9511003, 9511001, 951100, '03', 'c', '1' FROM DUAL");
             _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_RTAUTOTYPE (RTAUTOTYPE_ID, PROVINCE_CODE, SERVERPARTSHOP_ID, USER_ID) SELECT 9511001, 951100, 9511001, 9511001 FROM DUAL UNION ALL SELECT 9511002, 951100, 9511002, 9511001 FROM DUAL");
+            // Redis is shared across runs: drop any cached permissions left under this merchant id.
+            string cacheId = man.BUSINESSMAN_ID.ToString();
+            new RedisHelp.RedisHelper(5).HashDelete("MemberShipShop", cacheId);
+            new RedisHelp.RedisHelper(3).KeyDelete(cacheId);
             string provinces = "x", shops = "x";
             BusinessMan.GetUserServerPartShop(man.BUSINESSMAN_ID.Value, _transaction, ref provinces, ref shops);
             Assert.Equal("951100", provinces);
             Assert.Equal("950101,950102", shops);
+            new RedisHelp.RedisHelper(5).HashDelete("MemberShipShop", cacheId);
         }
     }
 }

@@ -33,8 +33,8 @@ namespace AlsaRen.Common.Tests
                 Assert.True(CHECKACCOUNTHelper.SynchroCHECKACCOUNT(_transaction, check));
                 ids.Add(check.CHECKACCOUNT_ID.Value);
             }
-            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_IMAGE (IMAGE_ID, TABLE_ID, TABLE_NAME) VALUES (@id, @id, 'HIGHWAY_SELLDATA.T_CHECKACCOUNT')",
-                new Dictionary<string, object> { { "id", ids[0] } });
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_IMAGE (IMAGE_ID, TABLE_ID, TABLE_NAME) VALUES (@key, @id, 'HIGHWAY_SELLDATA.T_CHECKACCOUNT')",
+                new Dictionary<string, object> { { "key", 9000000 + ids[0] }, { "id", ids[0] } });
 
             var all = Find(new CHECKACCOUNTModel { SERVERPARTCODE = code, CHECK_STARTDATE = "1987/03/05", CHECK_ENDDATE = "1987/03/05" });
             Assert.Equal(new decimal?[] { 100, 0, 5 }, all.Select(c => c.ERROR_RATE));

@@ -18,11 +18,11 @@ namespace AlsaRen.Common.Tests
             _transaction = fixture.Transaction;
         }
 
-        private EVALUATIONRULESModel Rule(int department, int index, short state = 1)
+        private EVALUATIONRULESModel Rule(int department, int index, short state = 1, int unit = Unit)
         {
             var rule = new EVALUATIONRULESModel
             {
-                OWNERUNIT_ID = Unit, PROVINCE_CODE = 340000, EVALUATIONRULES_TYPE = 1000, EVALUATION_DEPARTMENT_ID = department,
+                OWNERUNIT_ID = unit, PROVINCE_CODE = 340000, EVALUATIONRULES_TYPE = 1000, EVALUATION_DEPARTMENT_ID = department,
                 EVALUATION_DEPARTMENT = "dept", EVALUATIONRULES_INDEX = index, EVALUATIONRULES_STATE = state, STANDARD_SCORE = 10
             };
             Assert.True(EVALUATIONRULESHelper.SynchroEVALUATIONRULES(_transaction, rule));
@@ -59,13 +59,13 @@ namespace AlsaRen.Common.Tests
         [Fact]
         public void BatchWithAnUnknownIdWritesNothing()
         {
-            EVALUATIONRULESModel rule = Rule(9000104, 1);
+            EVALUATIONRULESModel rule = Rule(9000104, 1, unit: 9000104);
             rule.STANDARD_SCORE = 20;
             var result = EVALUATIONRULESHelper.BatchSynchroEVALUATIONRULES(_transaction, new List<EVALUATIONRULESModel> { rule, new EVALUATIONRULESModel { EVALUATIONRULES_ID = -9000102 } });
             Assert.False(result.Success);
             Assert.Equal(10, EVALUATIONRULESHelper.GetEVALUATIONRULESDetail(_transaction, rule.EVALUATIONRULES_ID.Value).STANDARD_SCORE);
 
-            result = EVALUATIONRULESHelper.BatchSynchroEVALUATIONRULES(_transaction, new List<EVALUATIONRULESModel> { rule, new EVALUATIONRULESModel { OWNERUNIT_ID = Unit, EVALUATION_DEPARTMENT_ID = 9000104 } });
+            result = EVALUATIONRULESHelper.BatchSynchroEVALUATIONRULES(_transaction, new List<EVALUATIONRULESModel> { rule, new EVALUATIONRULESModel { OWNERUNIT_ID = 9000104, EVALUATION_DEPARTMENT_ID = 9000104 } });
             Assert.True(result.Success);
             Assert.Equal(20, EVALUATIONRULESHelper.GetEVALUATIONRULESDetail(_transaction, rule.EVALUATIONRULES_ID.Value).STANDARD_SCORE);
         }

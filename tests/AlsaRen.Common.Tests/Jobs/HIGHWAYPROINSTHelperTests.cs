@@ -1,7 +1,9 @@
 // HIGHWAYPROINSTHelper: the to-do list joins running processes with finished ones; ending a
 // commodity-change process moves its commodity into storage, files the process as done and
 // clears the running tables; a new commodity takes the area's next symbol, revalidates its
-// business links and stamps the area's data version.
+// business links and stamps the area's data version. The ending cases open a Transaction of their
+// own whose inserts would wait on the shared one's locks, so the class stays out of the "Database"
+// collection; the job commits nothing, and releasing each transaction leaves no rows.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -13,8 +15,7 @@ using Xunit;
 
 namespace AlsaRen.Common.Tests
 {
-    [Collection("Database")]
-    public class HIGHWAYPROINSTHelperTests
+    public class HIGHWAYPROINSTHelperTests : IClassFixture<DatabaseFixture>
     {
         private readonly Transaction _transaction;
 
