@@ -11,6 +11,7 @@ namespace AlsaRen.Common.Tests
     public class OPERATELOGHelperTests
     {
         private const int Shop = 9000136;
+        private const int DayShop = 9000135;
         private readonly Transaction _transaction;
 
         public OPERATELOGHelperTests(DatabaseFixture fixture)
@@ -18,16 +19,16 @@ namespace AlsaRen.Common.Tests
             _transaction = fixture.Transaction;
         }
 
-        private OPERATELOGModel Log(int type, int module, string business, string operate = "2024/05/06 10:00:00")
+        private OPERATELOGModel Log(int type, int module, string business, string operate = "2024/05/06 10:00:00", int shop = Shop)
         {
-            var log = new OPERATELOGModel { OPERATELOG_TYPE = type, SERVERPARTSHOP_ID = Shop, SERVERPART_ID = Shop, MODULE_ID = module, BUSINESS_DATE = business, OPERATE_DATE = operate, DIFFERENT_AMOUNT = 1.5 };
+            var log = new OPERATELOGModel { OPERATELOG_TYPE = type, SERVERPARTSHOP_ID = shop, SERVERPART_ID = shop, MODULE_ID = module, BUSINESS_DATE = business, OPERATE_DATE = operate, DIFFERENT_AMOUNT = 1.5 };
             Assert.True(OPERATELOGHelper.SynchroOPERATELOG(_transaction, log));
             return log;
         }
 
         private int Count(OPERATELOGModel search)
         {
-            search.SERVERPARTSHOP_ID = Shop;
+            search.SERVERPARTSHOP_ID = DayShop;
             int total = 0;
             OPERATELOGHelper.GetOPERATELOGList(_transaction, ref total, new SearchModel<OPERATELOGModel> { SearchParameter = search, PageIndex = 1, PageSize = 10 });
             return total;
@@ -36,8 +37,8 @@ namespace AlsaRen.Common.Tests
         [Fact]
         public void LogsAreFoundByTypeAndByTheirDays()
         {
-            OPERATELOGModel log = Log(3, 1, "2024/05/06 08:00:00");
-            Log(4, 1, "2024/05/08 08:00:00", "2024/05/08 10:00:00");
+            OPERATELOGModel log = Log(3, 1, "2024/05/06 08:00:00", shop: DayShop);
+            Log(4, 1, "2024/05/08 08:00:00", "2024/05/08 10:00:00", DayShop);
 
             Assert.Equal(1, Count(new OPERATELOGModel { OPERATELOG_TYPES = "3" }));
             Assert.Equal(1, Count(new OPERATELOGModel { BUSINESS_DATE_Start = "2024/05/06", BUSINESS_DATE_End = "2024/05/07" }));

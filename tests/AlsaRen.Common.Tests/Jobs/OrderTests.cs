@@ -57,6 +57,11 @@ namespace AlsaRen.Common.Tests
             new MALLGOODS(_transaction) { MALLGOODS_ID = id + 1, SUPPLIER_ID = 2, SUPPLIER_NAME = "乙", MALLGOODS_RETAILPRICE = 7, MALLGOODS_STOCK = 9 }.Insert();
             MALLORDER order = Order.CreateMallOrder(_transaction, id, "王五", "", "", "", "", null, "", (int)OrderEnum.PayMethod.微信支付);
             Order.CreateMallOrderDetail(_transaction, order, null, "[{\"commodityId\":" + id + ",\"orderCount\":2},{\"commodityId\":" + (id + 1) + ",\"orderCount\":1}]");
+            // Sale bills keep their address in the same table under ids of their own sequence: an
+            // earlier test's bill may hold one under this order's id, so such rows are dropped by key.
+            foreach (DataRow row in _transaction.ExecuteDataTable("SELECT SALEADDRESS_ID FROM MOBILESERVICE_PLATFORM.T_SALEADDRESS WHERE SALEBILL_ID = @o",
+                new Dictionary<string, object> { { "o", order.MALLORDER_ID } }).Rows)
+                _transaction.ExecuteNonQuery("DELETE FROM MOBILESERVICE_PLATFORM.T_SALEADDRESS WHERE SALEADDRESS_ID = @k", new Dictionary<string, object> { { "k", row[0] } });
             Order.AddSaleAddress(_transaction, order.MALLORDER_ID, id);
 
             string code = "MO" + id;
