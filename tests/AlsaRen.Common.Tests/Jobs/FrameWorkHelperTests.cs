@@ -50,15 +50,19 @@ namespace AlsaRen.Common.Tests
             Assert.Empty(FrameWorkHelper.GetNextApproveStaff(_transaction, Guid.NewGuid().ToString(), "340000", "348888").Columns);
         }
 
+        // An accepted message is looked up after the ten seconds the code waits, for each number.
         [Fact]
-        public void RejectedSmsIsLoggedWithTheServicesMessage()
+        public void SmsOutcomeIsLoggedFromTheServicesAnswer()
         {
             string file = Path.Combine(LogUtil.LogDirectory, DateTime.Now.ToString("yyyyMMdd") + "_SendTxtMessage.log");
             long before = File.Exists(file) ? new FileInfo(file).Length : 0;
             FrameWorkHelper.SendTxtMessage("key", "secret", "12345", "sign", "SMS_1", "{\"code\":\"1\"}");
+            FrameWorkHelper.SendTxtMessage("key", "secret", "13800009245,13800009246", "sign", "SMS_1", "{\"code\":\"1\"}");
             byte[] bytes = File.ReadAllBytes(file);
             string added = System.Text.Encoding.UTF8.GetString(bytes, (int)before, bytes.Length - (int)before);
             Assert.Contains("非法手机号", added);
+            Assert.Contains("13800009245 发送成功", added);
+            Assert.Contains("13800009246 发送成功", added);
         }
     }
 }
