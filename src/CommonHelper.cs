@@ -31,11 +31,13 @@ namespace AlsaRen.Common
                 + ") WHERE PAGE_ROWNUM > " + startNum.Value;
         }
 
-        /// <summary>The column's value of each row in row order (DBNull as ""), each within quote.</summary>
-        public static List<string> JoinListFromDataTable(this DataTable dt, string columnName, string quote = "")
+        /// <summary>The column's value of each row in row order (DBNull as ""); with distinctColumn, of the first row of each of its values.</summary>
+        public static List<string> JoinListFromDataTable(this DataTable dt, string columnName, string distinctColumn = "")
         {
             if (dt == null || !dt.Columns.Contains(columnName)) return new List<string>();
-            return dt.Rows.Cast<DataRow>().Select(r => quote + (r[columnName] is DBNull ? "" : Convert.ToString(r[columnName], CultureInfo.InvariantCulture)) + quote).ToList();
+            IEnumerable<DataRow> rows = dt.Rows.Cast<DataRow>();
+            if (!string.IsNullOrEmpty(distinctColumn) && dt.Columns.Contains(distinctColumn)) rows = rows.GroupBy(r => r[distinctColumn]).Select(g => g.First());
+            return rows.Select(r => r[columnName] is DBNull ? "" : Convert.ToString(r[columnName], CultureInfo.InvariantCulture)).ToList();
         }
 
         /// <summary>The column's non-empty values in row order, each within quote, joined with separator.</summary>

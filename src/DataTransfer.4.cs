@@ -46,7 +46,7 @@ namespace AlsaRen.Common
             #region 比较客户传过来的日期结账记录
             string _ENDACCOUNT_ID = "HIGHWAY_SELLDATA.SEQ_ENDACCOUNT.NEXTVAL";
 
-            SuperMap.RealEstate.HighWay.SellData.Business.ENDACCOUNT endAccountBusiness = new SuperMap.RealEstate.HighWay.SellData.Business.ENDACCOUNT();
+            SuperMap.RealEstate.HighWay.SellData.Business.ENDACCOUNT endAccountBusiness = new SuperMap.RealEstate.HighWay.SellData.Business.ENDACCOUNT(_Transaction);
 
             if (dtEndAccountData.Select("VALID = 1 AND DIFFERENCE_REASON = '无结账信息' AND SERVERPARTCODE = '" + EscapeSqlLiteral(_EndAccount.SERVERPARTCODE) + "' AND SHOPCODE = '" + EscapeSqlLiteral(_EndAccount.SHOPCODE) + "' AND ENDACCOUNT_DATE = '" + _EndAccount.ENDACCOUNT_DATE.Value.Date.ToString("yyyy/MM/dd HH:mm:ss") + "'").Length > 0)
             {

@@ -283,7 +283,7 @@ namespace AlsaRen.Common
                             MOBILESERVICE_PLATFORM.T_MEMBERSHIP B 
                         WHERE A.MEMBERSHIP_ID = B.MEMBERSHIP_ID AND A.MEMBERSHIP_ID = {membershipId} {Where}
                         ORDER BY {ToOrderByClause(sortby, "A.MEMBERSHIPSIGN_DATE DESC")}";
-            string pageSql = CommonHelper.GetPageSql(sql, pageIndex, pageSize);
+            string pageSql = CommonHelper.GetPageSql(sql, (pageIndex - 1) * pageSize, pageIndex * pageSize);
             return new SuperMap.RealEstate.MobileServicePlatform.Business.MEMBERSHIP(transaction).ExecuteDataTable(pageSql);
         }
 

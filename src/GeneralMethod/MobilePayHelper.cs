@@ -1295,7 +1295,7 @@ namespace AlsaRen.Common.GeneralMethod
                         modellist.MOBILEPAY_PRICE = dtRevenueSplit.Compute("sum(MOBILEPAY_AMOUNT)", strWhereShop).TryParseToDecimal();
                     }
                     //支付数据合并处理
-                    strWhereShop = "SERVERPART_ID = " + rSERVERPART_ID.ToString() + " AND " +
+                    string strWhereName = "SERVERPART_ID = " + rSERVERPART_ID.ToString() + " AND " +
                         (drDailyRoyalty["SHOPSHORTNAME"].ToString() == "" ? "SHOPSHORTNAME is null" : "SHOPSHORTNAME = '" + drDailyRoyalty["SHOPSHORTNAME"].ToString() + "'");
                     string strSHOPNAME = drDailyRoyalty["SERVERPARTSHOP_NAME"].ToString();
                     strDDShopCode = drDailyRoyalty["SERVERPARTSHOP_CODE"].ToString();
@@ -1347,7 +1347,7 @@ namespace AlsaRen.Common.GeneralMethod
                             }
                         }
                         //有商铺金额剔除可能有瑕疵的链接，合计时平台剔除可能有瑕疵的链接
-                        if (dtShop == null || dtShop.Select(strWhereShop + " and BUSINESS_STATE = 1000").Length != 0 || modellist.ROYALTY_PRICE.TryParseToDecimal() != 0 || modellist.ROYALTYPROJECT_PRICE.TryParseToDecimal() != 0)
+                        if (dtShop == null || dtShop.Select(strWhereName + " and BUSINESS_STATE = 1000").Length != 0 || modellist.ROYALTY_PRICE.TryParseToDecimal() != 0 || modellist.ROYALTYPROJECT_PRICE.TryParseToDecimal() != 0)
                         {
                             MobilePayRoyaltyDateList.Add(projectModel);
                         }
@@ -1355,7 +1355,7 @@ namespace AlsaRen.Common.GeneralMethod
                     else
                     {
                         //有商铺金额剔除可能有瑕疵的链接，合计时平台剔除可能有瑕疵的链接
-                        if (dtShop == null || dtShop.Select(strWhereShop + " and BUSINESS_STATE = 1000").Length != 0 || modellist.ROYALTY_PRICE.TryParseToDecimal() != 0 || modellist.ROYALTYPROJECT_PRICE.TryParseToDecimal() != 0)
+                        if (dtShop == null || dtShop.Select(strWhereName + " and BUSINESS_STATE = 1000").Length != 0 || modellist.ROYALTY_PRICE.TryParseToDecimal() != 0 || modellist.ROYALTYPROJECT_PRICE.TryParseToDecimal() != 0)
                         {
                             MobilePayRoyaltyDateList.Add(modellist);
                         }

@@ -238,16 +238,16 @@ namespace AlsaRen.Common.GeneralMethod
             foreach (DataRow item in dt.Rows)
             {
                 //填充商铺简称
-                item["SHOPSHORTNAME"] = shopTradeNameTable.AsEnumerable().FirstOrDefault(c => c.Field<decimal>("SHOPTRADE") == item.Field<decimal>("SHOPTRADE"))?.Field<string>("SHOPSHORTNAME") ?? "";
+                item["SHOPSHORTNAME"] = shopTradeNameTable.AsEnumerable().FirstOrDefault(c => HZQR.Common.TypeParseExtenions.TryParseToDecimal(c["SHOPTRADE"]) == item.Field<decimal>("SHOPTRADE"))?.Field<string>("SHOPSHORTNAME") ?? "";
                 if (!string.IsNullOrWhiteSpace(item.Field<string>("SERVERPARTSHOP_ID")))
                 {
                     // SERVERPARTSHOP_ID is read as text and may carry several ids separated by
-                    // commas. Each id is compared as a string with the tenant's numeric id.
+                    // commas. Each id is compared as a string with the tenant's shop id text.
                     var serverpartshop_ids = item.Field<string>("SERVERPARTSHOP_ID").Split(",");
 
 
                     //在租户里面筛选符合条件的的租户
-                    var sertverpartMerchant = MerchantList.Where(c => serverpartshop_ids.Contains(c.Field<decimal>("SERVERPARTSHOP_ID").ToString()))
+                    var sertverpartMerchant = MerchantList.Where(c => serverpartshop_ids.Contains(c["SERVERPARTSHOP_ID"].ToString()))
                         //根据租户合同开始日期的最大值获取供预警展示的租户
                         .OrderByDescending(c => c.Field<DateTime>("PROJECT_STARTDATE")).FirstOrDefault();
                     if (sertverpartMerchant != null)

@@ -175,7 +175,7 @@ namespace AlsaRen.Common.GeneralMethod
                 // A shop is matched on area, business type and trade. If several match, the first
                 // one wins. If none match, the short name is "", and it is still grouped and shown
                 // under that empty name.
-                item["SHOPSHORTNAME"] = dtShop.AsEnumerable().FirstOrDefault(a => a.Field<decimal>("SERVERPART_ID") == item.Field<decimal>("SERVERPART_ID") && a.Field<decimal>("BUSINESS_TYPE") == item.Field<decimal>("BUSINESS_TYPE") && a.Field<decimal>("SHOPTRADE") == item.Field<decimal>("SHOPTRADE"))?.Field<string>("SHOPSHORTNAME") ?? "";
+                item["SHOPSHORTNAME"] = dtShop.AsEnumerable().FirstOrDefault(a => a.Field<decimal>("SERVERPART_ID") == item.Field<decimal>("SERVERPART_ID") && a.Field<decimal>("BUSINESS_TYPE") == item.Field<decimal>("BUSINESS_TYPE") && a.Field<string>("SHOPTRADE").TryParseToDecimal() == item.Field<decimal>("SHOPTRADE"))?.Field<string>("SHOPSHORTNAME") ?? "";
                 if (!string.IsNullOrWhiteSpace(item.Field<string>("SERVERPARTSHOP_ID")))
                 {
                     // SERVERPARTSHOP_ID may hold several ids separated by commas. Any project

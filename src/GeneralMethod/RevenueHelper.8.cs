@@ -254,12 +254,12 @@ namespace AlsaRen.Common.GeneralMethod
                             children = new List<NestingModel<TransactionCustomerModel>>()
                         };
                         //服务区下面的商铺
-                        foreach (var shop in dt.AsEnumerable().Where(r => r.Field<string>("SERVERPART_NAME") == serverpartName).Select(r => new KeyValuePair<string, string>(r.Field<string>("SHOPTRADE"), r.Field<string>("SHOPSHORTNAME"))).OrderByDescending(r => r.Value).Distinct().ToList())
+                        foreach (var shop in dt.AsEnumerable().Where(r => r.Field<string>("SERVERPART_NAME") == serverpartName).Select(r => new KeyValuePair<string, string>(r["SHOPTRADE"].ToString(), r.Field<string>("SHOPSHORTNAME"))).OrderByDescending(r => r.Value).Distinct().ToList())
                         {
                             string shopTradeCode = shop.Key, shopName = shop.Value;
                             // This selects the same rows as the shop's key, so the sums cover the
                             // whole date range for that shop.
-                            var shopRows = dt.AsEnumerable().Where(r => r.Field<string>("SERVERPART_NAME") == serverpartName && r.Field<string>("SHOPTRADE") == shopTradeCode).ToList();
+                            var shopRows = dt.AsEnumerable().Where(r => r.Field<string>("SERVERPART_NAME") == serverpartName && r["SHOPTRADE"].ToString() == shopTradeCode).ToList();
                             NestingModel<TransactionCustomerModel> node_shop = new NestingModel<TransactionCustomerModel>()
                             {
                                 node = new TransactionCustomerModel()

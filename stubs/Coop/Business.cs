@@ -178,6 +178,7 @@ namespace SuperMap.RealEstate.Coop.Merchant.Business
         public string COMMODITY_UNIT { get; set; }
         public int? MERCHANTS_ID { get; set; }
         public string MERCHANTS_NAME { get; set; }
+        public int? OWNERUNIT_ID { get; set; }
         public int? PAY_METHOD { get; set; }
         public static class FieldName
         {

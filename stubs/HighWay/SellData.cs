@@ -71,6 +71,8 @@ namespace SuperMap.RealEstate.HighWay.SellData.Business
         public string SERVERPARTSHOP_CODE { get; set; }
     }
 
+    // The upload SQL keys T_CHECKACCOUNT rows from SEQ_ENDACCOUNT too: one sequence for both.
+    [Table("HIGHWAY_SELLDATA.T_CHECKACCOUNT", SequenceName = "HIGHWAY_SELLDATA.SEQ_ENDACCOUNT")]
     public partial class CHECKACCOUNT : TableObject<CHECKACCOUNT>
     {
         public CHECKACCOUNT() { }

@@ -31,6 +31,8 @@ namespace SuperMap.RealEstate.ServiceModel
         private static readonly Regex OpenParen = new Regex(@"\G\s*\(");
         private static readonly Regex IndexOwner = new Regex(@"^(\s*CREATE\s+(?:UNIQUE\s+)?INDEX\s+)\w+\.", RegexOptions.IgnoreCase);
         private static readonly Regex UsingIndex = new Regex(@"\s+USING\s+INDEX\s*$", RegexOptions.IgnoreCase);
+        // MariaDB's CREATE SEQUENCE takes Oracle's options but ORDER / NOORDER.
+        private static readonly Regex SequenceOrder = new Regex(@"^(\s*CREATE\s+SEQUENCE\s.*?)\s+(?:NO)?ORDER\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         // Oracle reads a number followed straight by a keyword ("= 1000AND ...") as two tokens; MariaDB does not.
         private static readonly Regex NumberKeyword = new Regex(@"(?<![\w.$#])(\d+)(AND|OR|ORDER|GROUP)\b", RegexOptions.IgnoreCase);
         private static readonly HashSet<string> DateFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
@@ -53,11 +55,12 @@ namespace SuperMap.RealEstate.ServiceModel
             text = DateArithmetic(text);
             text = IndexOwner.Replace(text, "$1");
             text = UsingIndex.Replace(text, "");
+            text = SequenceOrder.Replace(text, "$1");
             return Mark.Replace(text, m => literals[int.Parse(m.Groups[1].Value)]);
         }
 
         /// <summary>Qualifies the stand-in's functions with their database; TRUNC of a date with a format is TRUNC_DATE,
-        /// TRUNC of a number with digits is TRUNCATE, TO_CHAR(d, 'D') is the day of the week, REGEXP_REPLACE without
+        /// TRUNC of a number with digits is TRUNCATE, TO_CHAR(d, 'D') is the day of the week, TO_CHAR(x) is CONCAT(x) (MariaDB's takes no number), REGEXP_REPLACE without
         /// a replacement removes what matches.</summary>
         private static string Functions(string text, List<string> literals)
         {
@@ -76,7 +79,7 @@ namespace SuperMap.RealEstate.ServiceModel
                     at = End(text, at - 1);
                 }
                 else if (name == "TO_CHAR")
-                    result.Append(m.Value);
+                    result.Append(args.Count == 1 ? "CONCAT(" : m.Value);
                 else if (name == "REGEXP_REPLACE")
                 {
                     result.Append(args.Count == 2 ? "REGEXP_REPLACE(" + Functions(args[0], literals) + "," + args[1] + ", '')" : m.Value);

@@ -45,7 +45,7 @@ namespace SuperMap.RealEstate.ServiceModel
                     _connection.Open();
                 }
                 if (_dbTransaction == null)
-                    _dbTransaction = _connection.BeginTransaction();
+                    _dbTransaction = _connection.BeginTransaction(IsolationLevel.ReadCommitted); // Oracle's level: no gap locks
                 return _connection;
             }
         }
@@ -74,9 +74,17 @@ namespace SuperMap.RealEstate.ServiceModel
 
         public DataTable ExecuteDataTable(string sql, object parameters, int startRecord, int maxRecords, string schema)
         {
-            using (var command = CreateCommand(sql, parameters, schema))
-            using (var reader = command.ExecuteReader())
-                return Read(reader, startRecord, maxRecords);
+            try
+            {
+                using (var command = CreateCommand(sql, parameters, schema))
+                using (var reader = command.ExecuteReader())
+                    return Read(reader, startRecord, maxRecords);
+            }
+            catch (MySqlException e) when (e.Number == 4091)
+            {
+                // Oracle's client names a missing sequence by its code, which callers test for.
+                throw new DataException("ORA-02289: sequence does not exist", e);
+            }
         }
 
         public int ExecuteNonQuery(string sql, object parameters = null, string schema = null)

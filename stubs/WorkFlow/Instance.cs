@@ -227,6 +227,16 @@ namespace SuperMap.RealEstate.WorkFlow.Instance.Business
 
         internal void SetProInst(ProInst proInst) { _proInst = proInst; }
 
+        /// <summary>The engine's own queries on its live steps give the id columns (NAME_ID) as Int32.</summary>
+        public new DataTable ExecuteDataTable(string sql, object parameters = null, int startRecord = 0, int maxRecords = 0)
+        {
+            DataTable table = base.ExecuteDataTable(sql, parameters, startRecord, maxRecords), typed = table.Clone();
+            foreach (DataColumn column in typed.Columns)
+                if (column.DataType == typeof(decimal) && column.ColumnName.EndsWith("_ID", StringComparison.OrdinalIgnoreCase)) column.DataType = typeof(int);
+            foreach (DataRow row in table.Rows) typed.ImportRow(row);
+            return typed;
+        }
+
         /// <summary>Moves the process from this live step to the step that nextActDefIdEncrypt names:
         /// closes this step, then opens the next one for each of the (encrypted, comma-separated) users
         /// with a live row, or waits at a merge step, or finishes the process at a final query step.

@@ -1,5 +1,6 @@
 // ACCEPTANCEHelper: acceptances saved with their dates as numbers, listed by date range and
-// state (deleted ones hidden unless asked for), found by delivery, and soft-deleted.
+// state (deleted ones hidden unless asked for), found by delivery, and soft-deleted; priced by
+// the supplier's discount in force on the acceptance date, or at storage prices without one.
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
@@ -39,6 +40,25 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(new[] { march7.ACCEPTANCE_ID }, Ids(new ACCEPTANCEModel { SUPPLIER_ID = 9522001 }));
             Assert.Equal(new[] { march5.ACCEPTANCE_ID }, Ids(new ACCEPTANCEModel { SUPPLIER_ID = 9522001, ACCEPTANCE_STATES = "0" }));
             Assert.False(ACCEPTANCEHelper.SynchroACCEPTANCE(_transaction, new ACCEPTANCEModel { ACCEPTANCE_ID = -9522001 }));
+        }
+
+        [Fact]
+        public void AcceptancesArePricedByTheSupplierDiscountInForceThen()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_SUPPLIERSETTLEMENT (SUPPLIERSETTLEMENT_ID, SUPPLIER_ID, DISCOUNT_RATE, EFFECTIVE_DATE, SUPPLIERPRICE_TYPE)
+                VALUES (9526001, 9526001, 90, 20240101000000, 2000), (9526002, 9526001, 80, 20240401000000, 1000)");
+            var discounted = new ACCEPTANCEModel { SUPPLIER_ID = 9526001, ACCEPTANCE_DATE = "2024/03/05 14:00:00", ACCEPTANCE_STATE = 1000 };
+            var plain = new ACCEPTANCEModel { SUPPLIER_ID = 9526002, ACCEPTANCE_DATE = "2024/03/05 14:00:00", ACCEPTANCE_STATE = 1000 };
+            Assert.True(ACCEPTANCEHelper.SynchroACCEPTANCE(_transaction, discounted));
+            Assert.True(ACCEPTANCEHelper.SynchroACCEPTANCE(_transaction, plain));
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ACCEPTANCEDETAIL (ACCEPTANCEDETAIL_ID, ACCEPTANCE_ID, AVERAGE_PRICE, AVERAGE_PURCHASEPRICE, BILL_AVERAGEPRICE, TOTAL_COUNT, STORAGE_PRICE, STORAGE_PURCHASEPRICE)
+                VALUES (9526001, @a, 10, 8, 5, 3, 30, 24), (9526002, @b, 10, 8, 5, 3, 30, 24)", new System.Collections.Generic.Dictionary<string, object> { { "a", discounted.ACCEPTANCE_ID }, { "b", plain.ACCEPTANCE_ID } });
+
+            ACCEPTANCEHelper.CalculatePrice(_transaction, discounted.ACCEPTANCE_ID, 9526001);
+            ACCEPTANCEHelper.CalculatePrice(_transaction, "9526002", "2024/03/05", "2024/03/05");
+            var rows = _transaction.ExecuteDataTable("SELECT ACCOUNT_TAXPRICE, ACCOUNT_PRICE, ACCOUNT_TAXAMOUNT, ACCOUNT_AMOUNT FROM SELLER_STORAGE.T_ACCEPTANCEDETAIL WHERE ACCEPTANCEDETAIL_ID IN (9526001, 9526002) ORDER BY ACCEPTANCEDETAIL_ID").Rows;
+            Assert.Equal(new[] { 9m, 4.5m, 27m, 13.5m }, rows[0].ItemArray.Select(System.Convert.ToDecimal));
+            Assert.Equal(new[] { 10m, 8m, 30m, 24m }, rows[1].ItemArray.Select(System.Convert.ToDecimal));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -84,6 +85,20 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("资料不全", rejected.REJECT_INFO);
             Assert.False(BIDHelper.RejectBIDProinst(_transaction, second.BUSINESSAPPROVAL_ID.Value, 1, "审核人", "退回", 1000, ref err));
             Assert.Equal("流程已驳回，请勿重复操作！", err);
+        }
+
+        [Fact]
+        public void GoodsAlreadyUnderAnActiveBidCannotBePurchased()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME) VALUES (9058101, 'area 58')");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SELLERCOMMODITY (SELLERCOMMODITY_ID, SELLER_ID, COMMODITY_NAME, SELLERCOMMODITY_STATE) VALUES (9058101, 9058101, 'cola', 1), (9058102, 9058101, 'tea', 1)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_BID (BID_ID, BID_STATE, SELLER_ID, SERVERPART_IDS, EFFECT_STARTDATE, EFFECT_ENDDATE)
+                VALUES (9058101, 1, 9058101, '9058101', 20240101000000, 20241231000000), (9058102, 1, 9058101, '9058101', 20250101000000, 20251231000000)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_BID_GOODS (BID_GOODS_ID, BID_ID, SELLERCOMMODITY_ID) VALUES (9058101, 9058101, 9058101), (9058102, 9058102, 9058102)");
+            int total = 0;
+            var goods = BIDHelper.GetBIDGoodsList(_transaction, ref total, new SearchModel<SELLERCOMMODITYModel> { SearchParameter = new SELLERCOMMODITYModel { SELLER_ID = 9058101 }, PageIndex = 1, PageSize = 10 },
+                new BIDModel { EFFECT_STARTDATE = "2024-03-01", EFFECT_ENDDATE = "2024-03-31", SERVERPART_IDS = "9058101", SELLER_ID = 9058101 });
+            Assert.Equal(new[] { "9058101:0", "9058102:1" }, goods.Select(g => g.SELLERCOMMODITY_ID + ":" + g.PURCHASE_STATE).OrderBy(x => x));
         }
     }
 }

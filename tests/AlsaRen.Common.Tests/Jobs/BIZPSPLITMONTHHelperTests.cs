@@ -76,5 +76,22 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("财务审核", Assert.Single(moved.approveList).APPLYAPPROVE_NAME);
             Assert.True(BIZPSPLITMONTHHelper.ApproveMonthAccountProinst(_transaction, ref err, may.BUSINESSAPPROVAL_ID.Value, 2000, project, "财务", "同意", project, null, ""));
         }
+
+        [Fact]
+        public void AnnualSplitSumsAMonthsIncomeAndSortsItsFeesByAccountType()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, BUSINESSPROJECT_NAME, MERCHANTS_ID, PROJECT_VALID) VALUES (9062101, 'project 62', 9062, 1)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DASHBOARD.T_BIZPSPLITMONTH (BIZPSPLITMONTH_ID, BUSINESSPROJECT_ID, SHOPROYALTY_ID, STATISTICS_MONTH, STARTDATE, ENDDATE, BIZPSPLITMONTH_STATE, ACCOUNT_TYPE,
+                    REVENUE_AMOUNT, ROYALTY_PRICE, ROYALTY_THEORY, SUBROYALTY_THEORY, BUSINESSDAYS) VALUES
+                (9062101, 9062101, 9062101, 202403, 20240301, 20240331, 1, 1000, 1000, 200, 200, 800, 31),
+                (9062102, 9062101, 9062101, 202403, 20240301, 20240331, 1, 2000, 0, 50, NULL, NULL, NULL),
+                (9062103, 9062101, 9062101, 202403, 20240301, 20240331, 1, 9000, 0, 120, NULL, NULL, NULL),
+                (9062104, 9062101, 9062101, 202402, 20240201, 20240229, 0, 1000, 900, 180, 180, 720, 29)");
+            var logs = new List<BusinessLogModel>();
+            AnnualSplitModel month = Assert.Single(BIZPSPLITMONTHHelper.GetAnnualSplit(_transaction, 1, 9062101, "", "", "2024-01-01", "2024-12-31", ref logs));
+            Assert.Equal("project 62", month.BUSINESSPROJECT_NAME);
+            Assert.Equal(new decimal?[] { 1000, 200, 800, 50, 120 }, new[] { month.REVENUE_AMOUNT, month.ROYALTY_THEORY, month.SUBROYALTY_THEORY, month.PROPERTY_FEE, month.MERCHANT_PAYMENT });
+            Assert.Equal(31, month.BUSINESSDAYS);
+        }
     }
 }

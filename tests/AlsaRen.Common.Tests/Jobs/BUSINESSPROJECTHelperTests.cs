@@ -1,7 +1,9 @@
 // BUSINESSPROJECTHelper: a project saved with its shops sets their commission type; its detail
 // shows the contract's service area and the change log of an edit; voiding is refused while
-// royalties point at it unless forced.
+// royalties point at it unless forced; the list counts a project's royalty periods, and the
+// account list shows a split month both as a period and as a monthly settlement.
 using System.Collections.Generic;
+using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using HZQR.Common;
@@ -46,6 +48,34 @@ namespace AlsaRen.Common.Tests
             Assert.Contains("请删除拆分", failure);
             Assert.True(BUSINESSPROJECTHelper.DeleteBUSINESSPROJECT(_transaction, project.BUSINESSPROJECT_ID, ref failure, 9071, "clerk", true));
             Assert.Equal((short)0, BUSINESSPROJECTHelper.GetBUSINESSPROJECTDetail(_transaction, project.BUSINESSPROJECT_ID.Value).PROJECT_VALID);
+        }
+
+        [Fact]
+        public void ProjectsAreListedWithPeriodsAndSettledMonths()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME) VALUES (9071101, 'area 71b')");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_REGISTERCOMPACT (REGISTERCOMPACT_ID, COMPACT_TYPE) VALUES (9071101, 340001)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_RTREGISTERCOMPACT (RTREGISTERCOMPACT_ID, REGISTERCOMPACT_ID, SERVERPART_ID) VALUES (9071101, 9071101, 9071101)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, BUSINESSPROJECT_NAME, REGISTERCOMPACT_ID, SERVERPARTSHOP_ID, PROJECT_VALID, GUARANTEE_PRICE, PROJECT_STARTDATE, PROJECT_ENDDATE)
+                VALUES (9071101, 'project 71c', 9071101, '9071101', 1, 1000, DATE '2024-01-01', DATE '2024-12-31'), (9071102, 'project 71d', 9071101, NULL, 1, 1000, DATE '2024-01-01', DATE '2024-12-31')");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_RTBUSINESSPROJECT (RTBUSINESSPROJECT_ID, BUSINESSPROJECT_ID, REGISTERCOMPACT_ID) VALUES (9071101, 9071101, 9071101), (9071102, 9071102, 9071101)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_SHOPROYALTY (SHOPROYALTY_ID, BUSINESSPROJECT_ID) VALUES (9071101, 9071101), (9071102, 9071101), (9071103, 9071101)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DASHBOARD.T_BIZPSPLITMONTH (BIZPSPLITMONTH_ID, BUSINESSPROJECT_ID, SHOPROYALTY_ID, STATISTICS_MONTH, STARTDATE, ENDDATE, BIZPSPLITMONTH_STATE, ACCOUNT_TYPE, ACCREVENUE_AMOUNT, REVENUE_AMOUNT)
+                VALUES (9071101, 9071101, 9071101, 202403, 20240301, 20240331, 1, 1000, 900, 300)");
+
+            var search = new SearchModel<BUSINESSPROJECTModel> { SearchParameter = new BUSINESSPROJECTModel { SERVERPART_IDS = "9071101", ProjectTypeSearch = "1" }, PageIndex = 1, PageSize = 10 };
+            BUSINESSPROJECTModel listed = Assert.Single(BUSINESSPROJECTHelper.GetBUSINESSPROJECTList(_transaction, search));
+            Assert.Equal(9071101, listed.BUSINESSPROJECT_ID);
+            Assert.Equal("area 71b", listed.SERVERPART_NAME);
+            Assert.Equal(3m, listed.Period_Count);
+            Assert.Equal(333.33m, listed.Period_AvgAmount);
+
+            int total = 0;
+            var accounts = BUSINESSPROJECTHelper.GetProjectAccountList(_transaction, ref total, "9071101", "", "202403", "202403", "", null, "", 1, 10, "", "", "", 9071, 2000, false);
+            ProjectAccountModel period = Assert.Single(accounts, a => a.SETTLEMENT_TYPE == 1);
+            Assert.Equal(900m, period.REVENUE_AMOUNT);
+            Assert.Equal(0, period.SETTLEMENT_STATE);
+            Assert.Equal(300m, Assert.Single(accounts, a => a.SETTLEMENT_TYPE == 2).CURREVENUE_AMOUNT);
         }
     }
 }

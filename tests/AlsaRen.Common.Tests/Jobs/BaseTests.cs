@@ -1,5 +1,5 @@
 // Base: owner units read through their Redis cache, the service area's owner unit, and the
-// seller list with its filters, count and ROWNUM paging.
+// seller list with its filters, count and ROWNUM paging, and a day's valid closings per brand shop.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -45,6 +45,22 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(new[] { "seller 9510002", "seller 9510001" }, all.Rows.Cast<DataRow>().Select(r => r["SELLER_NAME"].ToString()));
             DataTable page = Base.SellerList(_transaction, ref total, "951001", 9510001, sorts: "x; DROP", rn: 1, rowNum: 2);
             Assert.Equal("seller 9510002", page.Rows.Cast<DataRow>().Single()["SELLER_NAME"]);
+        }
+
+        [Fact]
+        public void BrandShopRevenueSumsTheValidClosingsOfTheDayPerShop()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SERVERPART_NAME, SHOPCODE, SHOPNAME, STATISTIC_TYPE, ISVALID, SHOPTRADE)
+                VALUES (9510101, 9510101, 'area 95', '01', 'shop 95', 1000, 1, '1')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_SELLDATA.T_ENDACCOUNT_TEMP (ENDACCOUNT_TEMP_ID, ENDACCOUNT_ID, SERVERPART_ID, SERVERPART_NAME, SHOPCODE, SHOPNAME, VALID, CASHPAY, ENDACCOUNT_DATE) VALUES
+                (9510101, 9510101, 9510101, 'area 95', '01', 'shop 95', 1, 120, TO_DATE('2024/03/05 10:00','YYYY/MM/DD HH24:MI')),
+                (9510102, 9510102, 9510101, 'area 95', '01', 'shop 95', 1, 30, TO_DATE('2024/03/05 20:00','YYYY/MM/DD HH24:MI')),
+                (9510103, 9510103, 9510101, 'area 95', '01', 'shop 95', 0, 500, TO_DATE('2024/03/05 21:00','YYYY/MM/DD HH24:MI')),
+                (9510104, 9510104, 9510101, 'area 95', '01', 'shop 95', 1, 70, TO_DATE('2024/03/06 10:00','YYYY/MM/DD HH24:MI'))");
+            var shop = Base.GetBrandShopRevenue(_transaction, new System.DateTime(2024, 3, 5), 9510101).Single();
+            Assert.Equal("shop 95", shop.SHOPNAME);
+            Assert.Equal(2, shop.ShopEndAccountList.Count);
+            Assert.Equal(150m, (decimal)shop.CASHPAY_TOTAL);
         }
     }
 }

@@ -53,6 +53,21 @@ namespace AlsaRen.Common.Tests
         }
 
         [Fact]
+        public void BusyRankKeepsEachTillsLatestTradeOfTheLastHour()
+        {
+            var now = DateTime.Now;
+            if (now.TimeOfDay.TotalHours < 2.5 || now.TimeOfDay.TotalHours > 23) return; // the window is compared as HHmm within one day
+            var redis = new RedisHelper();
+            string sp = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(BigDataHelper.StoreRenevueDataToRedis(sp, "01", "M1", 10m, 2, 3, now.AddMinutes(-40).ToString("HHmm"), redis));
+            Assert.True(BigDataHelper.StoreRenevueDataToRedis(sp, "01", "M1", 7m, 1, 1, now.AddMinutes(-5).ToString("HHmm"), redis));
+            Assert.True(BigDataHelper.StoreRenevueDataToRedis(sp, "02", "M1", 99m, 9, 9, now.AddHours(-2).ToString("HHmm"), redis));
+
+            var rank = Assert.Single(BigDataHelper.GetCurBusyRank(new List<string> { sp }, redis));
+            Assert.Equal(7m, rank.TotalAmount);
+        }
+
+        [Fact]
         public void StateFeedBackIsInsertedOnceThenUpdated()
         {
             string sp = new Random().Next(9000000, 9999999).ToString();

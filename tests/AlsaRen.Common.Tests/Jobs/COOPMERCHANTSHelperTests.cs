@@ -1,5 +1,6 @@
 // COOPMERCHANTSHelper: merchants saved once per name and province, offered in the drop-down by
-// province and state (ids encrypted) or by the contracts of a service area, and disabled.
+// province and state (ids encrypted) or by the contracts of a service area, and disabled; a
+// merchant's receivables are its projects' splits less its payments, with its signed contracts.
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
@@ -40,6 +41,26 @@ namespace AlsaRen.Common.Tests
             var tenants = COOPMERCHANTSHelper.GetCoopMerchantsDDL(_transaction, null, null, null, 9547001, null);
             Assert.Equal(new[] { "tenant a", "tenant b" }, tenants.Select(t => t.label));
             Assert.Equal("9547011", tenants[1].value);
+        }
+
+        [Fact]
+        public void ReceivablesSumSplitsLessPaymentsPerMerchant()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_COOPMERCHANTS (COOPMERCHANTS_ID, COOPMERCHANTS_NAME, PROVINCE_CODE, MERCHANTTYPE_ID) VALUES (9089101, 'coop 89', 9589, 2000), (9089102, 'idle 89', 9589, 2000)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, MERCHANTS_ID, REGISTERCOMPACT_ID, PROJECT_VALID) VALUES (9089101, 9089101, 9089101, 1)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DASHBOARD.T_BUSINESSPROJECTSPLIT (BUSINESSPROJECTSPLIT_ID, BUSINESSPROJECT_ID, ACCOUNT_TYPE, DATE_TYPE, BUSINESSPROJECTSPLIT_STATE, ROYALTY_THEORY, STATISTICS_DATE)
+                VALUES (9089101, 9089101, 1000, 2, 1, 30000, 20240331)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_PAYMENTCONFIRM (PAYMENTCONFIRM_ID, BUSINESSPROJECT_ID, ACCOUNT_TYPE, PAYMENTCONFIRM_VALID, CURRENTBALANCE) VALUES (9089101, 9089101, 9000, 1, 10000)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_REGISTERCOMPACT (REGISTERCOMPACT_ID, COMPACT_STATE, SECONDPART_ID) VALUES (9089102, 1000, 9089101)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_REGISTERCOMPACTSUB (REGISTERCOMPACTSUB_ID, REGISTERCOMPACT_ID) VALUES (9089102, 9089102)");
+
+            int total = 0;
+            MerchantsReceivablesModel merchant = Assert.Single(COOPMERCHANTSHelper.GetMerchantsReceivablesList(_transaction, ref total, 9589, "", "", null, 1, 10, ""));
+            Assert.Equal(9089101, merchant.COOPMERCHANTS_ID.ToDecrypt().TryParseToInt());
+            Assert.Equal(3m, merchant.ACCOUNT_AMOUNT);
+            Assert.Equal(1m, merchant.ACTUAL_PAYMENT);
+            Assert.Equal(2m, merchant.CURRENTBALANCE);
+            Assert.Equal(3, merchant.PROJECT_SIGNCOUNT);
         }
     }
 }

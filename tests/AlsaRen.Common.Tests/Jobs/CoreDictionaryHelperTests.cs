@@ -1,5 +1,6 @@
 // CoreDictionaryHelper: a field explanation of a type and its enum values, each value unique per
-// field, listed by several values in index order, and not deleted while it has children.
+// field, listed by several values in index order, and not deleted while it has children; types
+// nest and stay while they have children or fields; enum trees keep enabled or matching values.
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using SuperMap.RealEstate.ServiceModel;
@@ -35,6 +36,34 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("renamed", CoreDictionaryHelper.GetFieldEnum(_transaction, parentId).FieldEnum_Name);
             Assert.True(CoreDictionaryHelper.DeleteFieldEnum(_transaction, values[0].FieldEnum_ID));
             Assert.Equal(2, CoreDictionaryHelper.GetFieldEnumList(_transaction, null, explainId).Count);
+        }
+
+        [Fact]
+        public void TypesNestAndStayWhileUsedAndEnumTreesFilterByStatusAndKey()
+        {
+            Assert.True(CoreDictionaryHelper.SynchroExeplanType(_transaction, null, "root 95", 9595000, 1, null));
+            int rootId = CoreDictionaryHelper.GetExplainTypeList(_transaction, null, "root 95", 9595000).Single().ExplainType_ID.Value;
+            Assert.True(CoreDictionaryHelper.SynchroExeplanType(_transaction, null, "child 95", rootId, 1, null));
+            var tree = Assert.Single(CoreDictionaryHelper.GetNestingExplainTypeList(_transaction, 9595000));
+            int childId = Assert.Single(tree.children).node.ExplainType_ID.Value;
+            Assert.True(CoreDictionaryHelper.SynchroFieldExplain(_transaction, null, childId, "field 95", "FIELD_9595", "1", 1, null));
+            int explainId = CoreDictionaryHelper.GetFieldExplain(_transaction, childId).FieldExplain_ID.Value;
+            Assert.True(CoreDictionaryHelper.SynchroFieldEnum(_transaction, null, explainId, "a", "1", null, 2, 1, -1, null));
+            Assert.True(CoreDictionaryHelper.SynchroFieldEnum(_transaction, null, explainId, "b", "2", null, 1, 0, -1, null));
+            int aId = CoreDictionaryHelper.GetFieldEnumList(_transaction, null, explainId, "", "1").Single().FieldEnum_ID.Value;
+            Assert.True(CoreDictionaryHelper.SynchroFieldEnum(_transaction, null, explainId, "a1", "11", null, 1, 1, aId, null));
+
+            var enabled = Assert.Single(CoreDictionaryHelper.GetNestingFieldEnumTree(_transaction, "FIELD_9595", -1, 0, true, true));
+            Assert.Equal("1-1", enabled.node.key);
+            Assert.Equal("2-11", Assert.Single(enabled.children).node.key);
+            Assert.Equal("b", Assert.Single(CoreDictionaryHelper.GetNestingFieldEnumTree(_transaction, "FIELD_9595", -1, 0, false, false, "b")).node.label);
+            Assert.Equal("2-" + aId, Assert.Single(CoreDictionaryHelper.GetNestingFieldEnumTree(_transaction, "FIELD_9595", aId, 1, false, false)).node.key);
+
+            Assert.False(CoreDictionaryHelper.DeleteExplainType(_transaction, rootId));
+            Assert.False(CoreDictionaryHelper.DeleteExplainType(_transaction, childId));
+            Assert.True(CoreDictionaryHelper.DeleteFieldExplain(_transaction, explainId));
+            Assert.True(CoreDictionaryHelper.DeleteExplainType(_transaction, childId));
+            Assert.Null(CoreDictionaryHelper.GetExplainType(_transaction, childId));
         }
     }
 }

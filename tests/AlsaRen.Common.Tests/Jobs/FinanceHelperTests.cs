@@ -2,8 +2,12 @@
 // revenue-recognition snapshot of its projects, the split-month royalty received, the natural
 // revenue and the mobile-pay shares of the year so far; with project nodes, each project's month
 // row and, below its service area, the older projects that only the year's settled rows know.
+// Then the month settlements of a project (made once, rejected with a log) and the period account's
+// approval flow (apply, final approval, bill lodged once, return to the applicant); a period's reconciliation.
+using System.Collections.Generic;
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
 using Xunit;
 
@@ -78,6 +82,97 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(30m, area.children[1].node.ANNUALMONTH_COMINCOME);
             Assert.Equal(180m, area.node.ANNUALMONTH_COMINCOME);
             Assert.Equal(180m, region.node.ANNUALMONTH_COMINCOME);
+        }
+            private void SeedProject(int id)
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, BUSINESSPROJECT_NAME, REGISTERCOMPACT_ID, SERVERPARTSHOP_ID, PROJECT_VALID, PROJECT_STARTDATE, PROJECT_ENDDATE, BUSINESS_TYPE)
+                VALUES (@id, 'project', @id, @id, 1, TO_DATE('2024/01/01','YYYY/MM/DD'), TO_DATE('2024/12/31','YYYY/MM/DD'), 1000)", new Dictionary<string, object> { { "id", id } });
+            _transaction.ExecuteNonQuery(@"INSERT INTO CONTRACT_STORAGE.T_SHOPROYALTY (SHOPROYALTY_ID, BUSINESSPROJECT_ID, STARTDATE, ENDDATE, GUARANTEERATIO, MINTURNOVER)
+                VALUES (@id, @id, TO_DATE('2024/01/01','YYYY/MM/DD'), TO_DATE('2024/12/31','YYYY/MM/DD'), 10, 12)", new Dictionary<string, object> { { "id", id } });
+        }
+
+        private int Count(string sql) { return System.Convert.ToInt32(_transaction.ExecuteDataTable(sql).Rows[0][0]); }
+
+        [Fact]
+        public void MonthSettlementsAreMadeOnceAndRejectedWithALog()
+        {
+            SeedProject(9112101);
+            Sql(@"INSERT INTO PLATFORM_DASHBOARD.T_BIZPSPLITMONTH (BIZPSPLITMONTH_ID, STATISTICS_MONTH, BUSINESSPROJECT_ID, SHOPROYALTY_ID, STARTDATE, ENDDATE, REVENUE_AMOUNT, ACCREVENUE_AMOUNT, BIZPSPLITMONTH_STATE, ACCOUNT_TYPE)
+                VALUES (9112101, 202401, 9112101, 9112101, 20240101, 20240131, 10000, 10000, 1, 1000), (9112102, 202402, 9112101, 9112101, 20240201, 20240229, 20000, 30000, 1, 1000)");
+            const string settled = "FROM PLATFORM_DASHBOARD.T_BIZPSPLITMONTH A, PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL B WHERE A.BIZPSPLITMONTH_ID = B.BUSINESSPROCESS_ID AND A.BUSINESSPROJECT_ID = 9112101";
+
+            Assert.True(FinanceHelper.ApprovePeriodAccount(_transaction, 9112101, "9112101", "202401", "202402", null, "finance"));
+            Assert.True(FinanceHelper.ApprovePeriodAccount(_transaction, 9112101, "9112101", "202401", "202402", null, "finance"));
+            var rows = _transaction.ExecuteDataTable("SELECT A.STATISTICS_MONTH, A.ROYALTY_PRICE, A.STARTDATE, A.ENDDATE, B.BUSINESSAPPROVAL_STATE " + settled + " ORDER BY A.STATISTICS_MONTH").Rows;
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(new[] { 1000m, 3000m }, rows.Cast<System.Data.DataRow>().Select(r => System.Convert.ToDecimal(r["ROYALTY_PRICE"])));
+            Assert.Equal(20240229m, System.Convert.ToDecimal(rows[0]["ENDDATE"]));
+            Assert.Equal(9000m, System.Convert.ToDecimal(rows[1]["BUSINESSAPPROVAL_STATE"]));
+            Assert.All(FinanceHelper.GetProjectPeriodIncome(_transaction, 9112101, "9112101", "202402", "202401"), o => Assert.Equal(9, o.Approvalstate));
+
+            Assert.True(FinanceHelper.RejectPeriodAccount(_transaction, 9112101, "9112101", "202401", "202402", null, "finance"));
+            Assert.Equal(2, Count("SELECT COUNT(*) " + settled + " AND B.BUSINESSAPPROVAL_STATE = 3000 AND B.REJECTSTAFF_NAME = 'finance'"));
+            Assert.Equal(2, Count("SELECT COUNT(*) FROM PLATFORM_FRAMEWORK.T_APPLYAPPROVE WHERE APPLYAPPROVE_TYPE = 3000 AND TABLE_ID IN (SELECT B.BUSINESSAPPROVAL_ID " + settled + ")"));
+        }
+
+        [Fact]
+        public void PeriodAccountIsAppliedApprovedAndReturned()
+        {
+            SeedProject(9112201);
+            Sql("INSERT INTO PLATFORM_DASHBOARD.T_BUSINESSPROJECTSPLIT (BUSINESSPROJECTSPLIT_ID, BUSINESSPROJECT_ID, SHOPROYALTY_ID, BUSINESSPROJECTSPLIT_STATE, SETTLEMENT_STATE) VALUES (9112201, 9112201, 9112201, 1, 0)");
+            Sql(@"INSERT INTO PLATFORM_FRAMEWORK.T_APPROVALROUTE (APPROVALROUTE_ID, OPERATION_TYPE, APPROVALROUTE_STATE, NEXT_STATE, APPROVALROUTE_VALID, APPROVALROUTE_NAME, APPROVALSTAFF_ID)
+                VALUES (9112201, 9112, 1000, 2000, 1, 'submit', '9112201'), (9112202, 9112, 2000, 9000, 1, 'check', '9112201')");
+            Sql("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, USER_PASSPORT) VALUES (9112201, 'checker', 'chk')");
+            var approval = new BUSINESSAPPROVALModel { OPERATION_TYPE = 9112, BUSINESSPROCESS_ID = 9112201, BUSINESSPROCESS_NAME = "settle", STAFF_ID = 9112202, STAFF_NAME = "applicant" };
+            var month = new List<REVENUECONFIRMModel> { new REVENUECONFIRMModel { BUSINESSPROJECT_ID = 9112201, SHOPROYALTY_ID = 9112201, BUSINESS_STARTDATE = "2024/02/01", BUSINESS_ENDDATE = "2024/02/29" },
+                new REVENUECONFIRMModel { BUSINESSPROJECT_ID = 9112201, SHOPROYALTY_ID = 9112201, BUSINESS_STARTDATE = "2024/01/01", BUSINESS_ENDDATE = "2024/01/31" } };
+            var period = new SelfListModel<REVENUECONFIRMModel> { node = new REVENUECONFIRMModel { SHOPROYALTY_ID = 9112201, PERIOD_INDEX = 1, BUSINESS_STARTDATE = "2024/01/01", BUSINESS_ENDDATE = "2024/02/29", ACTUAL_REVENUE = 30000 }, children = month };
+            string error = "";
+            const string stored = "SELECT COUNT(*) FROM CONTRACT_STORAGE.T_REVENUECONFIRM WHERE BUSINESSPROJECT_ID = 9112201";
+
+            Assert.False(FinanceHelper.ApplyAccountProinst(_transaction, approval, new List<SelfListModel<REVENUECONFIRMModel>>(), null, "", ref error));
+            Assert.True(FinanceHelper.ApplyAccountProinst(_transaction, approval, new List<SelfListModel<REVENUECONFIRMModel>> { period }, null, "", ref error));
+            Assert.Equal(2000, approval.BUSINESSAPPROVAL_STATE);
+            Assert.Equal("9112201", approval.APPOVED_IDS);
+            Assert.Equal(60, Count("SELECT BUSINESS_DAYS FROM CONTRACT_STORAGE.T_REVENUECONFIRM WHERE BUSINESSPROJECT_ID = 9112201 AND BUSINESS_MONTH IS NULL"));
+            Assert.Equal(3, Count(stored + " AND REVENUE_VALID = 0"));
+
+            int id = approval.BUSINESSAPPROVAL_ID.Value;
+            Assert.True(FinanceHelper.ApproveAccountProinst(_transaction, ref error, id, 2000, 9112201, "checker", "ok", null, null, ""));
+            Assert.False(FinanceHelper.ApproveAccountProinst(_transaction, ref error, id, 2000, 9112201, "checker", "ok", null, null, ""));
+            Assert.Equal(3, Count(stored + " AND REVENUE_VALID = 1"));
+            Assert.Equal(1, Count("SELECT SETTLEMENT_STATE FROM PLATFORM_DASHBOARD.T_BUSINESSPROJECTSPLIT WHERE BUSINESSPROJECTSPLIT_ID = 9112201"));
+            var account = Assert.Single(FinanceHelper.GetProjectPeriodAccount(_transaction, 9112201, "9112201", "").ProjectPeriodList);
+            Assert.True(account.node.IsApplySuccess);
+            Assert.Equal(new[] { "2024/1/31", "2024/2/29" }, account.children.Select(o => o.node.EndDate));
+            Assert.True(FinanceHelper.LadingBill(_transaction, ref error, id, 9112201, "checker", "bill", ""));
+            Assert.False(FinanceHelper.LadingBill(_transaction, ref error, id, 9112201, "checker", "bill", ""));
+
+            Assert.True(FinanceHelper.RejectAccountProinst(_transaction, ref error, 1, id, 9112201, "checker", "back", 0, false, ""));
+            Assert.Equal(3000, BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALDetail(_transaction, id).BUSINESSAPPROVAL_STATE);
+            Assert.Equal(0, Count(stored));
+            Assert.Equal(3, Count("SELECT COUNT(*) FROM CONTRACT_HISTORY.T_REVENUECONFIRM WHERE BUSINESSPROJECT_ID = 9112201"));
+            Assert.Equal(0, Count("SELECT SETTLEMENT_STATE FROM PLATFORM_DASHBOARD.T_BUSINESSPROJECTSPLIT WHERE BUSINESSPROJECTSPLIT_ID = 9112201"));
+            Assert.False(FinanceHelper.RejectAccountProinst(_transaction, ref error, 1, id, 9112201, "checker", "back", 0, false, ""));
+        }
+            [Fact]
+        public void ReconciliationChargesTheMinimumAndCountsPaidFees()
+        {
+            SeedProject(9112301);
+            Sql(@"INSERT INTO PLATFORM_DASHBOARD.T_BIZPSPLITMONTH (BIZPSPLITMONTH_ID, STATISTICS_MONTH, BUSINESSPROJECT_ID, SHOPROYALTY_ID, STARTDATE, ENDDATE, REVENUE_AMOUNT, ACCREVENUE_AMOUNT, ROYALTY_PRICE, BIZPSPLITMONTH_STATE, ACCOUNT_TYPE)
+                VALUES (9112301, 202401, 9112301, 9112301, 20240101, 20240131, 10000, 10000, 1000, 1, 1000), (9112302, 202402, 9112301, 9112301, 20240201, 20240229, 20000, 30000, 2000, 1, 1000)");
+            Sql("INSERT INTO HIGHWAY_STORAGE.T_SHOPEXPENSE (SHOPEXPENSE_ID, SHOPEXPENSE_TYPE, STATISTICS_MONTH) VALUES (9112301, 9010, 202401)");
+            Sql("INSERT INTO PLATFORM_DASHBOARD.T_BUSINESSPROJECTSPLIT (BUSINESSPROJECTSPLIT_ID, BUSINESSPROJECT_ID, SHOPROYALTY_ID, SHOPEXPENSE_ID, ROYALTY_PRICE, BUSINESSPROJECTSPLIT_STATE) VALUES (9112301, 9112301, 9112301, 9112301, 500, 1)");
+
+            BUSINESSPROJECTModel project = null;
+            var period = FinanceHelper.GetReconciliation(_transaction, 9112301, "9112301", "", "", null, ref project).ProjectPeriodList.children.Single(o => o.node.ShopRoyalty_Id == 9112301);
+            Assert.Equal(9112301, project.BUSINESSPROJECT_ID);
+            Assert.Equal(12, period.children.Count);
+            Assert.Equal(30000m, period.node.RevenueAmount);
+            Assert.Equal(3000m, period.node.RoyaltyAmount);
+            Assert.Equal(120000m, period.node.GuaranteeFee);
+            Assert.Equal(500m, period.children[0].node.PaidFee_9010);
+            Assert.Equal(-116500m, period.node.RefundSupplement);
         }
     }
 }

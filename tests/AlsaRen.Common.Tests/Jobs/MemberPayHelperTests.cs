@@ -1,5 +1,5 @@
 // MemberPayHelper: the coupon check's refusals, wallet payments that keep a record and refuse
-// an overdraft, and member points that may not go below zero.
+// an overdraft, a coupon used once on a wallet payment, and member points that may not go below zero.
 using System;
 using System.Collections.Generic;
 using AlsaRen.Common.Model;
@@ -61,6 +61,21 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(100, MemberPayHelper.RecordMembershipPoint(_transaction, 9516001, MemberPointType.积分兑换, -4, ref member, 95, "swap").Result_Code);
             Assert.Equal(6.0, (double)member.MEMBERSHIP_POINT);
             Assert.Equal(-4m, Convert.ToDecimal(_transaction.ExecuteDataTable("SELECT CURRENT_POINT FROM MOBILESERVICE_PLATFORM.T_POINTCHANGELOG WHERE MEMBERSHIP_ID = 9516001").Rows[0][0]));
+        }
+
+        [Fact]
+        public void CouponTakesItsAmountOffAWalletPaymentOfItsOwnerOnce()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO MEMBERSHIP_STORAGE.T_MEMBERSHIP (MEMBERSHIP_ID, EXTERNALMEMBER_ID, MEMBERSHIP_STATE, ACCOUNT_BALANCE) VALUES (9516101, 9516101, 1, 100)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_COUPON_SEND (COUPON_SEND_ID, COUPON_CODE, COUPON_STATE, WITH_AMOUNT, MEMBERSHIP_ID, COUPON_TYPE, USED_AMOUNT)
+                VALUES (9516101, 'C95101', 0, 30, 9516101, 1000, 20)");
+            SuperMap.RealEstate.MobileServicePlatform.Business.CONSUMPTIONRECORD record = null;
+            Result paid = MemberPayHelper.RecordConsumption(_transaction, 0, true, 3000, "T95101", 50, 0, 50, DateTime.Now, "", "C95101", "", 1, "", 1, "", "", "M1", 3000, ref record);
+            Assert.Equal(new double?[] { 20, 30 }, new[] { paid.ConponPrice, paid.Fact_Amount });
+            Assert.Equal(9516101, record.MEMBERSHIP_ID);
+            Assert.Equal(70m, Convert.ToDecimal(_transaction.ExecuteScalar("SELECT ACCOUNT_BALANCE FROM MEMBERSHIP_STORAGE.T_MEMBERSHIP WHERE MEMBERSHIP_ID = 9516101")));
+            Assert.Equal(20m, Convert.ToDecimal(_transaction.ExecuteScalar("SELECT COUPON_PRICE FROM COOP_MERCHANT.T_COUPONRECORD WHERE COUPON_SEND_ID = 9516101")));
+            Assert.Equal(101, MemberPayHelper.RecordConsumption(_transaction, 0, true, 3000, "T95102", 50, 0, 50, DateTime.Now, "", "C95101", "", 1, "", 1, "", "", "M1", 3000, ref record).Result_Code);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using AlsaRen.Common;
+using AlsaRen.Common.Model;
 using HZQR.Common;
 using SuperMap.RealEstate.MobileServicePlatform.Business;
 using SuperMap.RealEstate.ServiceModel;
@@ -60,6 +62,28 @@ namespace AlsaRen.Common.Tests
             int today = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Today.DayOfWeek;
             Assert.Equal(1, week[today - 1].IsSign);
             Assert.All(week.GetRange(today, 7 - today), d => Assert.Equal(0, d.IsSign));
+            // the first page of the sign-in list starts with that sign-in
+            Assert.Equal(10m, Member.GetMemberSignInList(_transaction, member.MEMBERSHIP_ID).Rows[0]["BONUS_POINT"]);
+        }
+
+        [Fact]
+        public void FirstRechargeOpensAWalletThatAPaymentChargesOnceAndItsCancelRefunds()
+        {
+            var t = _transaction;
+            int id = new Random().Next(9000000, 9900000);
+            t.ExecuteNonQuery("INSERT INTO MEMBERSHIP_STORAGE.T_COMPANY (COMPANY_ID, COMPANY_NAME) VALUES (@id, 'c')", new Dictionary<string, object> { { "id", id } });
+            int mid = Member.AddMemberShip(t, "136" + id, "", "钱八", 1, null, "", "", "", 1).MEMBERSHIP_ID.Value;
+            Assert.Equal(100, Member.MemberRecharge(t, mid, 100, companyId: id, ticketCode: "R" + id).Account_Balance);
+            Assert.Equal(130, Member.MemberRecharge(t, mid, 30, companyId: id).Account_Balance);
+
+            CONSUMPTIONRECORD record = null;
+            Assert.Equal(100, Member.RecordConsumption(t, mid, true, (int)RecodeType.交易, "T" + id, 40, 0, 40, DateTime.Now, "", "", "", 1, "", 1, "", "", "M1", 3000, ref record).Result_Code);
+            Assert.Equal(301, Member.RecordConsumption(t, mid, true, (int)RecodeType.交易, "T" + id, 40, 0, 40, DateTime.Now, "", "", "", 1, "", 1, "", "", "M1", 3000, ref record).Result_Code);
+            Assert.Equal(90, Member.GetMemberWalletById(t, mid).Account_Balance);
+
+            Assert.Equal(100, Member.ConsumptionCancel(t, "T" + id).Result_Code);
+            Assert.Equal(305, Member.ConsumptionCancel(t, "T" + id).Result_Code);
+            Assert.Equal(130, Member.GetMemberWalletById(t, mid).Account_Balance);
         }
     }
 }

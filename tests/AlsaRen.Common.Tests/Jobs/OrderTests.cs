@@ -81,5 +81,26 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("收货人", bills.Rows[0][1]);
             Assert.Equal(5, Order.GetGoodsInfo(_transaction, id, null).MALLGOODS_SALE);
         }
+
+        [Fact]
+        public void OrderIsPricedFromItsOwnerUnitsGoodsAndPaidFromTheWalletOnce()
+        {
+            int id = new Random().Next(9000000, 9900000);
+            new COMMODITY(_transaction) { COMMODITY_ID = id, COMMODITY_NAME = "牛肉面", COMMODITY_RETAILPRICE = 20, COMMODITY_MEMBERPRICE = 18, OWNERUNIT_ID = 1 }.Insert();
+            new COMMODITY(_transaction) { COMMODITY_ID = id + 1, COMMODITY_NAME = "其他", COMMODITY_RETAILPRICE = 5, OWNERUNIT_ID = 2 }.Insert();
+            int mid = Member.AddMemberShip(_transaction, "132" + id, "", "点餐", 1, null, "", "", "", 1).MEMBERSHIP_ID.Value;
+            SALEBILL bill = Order.CreateOrder(_transaction, mid, "点餐", "132" + id, 3000, (int)OrderEnum.PayMethod.余额支付, 1, 1, ownerUnitId: 1);
+            Assert.Equal(101, Order.CreateOrderDetail(_transaction, bill, "[{\"commodityId\":" + (id + 1) + ",\"orderCount\":1}]", 1000, 1).Result_Code);
+            Assert.Equal(100, Order.CreateOrderDetail(_transaction, bill, "[{\"commodityId\":" + id + ",\"orderCount\":2}]", 1000, 1).Result_Code);
+            MALLORDER mall = null; SALEBILL loaded = null;
+            Assert.Equal(36, Order.GetOrderPayInfo(_transaction, bill.SALEBILL_ID.Value, (int)OrderEnum.OrderType.点餐订单, ref mall, ref loaded).payAmount);
+
+            _transaction.ExecuteNonQuery("INSERT INTO MEMBERSHIP_STORAGE.T_MEMBERSHIP (MEMBERSHIP_ID, EXTERNALMEMBER_ID, MEMBERSHIP_STATE, ACCOUNT_BALANCE) VALUES (@id, @m, 1, 50)",
+                new Dictionary<string, object> { { "id", id }, { "m", mid } });
+            CONSUMPTIONRECORD record = null;
+            Assert.Equal(200, Order.OrderPay(_transaction, mid, (int)OrderEnum.PayMethod.余额支付, "S" + id, 36, 0, 36, DateTime.Now, "", 1, "", 6000, "", "", 2010, ref record).Result_Code);
+            Assert.Equal(201, Order.OrderPay(_transaction, mid, (int)OrderEnum.PayMethod.余额支付, "S" + id, 36, 0, 36, DateTime.Now, "", 1, "", 6000, "", "", 2010, ref record).Result_Code);
+            Assert.Equal(14m, _transaction.ExecuteScalar("SELECT ACCOUNT_BALANCE FROM MEMBERSHIP_STORAGE.T_MEMBERSHIP WHERE MEMBERSHIP_ID = @id", new Dictionary<string, object> { { "id", id } }));
+        }
     }
 }

@@ -1,4 +1,5 @@
-// PERIODWARNINGHelper: period warnings saved with yyyyMMdd dates and listed by project and end-day range; summaries of profit and guarantees.
+// PERIODWARNINGHelper: period warnings saved with yyyyMMdd dates and listed by project and end-day range; summaries of profit and guarantees;
+// a finished royalty period's revenue and profit fixed into a low-profit warning, grouped by area for the list.
 using System.Collections.Generic;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
@@ -54,6 +55,31 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(10m, summary.ProfitRate.minData);
             Assert.Equal(80000m, summary.GuaranteePrice.summaryData);
             Assert.Equal(15m, summary.GuaranteeRatio.avgData);
+        }
+            [Fact]
+        public void FinishedPeriodWithLowProfitIsWarnedOnce()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME, PROVINCE_CODE, SPREGIONTYPE_ID) VALUES (9144101, 'area 144', 3544, 9144)");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SERVERPART_CODE, SHOPCODE, BUSINESS_STATE) VALUES (9144101, 9144101, '349144', '01', 1000)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, SERVERPARTSHOP_ID, PROJECT_VALID, PROJECT_STARTDATE, PROJECT_ENDDATE, BUSINESS_TYPE)
+                VALUES (9144101, '9144101', 1, TO_DATE('2024/01/01','YYYY/MM/DD'), TO_DATE('2025/12/31','YYYY/MM/DD'), 1000)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO CONTRACT_STORAGE.T_SHOPROYALTY (SHOPROYALTY_ID, BUSINESSPROJECT_ID, STARTDATE, ENDDATE, GUARANTEERATIO, MINTURNOVER, NATUREDAY)
+                VALUES (9144101, 9144101, TO_DATE('2024/01/01','YYYY/MM/DD'), TO_DATE('2024/12/31','YYYY/MM/DD'), 10, 12, 366)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DASHBOARD.T_BIZPSPLITMONTH (BIZPSPLITMONTH_ID, STATISTICS_MONTH, BUSINESSPROJECT_ID, SHOPROYALTY_ID, STARTDATE, ENDDATE, REVENUE_AMOUNT, BIZPSPLITMONTH_STATE, ACCOUNT_TYPE)
+                VALUES (9144101, 202401, 9144101, 9144101, 20240101, 20240131, 10000, 1, 1000)");
+
+            PERIODWARNINGHelper.SolidPeriodAnalysis(_transaction, null, "9144101");
+            PERIODWARNINGHelper.SolidPeriodAnalysis(_transaction, null, "9144101");
+            int total = 0;
+            var warning = Assert.Single(PERIODWARNINGHelper.GetPERIODWARNINGList(_transaction, ref total, new SearchModel<PERIODWARNINGModel>
+            { SearchParameter = new PERIODWARNINGModel { BUSINESSPROJECT_IDS = "9144101" }, PageIndex = 1, PageSize = 10 }));
+            Assert.Equal((short?)2, warning.WARNING_TYPE);
+            Assert.Equal(10000, warning.REVENUE_AMOUNT);
+            Assert.True(warning.PROFIT_AMOUNT < 200000);
+
+            var region = Assert.Single(PERIODWARNINGHelper.GetPeriodWarningList(_transaction, new List<PERIODWARNINGModel> { warning }, "9144101", true));
+            Assert.Equal(10000m, region.node.REVENUE_AMOUNT);
+            Assert.Equal(9144101, Assert.Single(Assert.Single(region.children).children).node.BUSINESSPROJECT_ID);
         }
     }
 }

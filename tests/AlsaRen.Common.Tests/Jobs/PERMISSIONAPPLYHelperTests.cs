@@ -1,3 +1,5 @@
+// PERMISSIONAPPLYHelper: an application saved, found pending and deleted; a registration approved into a
+// new user, and one rejected with its approver.
 using System;
 using System.Collections.Generic;
 using AlsaRen.Common.GeneralMethod;
@@ -50,6 +52,33 @@ namespace AlsaRen.Common.Tests
             Assert.True(PERMISSIONAPPLYHelper.DeletePERMISSIONAPPLY(_transaction, id));
             Assert.Null(PERMISSIONAPPLYHelper.GetPERMISSIONAPPLYDetail(_transaction, id, null).PERMISSIONAPPLY_ID);
             Assert.False(PERMISSIONAPPLYHelper.DeletePERMISSIONAPPLY(_transaction, null));
+        }
+            [Fact]
+        public void RegistrationIsApprovedIntoAUserOrRejected()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, USER_PASSPORT) VALUES (9146101, 'boss', 'boss146')");
+            PERMISSIONAPPLYModel Apply(string name, string phone)
+            {
+                var apply = new PERMISSIONAPPLYModel { PERMISSIONAPPLY_TYPE = 1000, PERMISSIONAPPLY_STATE = 1000, USER_NAME = name, USER_MOBILEPHONE = phone, PERMISSIONAPPLY_DATE = DateTime.Now.AddHours(-2).ToString(), STAFF_ID = 9146101 };
+                Assert.True(PERMISSIONAPPLYHelper.SynchroPERMISSIONAPPLY(_transaction, apply));
+                return apply;
+            }
+            var approved = Apply("newbie", "13900146001");
+            var rejected = Apply("other", "13900146002");
+            string failure = "";
+
+            PERMISSIONAPPLYHelper.ApprovedApply(_transaction, ref failure, 2000, new PermissionProinstModel { PermissionApplyModel = new PERMISSIONAPPLYModel { PERMISSIONAPPLY_ID = approved.PERMISSIONAPPLY_ID, APPOVED_ID = 9146101, APPOVED_INFO = "ok" } });
+            var saved = PERMISSIONAPPLYHelper.GetPERMISSIONAPPLYDetail(_transaction, approved.PERMISSIONAPPLY_ID.Value, null);
+            Assert.Equal((short?)9000, saved.PERMISSIONAPPLY_STATE);
+            Assert.Equal("boss", saved.APPOVED_NAME);
+            var user = _transaction.ExecuteDataTable("SELECT USER_NAME, USER_PATTERN, USER_STATUS FROM PLATFORM_FRAMEWORK.T_USER WHERE USER_PASSPORT = '13900146001'").Rows;
+            Assert.Equal("newbie/2000/1", string.Join("/", user[0].ItemArray));
+
+            Assert.True(PERMISSIONAPPLYHelper.RejectPermissionApply(_transaction, ref failure, new PermissionProinstModel { PermissionApplyModel = new PERMISSIONAPPLYModel { PERMISSIONAPPLY_ID = rejected.PERMISSIONAPPLY_ID, APPOVED_ID = 9146101, APPOVED_INFO = "no" } }));
+            saved = PERMISSIONAPPLYHelper.GetPERMISSIONAPPLYDetail(_transaction, rejected.PERMISSIONAPPLY_ID.Value, null);
+            Assert.Equal((short?)3000, saved.PERMISSIONAPPLY_STATE);
+            Assert.Equal("no", saved.APPOVED_INFO);
+            Assert.Equal(0, _transaction.ExecuteDataTable("SELECT USER_ID FROM PLATFORM_FRAMEWORK.T_USER WHERE USER_PASSPORT = '13900146002'").Rows.Count);
         }
     }
 }

@@ -36,5 +36,27 @@ namespace AlsaRen.Common.Tests
             Assert.Equal((short)0, RawMaterialHelper.GetRAWMATERIALDetail(_transaction, row.RAWMATERIAL_ID.Value).RAWMATERIAL_STATE);
             Assert.False(RawMaterialHelper.SynchroRAWMATERIAL(_transaction, new RAWMATERIALModel { RAWMATERIAL_ID = -9189001 }));
         }
+
+        [Fact]
+        public void ConfirmedPurchaseBecomesADispatchOrderSplitPerSupplierAndFinishesWithIt()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SERVERPART_NAME, SHOPNAME) VALUES (9189101, 9189101, 'east服务区', 'kitchen')");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_PURCHASE (PURCHASE_ID, PURCHASE_CODE, PURCHASE_STATE, SUPPLIER_ID, SELLER_ID, PURCHASE_DATE) VALUES (9189101, 'p189', 1003, 9189101, 9, TO_DATE('2024/03/05','YYYY/MM/DD'))");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_PURCHASEDETAIL (PURCHASEDETAIL_ID, PURCHASE_ID, SELLERCOMMODITY_ID, COMMODITY_NAME, PURCHASE_COUNT, TOTAL_TAXPRICE, SUPPLIER_ID)
+                VALUES (9189101, 9189101, 1, 'rice', 2, 22.6, 9189105), (9189102, 9189101, 2, 'salt', 1, 3.39, 9189106)");
+            const string orders = "SELECT SENDRECPROINST_TYPE, SENDRECPROINST_STATE, SUPPLIER_ID, TOTAL_TAXPRICE FROM SENDREC_STORAGE.T_SENDRECPROINST WHERE SENDRECPROINST_CODE = 'p189' ORDER BY SENDRECPROINST_TYPE, SUPPLIER_ID";
+
+            Assert.True(RawMaterialHelper.SynchroDataFromSPurchase(_transaction, 9189101, new System.Collections.Generic.List<GOODSDELIVERModel>()));
+            var rows = _transaction.ExecuteDataTable(orders).Rows;
+            Assert.Equal(3, rows.Count);
+            Assert.Equal(new object[] { 6000m, 5000m }, new[] { rows[0][0], rows[0][1] });
+            Assert.Equal(25.99m, rows[0][3]);
+            Assert.Equal(new object[] { 7000m, 9189105m, 22.6m }, new[] { rows[1][0], rows[1][2], rows[1][3] });
+            Assert.Equal(9189106m, rows[2][2]);
+
+            _transaction.ExecuteNonQuery("UPDATE SELLER_STORAGE.T_PURCHASE SET PURCHASE_STATE = 1010 WHERE PURCHASE_ID = 9189101");
+            Assert.True(RawMaterialHelper.SynchroDataFromSPurchase(_transaction, 9189101, new System.Collections.Generic.List<GOODSDELIVERModel>()));
+            Assert.Equal(9000m, _transaction.ExecuteDataTable(orders).Rows[0][1]);
+        }
     }
 }

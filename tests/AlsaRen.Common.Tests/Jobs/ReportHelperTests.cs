@@ -38,5 +38,27 @@ namespace AlsaRen.Common.Tests
             Assert.Empty(ReportHelper.GetPurchaseReportList(_transaction, 9255, 9255001, 4000, null, "9255001", null, null, null, null, null, null, null));
             Assert.Empty(ReportHelper.GetPurchaseReportList(_transaction, 9255, 9255001, 1000, null, "", null, null, null, null, null, null, null));
         }
+
+        [Fact]
+        public void AccountedBillsOfOneWarehouseAreSummedPerSupplierWithATotalRow()
+        {
+            foreach (int b in new[] { 9255011, 9255012 })
+            {
+                var p = new Dictionary<string, object> { { "b", b } };
+                _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_BILL (BILL_ID, ACCOUNTED_TYPE, WAREHOUSE_ID, SUPPLIER_NAME, SETTLEMENT_PERIOD) VALUES (@b, 1, @b, 'unit255', '2024-03-01')", p);
+                _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ACCEPTANCE (ACCEPTANCE_ID, SUPPLIER_ID, SUPPLIER_NAME) VALUES (@b, 9255, 'sup255')", p);
+                _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_TAILDIFFERENCE (TAILDIFFERENCE_ID, BILL_ID, TABLE_NAME, TABLE_ID) VALUES (@b, @b, 'T_ACCEPTANCE', @b)", p);
+                _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ACCEPTANCEDETAIL (ACCEPTANCEDETAIL_ID, ACCEPTANCE_ID, ACCOUNT_AMOUNT, ACCOUNT_TAXAMOUNT) VALUES (@b, @b, 100, 113)", p);
+            }
+
+            var list = ReportHelper.GetAccountedBillList(_transaction, "1", 9255011, null, "unit255", "2024-03", "2024-03-31");
+            Assert.Equal(2, list.Count);
+            Assert.Equal("sup255", list[0].SupplierName);
+            Assert.Equal("2024-03", list[0].SettlementPeriod);
+            Assert.Equal("9255011", list[0].BillIds);
+            Assert.Equal(13m, list[0].TaxAmount);
+            Assert.Equal("合计", list[1].CustomerUnit);
+            Assert.Equal(113m, list[1].BillTaxAmount);
+        }
     }
 }

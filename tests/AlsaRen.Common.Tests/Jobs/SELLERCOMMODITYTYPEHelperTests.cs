@@ -45,5 +45,18 @@ namespace AlsaRen.Common.Tests
             })).TYPE_NAME);
             Assert.False(SELLERCOMMODITYTYPEHelper.SynchroSELLERCOMMODITYTYPE(_transaction, new SELLERCOMMODITYTYPEModel { SELLERCOMMODITYTYPE_ID = 999999927 }));
         }
+
+        [Fact]
+        public void DeliveryWarehouseListsTheParentTypesOfItsAreaMaterialsWithTheirIcons()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_NAME, SERVERPART_ID) VALUES (9227101, 'wh227', '9227101')");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_COMMODITYTYPE (COMMODITYTYPE_ID, COMMODITYTYPE_NAME, COMMODITYTYPE_PID, COMMODITYTYPE_CODE) VALUES (9227101, 'farm', -1, 51), (9227102, 'greens', 9227101, 5101), (9227103, 'idle', -1, 52)");
+            _transaction.ExecuteNonQuery("INSERT INTO SENDREC_STORAGE.T_RAWMATERIAL (RAWMATERIAL_ID, RAWMATERIAL_NAME, RAWMATERIAL_TYPEID, RAWMATERIAL_STATE, DELIVER_TYPE, SERVERPART_ID) VALUES (9227101, 'cabbage', 9227102, 1, 2000, 9227101)");
+
+            var type = Assert.Single(SELLERCOMMODITYTYPEHelper.GetGoodsTypeList(_transaction, 9227101, 2));
+            Assert.Equal("farm", type.TYPE_NAME);
+            Assert.EndsWith("/51.png", type.SELLERCOMMODITYTYPE_ICO);
+            Assert.Empty(SELLERCOMMODITYTYPEHelper.GetGoodsTypeList(_transaction, 9227109, 2));
+        }
     }
 }

@@ -1,4 +1,5 @@
 // SENDRECPROINSTHelper: dispatch orders saved, listed by supplier, state list and whole-day range, soft-deleted.
+using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -45,6 +46,29 @@ namespace AlsaRen.Common.Tests
             Assert.True(SENDRECPROINSTHelper.DeleteSENDRECPROINST(_transaction, first.SENDRECPROINST_ID));
             Assert.Equal((short)0, SENDRECPROINSTHelper.GetSENDRECPROINSTDetail(_transaction, first.SENDRECPROINST_ID.Value).SENDRECPROINST_STATE);
             Assert.False(SENDRECPROINSTHelper.SynchroSENDRECPROINST(_transaction, new SENDRECPROINSTModel { SENDRECPROINST_ID = -9202001 }));
+        }
+
+        [Fact]
+        public void SubmittedPurchaseIsCopiedOnceToTheAreaWarehouseAndShownAsAMallOrder()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SERVERPART_NAME, SHOPNAME) VALUES (9202101, 9202101, 'area202', 'kitchen')");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_NAME, WAREHOUSE_TYPE, SELLER_ID) VALUES (9202101, 'area202', 1, 9)");
+            _transaction.ExecuteNonQuery("INSERT INTO SENDREC_STORAGE.T_RAWMATERIAL (RAWMATERIAL_ID, RAWMATERIAL_NAME, SERVERPART_ID, RAWMATERIAL_DESC) VALUES (9202101, 'flour', 9202101, '25kg')");
+            var order = new SENDRECPROINSTModel { SENDRECPROINST_CODE = "p202", SENDRECPROINST_NAME = "buy【kitchen】", SENDRECPROINST_TYPE = 6000, SENDRECPROINST_STATE = 2000,
+                SENDRECPROINST_DATE = "2024/03/05 10:00:00", SERVERPARTSHOP_ID = 9202101, TOTAL_TAXPRICE = 113 };
+            Assert.True(SENDRECPROINSTHelper.SynchroSENDRECPROINST(_transaction, order));
+            _transaction.ExecuteNonQuery("INSERT INTO SENDREC_STORAGE.T_APPLYDETAIL (APPLYDETAIL_ID, SENDRECPROINST_ID, RAWMATERIAL_ID, RAWMATERIAL_NAME, OPERATE_COUNT, TOTAL_TAXPRICE) VALUES (9202101, @id, 9202101, 'flour', 2, 113)",
+                new System.Collections.Generic.Dictionary<string, object> { { "id", order.SENDRECPROINST_ID } });
+
+            Assert.True(SENDRECPROINSTHelper.SynchroProinstToSeller(_transaction, order.SENDRECPROINST_ID.Value, false));
+            var purchase = _transaction.ExecuteDataTable("SELECT P.PURCHASE_STATE, P.WAREHOUSE_ID, P.SUPPLIER_NAME, D.PURCHASE_COUNT, D.COMMODITY_RULE FROM SELLER_STORAGE.T_PURCHASE P, SELLER_STORAGE.T_PURCHASEDETAIL D WHERE P.PURCHASE_ID = D.PURCHASE_ID AND P.PURCHASE_CODE = 'p202' AND P.SELLER_ID = 9");
+            Assert.Equal(new object[] { 1001m, 9202101m, "kitchen", 2m, "25kg" }, Assert.Single(purchase.Rows.Cast<System.Data.DataRow>()).ItemArray);
+            Assert.False(SENDRECPROINSTHelper.SynchroProinstToSeller(_transaction, order.SENDRECPROINST_ID.Value, false));
+
+            var mall = SENDRECPROINSTHelper.GetSendRecBillDetail(_transaction, order.SENDRECPROINST_ID.Value);
+            Assert.Equal("kitchen", mall.SHOPNAME);
+            Assert.Equal(113m, Assert.Single(mall.CommodityList).ORDER_AMOUNT);
+            Assert.Null(SENDRECPROINSTHelper.GetSendRecBillDetail(_transaction, -9202101));
         }
     }
 }

@@ -42,5 +42,33 @@ namespace AlsaRen.Common.Tests
             Assert.False(SHOPEXPENSEHelper.SynchroSHOPEXPENSE(_transaction, new SHOPEXPENSEModel { SHOPEXPENSE_ID = -9210001 }));
             Assert.False(SHOPEXPENSEHelper.DeleteSHOPEXPENSE(_transaction, -9210001, 7, "clerk"));
         }
+
+        [Fact]
+        public void ApprovalPaysARejectionClosesAndTheShopListSumsEachMonthByType()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME) VALUES (9210101, 'area210')");
+            SHOPEXPENSEModel Expense(short type, double amount) => new SHOPEXPENSEModel { SERVERPART_ID = 9210101, SERVERPART_NAME = "area210", SERVERPARTSHOP_ID = 9210101, SERVERPARTSHOP_NAME = "noodles",
+                BUSINESS_UNIT = "unit210", STATISTICS_MONTH = "2024/03", SHOPEXPENSE_TYPE = type, SHOPEXPENSE_AMOUNT = amount, PAY_STATUS = 2 };
+            var water = Expense(1000, 50);
+            var power = Expense(2000, 70);
+            var paid = Expense(9010, 30);
+            foreach (var e in new[] { water, power, paid }) Assert.True(SHOPEXPENSEHelper.SynchroSHOPEXPENSE(_transaction, e));
+
+            string message = "";
+            Assert.True(SHOPEXPENSEHelper.ApproveSHOPEXPENSE(_transaction, ref message, water.SHOPEXPENSE_ID.Value, 7, "cfo", 9000, "web"));
+            Assert.Equal((short)1, SHOPEXPENSEHelper.GetSHOPEXPENSEDetail(_transaction, water.SHOPEXPENSE_ID.Value).PAY_STATUS);
+            Assert.True(SHOPEXPENSEHelper.ApproveSHOPEXPENSE(_transaction, ref message, power.SHOPEXPENSE_ID.Value, 7, "cfo", 9999, "minprogram"));
+            Assert.False(SHOPEXPENSEHelper.ApproveSHOPEXPENSE(_transaction, ref message, power.SHOPEXPENSE_ID.Value, 7, "cfo", 9000, "web"));
+            Assert.Equal("流程已结束，请刷新后查看内容", message);
+
+            var unpaid = new System.Collections.Generic.List<ShopTypeModel>();
+            int shops = 0;
+            var area = Assert.Single(SHOPEXPENSEHelper.GetShopexpenseList(_transaction, "9210101", "", "", "2024-03", "2024-03", ref unpaid, ref shops));
+            var month = Assert.Single(area.children).node;
+            Assert.Equal(50m, month.SHOPEXPENSE_AMOUNT);
+            Assert.Equal(30m, month.PAID_AMOUNT);
+            Assert.Equal("9010", Assert.Single(unpaid).label);
+            Assert.Equal(1, shops);
+        }
     }
 }

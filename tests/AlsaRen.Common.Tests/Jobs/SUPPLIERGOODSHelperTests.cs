@@ -56,5 +56,27 @@ namespace AlsaRen.Common.Tests
             Assert.False(SUPPLIERGOODSHelper.RejectUniformProinst(_transaction, -1, 1, "boss", "no", ref msg));
             Assert.Equal("流程信息不存在，请刷新后再操作！", msg);
         }
+
+        [Fact]
+        public void ApprovedAdjustmentRepricesStoredGoodsAndCreatesNewGoodsWithTheirPrice()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_NAME, WAREHOUSE_TYPE) VALUES (9219301, 'store219', 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SELLERCOMMODITY (SELLERCOMMODITY_ID, COMMODITY_NAME, COMMODITY_CODE, SELLER_ID, COMMODITY_STATE) VALUES (9219301, 'old rice', 'c219', 9, 1)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ROLEPRICE (ROLEPRICE_ID, SELLERCOMMODITY_ID, WAREHOUSE_ID, SUPPLIER_ID, UPPER_STATE, SELLTAXPRICE, SELLDUTY_PARAGRAPH, DUTY_PARAGRAPH, COSTTAXPRICE)
+                VALUES (9219301, 9219301, 9219301, 9219, 1, 10, 13, 13, 8)");
+            Assert.True(SUPPLIERGOODSHelper.SynchroSUPPLIERGOODS(_transaction, new SUPPLIERGOODSModel { BUSINESSAPPROVAL_ID = 9219301, WAREHOUSE_TYPE = 1, WAREHOUSE_ID = 9219301, COMMODITY_ID = 9219301,
+                COMMODITY_CODE = "c219", COMMODITY_NAME = "new rice", SUPPLIER_ID = 9219, COMMODITY_PURCHASEPRICE = 11.3, COMMODITY_SELLPRICE = 9, DUTY_PARAGRAPH = 13 }));
+            Assert.True(SUPPLIERGOODSHelper.SynchroSUPPLIERGOODS(_transaction, new SUPPLIERGOODSModel { BUSINESSAPPROVAL_ID = 9219301, WAREHOUSE_TYPE = 1, WAREHOUSE_ID = 9219301, COMMODITY_ID = -9219,
+                COMMODITY_NAME = "salt219", SUPPLIER_ID = 9219, COMMODITY_PURCHASEPRICE = 2.26, COMMODITY_SELLPRICE = 2, DUTY_PARAGRAPH = 13 }));
+
+            Assert.True(SUPPLIERGOODSHelper.PutInStorage(_transaction, 9219301, 9219, "farm", "clerk"));
+            var prices = _transaction.ExecuteDataTable(@"SELECT C.COMMODITY_NAME, C.COMMODITY_BARCODE, R.SELLTAXPRICE, R.SELLPRICE, R.COSTPRICE FROM SELLER_STORAGE.T_ROLEPRICE R, SELLER_STORAGE.T_SELLERCOMMODITY C
+                WHERE R.SELLERCOMMODITY_ID = C.SELLERCOMMODITY_ID AND R.WAREHOUSE_ID = 9219301 ORDER BY C.COMMODITY_NAME").Rows;
+            Assert.Equal(new object[] { "new rice", 11.3m, 10m, 7.964602m }, new[] { prices[0][0], prices[0][2], prices[0][3], prices[0][4] });
+            Assert.Equal("salt219", prices[1][0]);
+            Assert.StartsWith("26", prices[1][1].ToString());
+            Assert.Equal(2m, prices[1][3]);
+            Assert.Equal(0m, _transaction.ExecuteScalar("SELECT COUNT(1) FROM SELLER_STORAGE.T_SUPPLIERGOODS WHERE BUSINESSAPPROVAL_ID = 9219301 AND COMMODITY_ID < 0"));
+        }
     }
 }

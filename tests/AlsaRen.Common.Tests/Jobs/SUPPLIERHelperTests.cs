@@ -73,5 +73,20 @@ namespace AlsaRen.Common.Tests
             });
             Assert.Equal("aa supplier", Assert.Single(byIds).SUPPLIER_NAME);
         }
+
+        [Fact]
+        public void CheckReportsAreCountedPerSupplierAndDayOfTheProvinceSeller()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SELLER (SELLER_ID, PROVINCE, OWNERUNIT_ID) VALUES (9220301, 9220301, 9220301)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SUPPLIER (SUPPLIER_ID, SUPPLIER_NAME, SELLER_ID, SUPPLIER_VALID) VALUES (9220301, 'beta', 9220301, 1), (9220302, 'alpha', 9220301, 1), (9220303, 'gone', 9220301, 0)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_IMAGE (IMAGE_ID, IMAGE_TYPE, TABLE_NAME, TABLE_ID, IMAGE_INDEX) VALUES
+                (9220301, 2000, 'SELLER_STORAGE.T_SUPPLIER', 9220301, 20240302), (9220302, 2000, 'SELLER_STORAGE.T_SUPPLIER', 9220301, 20240302), (9220303, 1000, 'SELLER_STORAGE.T_SUPPLIER', 9220302, 20240302)");
+
+            Assert.Equal(new[] { "beta", "alpha" }, SellerSupplierHelper.GetSupplierDDL(_transaction, 9220301, 9220301, 1).Select(s => s.label));
+            var days = SellerSupplierHelper.GetCheckReportList(_transaction, 9220301, "", "2024-03-01", "2024-03-02");
+            Assert.Equal(new[] { "alpha", "beta", "alpha", "beta" }, days.Select(d => d.label));
+            Assert.Equal(new int?[] { 0, 0, 0, 2 }, days.Select(d => d.index));
+            Assert.Empty(SellerSupplierHelper.GetCheckReportList(_transaction, 9220309, "", "2024-03-01", "2024-03-02"));
+        }
     }
 }

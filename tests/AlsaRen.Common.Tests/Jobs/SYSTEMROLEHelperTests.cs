@@ -45,5 +45,28 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(new int?[] { cashier }, SYSTEMROLEHelper.BindingSystemRoleDDL(_transaction, shop, true, 9223).Select(r => r.node.value));
             Assert.False(SYSTEMROLEHelper.SynchroSYSTEMROLE(_transaction, new SYSTEMROLEModel { SYSTEMROLE_ID = 999999923 }));
         }
+
+        [Fact]
+        public void RoleDetailAndUserRolesFollowTheLinksOfTheRoleTypeAndRolesAreCountedPerPattern()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_SYSTEMMODULE (SYSTEMMODULE_ID, SYSTEMMODULE_NAME) VALUES (9223601, 'audit')");
+            var auditor = new SYSTEMROLEModel { SYSTEMROLE_NAME = "auditor", SYSTEMROLE_TYPE = 2, SYSTEMROLE_PATTERN = 2000, SYSTEMROLE_PROVINCE = 9224, SystemModuleList = new[] { 9223601 } };
+            Assert.True(SYSTEMROLEHelper.SynchroSYSTEMROLE(_transaction, auditor));
+            Assert.True(SYSTEMROLEHelper.SynchroSYSTEMROLE(_transaction, new SYSTEMROLEModel { SYSTEMROLE_NAME = "clerk", SYSTEMROLE_TYPE = 2, SYSTEMROLE_PATTERN = 1000, SYSTEMROLE_PROVINCE = 9225 }));
+            int role = auditor.SYSTEMROLE_ID.Value;
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, USERTYPE_ID) VALUES (9223101, 'ann', 5), (9223102, 'bob', 6)");
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USERSYSTEMROLE (USERSYSTEMROLE_ID, USER_ID, SYSTEMROLE_ID, SYSTEMROLE_TYPE) VALUES (9223101, 9223101, @r, 2), (9223102, 9223102, @r, 1)",
+                new System.Collections.Generic.Dictionary<string, object> { { "r", role } });
+
+            var detail = SYSTEMROLEHelper.GetSYSTEMROLEDetail(_transaction, role);
+            Assert.Equal(new[] { 9223601 }, detail.SystemModuleList);
+            Assert.Equal(new[] { 9223101 }, detail.UserIds);
+            Assert.Equal(new[] { "ann" }, detail.UserNames);
+            Assert.Single(SYSTEMROLEHelper.GetUserRoles(_transaction, 9223101, 2).Rows);
+            Assert.Empty(SYSTEMROLEHelper.GetUserRoles(_transaction, 9223102, 2).Rows);
+            var count = SYSTEMROLEHelper.GetSystemRoleCount(_transaction, 9224, 2);
+            Assert.Equal(1, count.MerchantCount);
+            Assert.Null(count.OwnerUnitCount);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
@@ -96,6 +97,24 @@ namespace AlsaRen.Common.Tests
             Assert.False(SaleCommodityHelper.UploadBusinessCommodity(_transaction, ref failure, null, id, id.ToString(), goods, null));
             Assert.Contains("以下商品不存在于当前服务区，请申请商品新增流程！", failure);
             Assert.EndsWith("tea[69" + id + "]", failure);
+        }
+
+        [Fact]
+        public void ApprovalListsTheStoredAndPendingGoodsOfAnOpenRequest()
+        {
+            int req = new Random().Next(9000000, 9900000);
+            var p = new Dictionary<string, object> { { "r", req } };
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.V_WHOLE_COMMODITY (COMMODITY_ID, COMMODITY_NAME, SUPPLIER_ID, COMMODITY_STATE, SERVERPART_ID, BUSINESSTYPE) VALUES (@r, 'old tea', @r, 1, @r, 226)", p);
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_COMMODITY (COMMODITY_ID, COMMODITY_NAME, SUPPLIER_ID, COMMODITY_STATE, SERVERPART_ID, BUSINESSTYPE) VALUES (@r, 'new tea', @r, 1, @r, 226)", p);
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, HIGHWAYPROINST_NEXTID) VALUES (@r, 2000)", p);
+            int total = 0;
+            var search = new SearchModel<SaleCommodityModel> { SearchParameter = new SaleCommodityModel { HIGHWAYPROINST_ID = req }, PageIndex = 1, PageSize = 10, SortStr = "COMMODITY_NAME" };
+            var list = SaleCommodityHelper.GetProinstCommodityList(_transaction, ref total, search);
+            Assert.Equal(new[] { "new tea", "old tea" }, list.Select(c => c.COMMODITY_NAME));
+            Assert.Equal("old tea", list[0].originCommodity.COMMODITY_NAME);
+
+            _transaction.ExecuteNonQuery("UPDATE HIGHWAY_RUNNING.T_HIGHWAYPROINST SET HIGHWAYPROINST_NEXTID = 9000 WHERE HIGHWAYPROINST_ID = @r", p);
+            Assert.Equal("old tea", Assert.Single(SaleCommodityHelper.GetProinstCommodityList(_transaction, ref total, search)).COMMODITY_NAME);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Serverpart: a shop found by its area and shop codes, the map list filtered by map type,
-// statistics type and province, an area's facility details, and the shops of several areas.
+// statistics type and province, an area's facility details and owners, and the shops of several areas.
 using System.Data;
 using System.Linq;
 using SuperMap.RealEstate.ServiceModel;
@@ -38,6 +38,11 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(1, detail.HasWifi);
             Assert.Equal(0, detail.HasChild);
             Assert.Null(Serverpart.GetServerpartDetail(_transaction, 951700, 9517002));
+
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_NATURE, OWNERUNIT_PID) VALUES (9517001, 1000, 9517000), (9517002, 2000, 9517000)");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_OWNERSERVERPART (OWNERSERVERPART_ID, SERVERPART_ID, OWNERUNIT_ID) VALUES (9517001, 9517001, 9517001), (9517002, 9517002, 9517002)");
+            DataRow owner = Serverpart.ServerpartOwnerList(_transaction).Rows.Cast<DataRow>().Single(r => r["SERVERPART_ID"].ToString().StartsWith("95170"));
+            Assert.Equal(new object[] { 9517001m, 9517000m }, new[] { owner["SERVERPART_ID"], owner["OWNERUNIT_PID"] });
         }
 
         [Fact]

@@ -56,5 +56,22 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(2, WAREHOUSEHelper.GetWAREHOUSETree(_transaction, 1, false, 9240001).Count);
             Assert.Null(WAREHOUSEHelper.GetWAREHOUSETree(_transaction, 0, false, 9240002));
         }
+
+        [Fact]
+        public void MemberSeesTheWarehousesOfItsAddressesAndTheShopItsDoorplateNames()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_TYPE, OWNERUNIT_ID) VALUES (9240301, 1000, 9240301)");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, PROVINCE_CODE) VALUES (9240301, 9240301)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SELLER (SELLER_ID, PROVINCE) VALUES (9240301, 9240301)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_NAME, WAREHOUSE_TYPE, SELLER_ID, SERVERPART_ID) VALUES (9240301, 'east', 2, 9240301, '9240301'), (9240302, 'west', 2, 9240301, '9240301')");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERADDRESS (MEMBERADDRESS_ID, MEMBERSHIP_ID, ADDRESS, DOORPLATE, ISDEFAULT) VALUES (9240301, 9240301, '9240302', 'noodles', 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SERVERPART_NAME, SHOPNAME, ISVALID) VALUES (9240301, 9240301, 'area240', 'noodles', 1)");
+
+            Assert.Equal("west", Assert.Single(WAREHOUSEHelper.GetManagementCenter(_transaction, 9240301)).WAREHOUSE_NAME);
+            var station = WAREHOUSEHelper.GetMemberStation(_transaction, 9240301, 9240302);
+            Assert.Equal(9240301, station.ServerpartShop_ID);
+            Assert.Equal("area240noodles", station.ServerpartShop_Address);
+            Assert.Null(WAREHOUSEHelper.GetMemberStation(_transaction, 9240301, 9240301).ServerpartShop_ID);
+        }
     }
 }

@@ -59,5 +59,24 @@ namespace AlsaRen.Common.Tests
             }
             Assert.Equal("", WeChatPush.GetAccessToken(_transaction, redis, "wx9243", "other"));
         }
+
+        [Fact]
+        public void PayloadIsSignedSha256WithRsaByAnOpenSslPemKeyAndTextWithoutAKeyIsRefused()
+        {
+            var generator = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            generator.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new Org.BouncyCastle.Security.SecureRandom(), 1024));
+            var pair = generator.GenerateKeyPair();
+            var pem = new System.IO.StringWriter();
+            new Org.BouncyCastle.OpenSsl.PemWriter(pem).WriteObject(pair);
+
+            byte[] signature = WeChatPush.GenerateSignature(WeChatPush.LoadPrivateKey(pem.ToString()), "amount=1&order=订单9243");
+            var verifier = Org.BouncyCastle.Security.SignerUtilities.GetSigner("SHA256withRSA");
+            verifier.Init(false, pair.Public);
+            byte[] data = System.Text.Encoding.UTF8.GetBytes("amount=1&order=订单9243");
+            verifier.BlockUpdate(data, 0, data.Length);
+            Assert.True(verifier.VerifySignature(signature));
+
+            Assert.Throws<Exception>(() => WeChatPush.LoadPrivateKey("no key here"));
+        }
     }
 }
