@@ -174,5 +174,15 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(500m, period.children[0].node.PaidFee_9010);
             Assert.Equal(-116500m, period.node.RefundSupplement);
         }
+
+        // The settings' SMS account sends the reminder; a refusal comes back as the service's message.
+        [Fact]
+        public void ReminderSmsIsSentOrRefusedWithTheServicesMessage()
+        {
+            string error = "";
+            Assert.True(FinanceHelper.SendSMSMessage("张三", "13800009247", 2, ref error));
+            Assert.False(FinanceHelper.SendSMSMessage("张三", "12345", 2, ref error));
+            Assert.Equal("错误信息: 非法手机号", error);
+        }
     }
 }
