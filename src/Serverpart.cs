@@ -47,7 +47,7 @@ namespace AlsaRen.Common
         }
         // When no business member is found, nothing is written to Redis, so the next call queries
         // the database again.
-        RedisMember member = Member.GetBusinessMember(transaction, membershipId, "your-wechat-appid");
+        RedisMember member = Member.GetBusinessMember(transaction, membershipId, "wx_logistics_appid_placeholder");
         if (member != null)
         {
           int userId = 0;

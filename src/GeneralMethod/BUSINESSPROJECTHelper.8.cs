@@ -331,7 +331,7 @@ namespace AlsaRen.Common.GeneralMethod
                                         else
                                         {
                                             CommonModel common = RevenueHelper.GetBusinessStartDate(transaction, "", drProject["SERVERPARTSHOP_ID"].ToString());
-                                            if (common.value != "")
+                                            if (!string.IsNullOrEmpty(common.value))
                                             {
                                                 BUSINESS_ENDDATE = DateTime.Parse(common.value);
                                                 var strSql = string.Format("UPDATE PLATFORM_DASHBOARD.T_BUSINESSANALYSIS SET BUSINESS_ENDDATE = {0} WHERE BUSINESSPROJECT_ID = {1}", BUSINESS_ENDDATE.Value.ToString("yyyyMMdd"), drProject["BUSINESSPROJECT_ID"]);

@@ -577,6 +577,7 @@ namespace AlsaRen.Common.GeneralMethod
 
                 if (isSuccess)
                 {
+                    BUSINESSAPPROVALHelper.SynchroBUSINESSAPPROVAL(transaction, businessapprovalModel);
                     //将申请意见添加到实例驳回意见中
                     SuperMap.RealEstate.HighWay.Running.Business.ACTINSTOPINION objACTINSTOPINION = new SuperMap.RealEstate.HighWay.Running.Business.ACTINSTOPINION(transaction);
                     objACTINSTOPINION.HIGHWAYPROINST_ID = objHIGHWAYPROINST.HIGHWAYPROINST_ID;
@@ -685,7 +686,7 @@ namespace AlsaRen.Common.GeneralMethod
                             BUSINESSAPPROVALModel businessapprovalModel = BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALList(transaction, ref _TotalCount, Search)[0];
                             businessapprovalModel.BUSINESSAPPROVAL_STATE = ApproveState;
                             //同步业务审批流程状态
-                            if (BUSINESSAPPROVALHelper.SynchroBUSINESSAPPROVAL(transaction, businessapprovalModel))
+                            if (isSuccess = BUSINESSAPPROVALHelper.SynchroBUSINESSAPPROVAL(transaction, businessapprovalModel))
                             {
                                 //记录订单审批意见
                                 SuperMap.RealEstate.HighWay.Running.Business.ACTINSTOPINION objACTINSTOPINION = new SuperMap.RealEstate.HighWay.Running.Business.ACTINSTOPINION(transaction);
@@ -774,7 +775,7 @@ namespace AlsaRen.Common.GeneralMethod
                             BUSINESSAPPROVALModel businessapprovalModel = BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALList(transaction, ref _TotalCount, Search)[0];
                             businessapprovalModel.BUSINESSAPPROVAL_STATE = ApproveState;
                             //同步业务审批流程状态
-                            if (BUSINESSAPPROVALHelper.SynchroBUSINESSAPPROVAL(transaction, businessapprovalModel))
+                            if (isSuccess = BUSINESSAPPROVALHelper.SynchroBUSINESSAPPROVAL(transaction, businessapprovalModel))
                             {
                                 //记录订单审批意见
                                 SuperMap.RealEstate.HighWay.Running.Business.ACTINSTOPINION objACTINSTOPINION = new SuperMap.RealEstate.HighWay.Running.Business.ACTINSTOPINION(transaction);

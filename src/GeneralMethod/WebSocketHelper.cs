@@ -379,7 +379,8 @@ namespace AlsaRen.Common.GeneralMethod
             DataSet ds = _OracleHelper.ExcuteSqlGetDataSet(str, "Template");
             foreach (DataRow row in ds.Tables[0].Rows)
             {
-                RecordOfflineMsgToRedis(row["SERVERPARTCODE"].ToString(), row["SHOPCODE"].ToString(), row["MACHINECODE"].ToString(), Table_Name, Operate_Time, Socket_Content, redisHelper);
+                foreach (string tableName in Table_Name.Split(','))
+                    RecordOfflineMsgToRedis(row["SERVERPARTCODE"].ToString(), row["SHOPCODE"].ToString(), row["MACHINECODE"].ToString(), tableName, Operate_Time, Socket_Content, redisHelper);
             }
         }
         /// <summary>

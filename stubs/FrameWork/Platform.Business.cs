@@ -179,42 +179,43 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
         public DateTime? OPERATE_DATE { get; set; }
         public enum RESPONSE_FORMATEnum { 对象 = 1, 字符串 = 2, 列表 = 3, 树形列表 = 4, 原始接口 = 9 }
         /// <summary>
-        /// Data of an interface for the code builders: 2 the interface and its child interfaces, each
-        /// with the format of its response (RESPONSE_FORMAT); 4 its request parameters; 5 the fields of
-        /// the data models that its responses return (the rows under each response's model).
+        /// Data of an interface for the code builders: 2 its request parameters; 4 the data models
+        /// that those parameters name; 5 the data models that its responses return. A data model is
+        /// its row (INTERFACEMODEL_PID -1) and the rows under it.
         /// </summary>
         public static DataTable GetInterfaceDatas(Transaction transaction, int dataType, int? interfaceId)
         {
             var id = new Dictionary<string, object> { { "id", interfaceId } };
-            var table = new INTERFACE(transaction);
+            DataTable roots;
             switch (dataType)
             {
                 case 2:
-                    return table.ExecuteDataTable(@"SELECT A.*, B.INTERFACERESPONSE_FORMAT AS RESPONSE_FORMAT
-                        FROM PLATFORM_FRAMEWORK.T_INTERFACE A LEFT JOIN PLATFORM_FRAMEWORK.T_INTERFACERESPONSE B ON A.INTERFACE_ID = B.INTERFACE_ID
-                        WHERE A.INTERFACE_ID = @id OR A.INTERFACE_PID = @id ORDER BY A.INTERFACE_ID", id);
-                case 4:
                     return new INTERFACEPARAMS(transaction).FillDataTable("WHERE INTERFACE_ID = @id ORDER BY INTERFACEPARAMS_INDEX, INTERFACEPARAMS_ID", id);
+                case 4:
+                    roots = new INTERFACEPARAMS(transaction).FillDataTable("WHERE INTERFACE_ID = @id", id);
+                    break;
                 case 5:
-                    DataTable models = new INTERFACEMODEL(transaction).FillDataTable("WHERE 1 = 0");
-                    var parents = new Queue<object>(new INTERFACERESPONSE(transaction).FillDataTable("WHERE INTERFACE_ID = @id", id)
-                        .Select().Where(r => r["INTERFACEMODEL_ID"] != DBNull.Value).Select(r => r["INTERFACEMODEL_ID"]));
-                    var seen = new HashSet<string>();
-                    while (parents.Count > 0)
-                    {
-                        object parent = parents.Dequeue();
-                        if (!seen.Add(parent.ToString())) continue;
-                        foreach (DataRow row in new INTERFACEMODEL(transaction).FillDataTable("WHERE INTERFACEMODEL_PID = @pid ORDER BY INTERFACEMODEL_INDEX, INTERFACEMODEL_ID",
-                            new Dictionary<string, object> { { "pid", parent } }).Rows)
-                        {
-                            models.ImportRow(row);
-                            parents.Enqueue(row["INTERFACEMODEL_ID"]);
-                        }
-                    }
-                    return models;
+                    roots = new INTERFACERESPONSE(transaction).FillDataTable("WHERE INTERFACE_ID = @id", id);
+                    break;
                 default:
                     throw new ArgumentOutOfRangeException("dataType");
             }
+            DataTable models = new INTERFACEMODEL(transaction).FillDataTable("WHERE 1 = 0");
+            var parents = new Queue<object>(roots.Select().Where(r => r["INTERFACEMODEL_ID"] != DBNull.Value).Select(r => r["INTERFACEMODEL_ID"]));
+            var seen = new HashSet<string>();
+            while (parents.Count > 0)
+            {
+                object parent = parents.Dequeue();
+                if (!seen.Add(parent.ToString())) continue;
+                foreach (DataRow row in new INTERFACEMODEL(transaction).FillDataTable("WHERE INTERFACEMODEL_ID = @pid OR INTERFACEMODEL_PID = @pid ORDER BY INTERFACEMODEL_INDEX, INTERFACEMODEL_ID",
+                    new Dictionary<string, object> { { "pid", parent } }).Rows)
+                {
+                    if (models.Select("INTERFACEMODEL_ID = " + row["INTERFACEMODEL_ID"]).Length > 0) continue;
+                    models.ImportRow(row);
+                    parents.Enqueue(row["INTERFACEMODEL_ID"]);
+                }
+            }
+            return models;
         }
 
         /// <summary>The class an interface belongs to: the route of the parent interface (type 0) above it, else its controller.</summary>

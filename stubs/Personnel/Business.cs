@@ -6,7 +6,9 @@ using SuperMap.RealEstate.ServiceModel;
 
 namespace SuperMap.RealEstate.Personnel.Storage.Business
 {
-    [Table("PERSONNEL_STORAGE.T_ATTACHMENT")]
+    // The code reads staff attachments from HIGHWAY_STORAGE.T_ATTACHMENT and staff images from
+    // the finance IMAGE table (PictureHelper.GetPictureList), so these share those tables.
+    [Table("HIGHWAY_STORAGE.T_ATTACHMENT")]
     public partial class ATTACHMENT : TableObject<ATTACHMENT>
     {
         public ATTACHMENT() { }
@@ -19,7 +21,7 @@ namespace SuperMap.RealEstate.Personnel.Storage.Business
         public string RELATION_TABLE { get; set; }
     }
 
-    [Table("PERSONNEL_STORAGE.T_IMAGE")]
+    [Table("FINANCE_STORAGE.T_IMAGE")]
     public partial class IMAGE : TableObject<IMAGE>
     {
         public IMAGE() { }

@@ -1,6 +1,7 @@
 // ACCEPTANCEHelper: acceptances saved with their dates as numbers, listed by date range and
 // state (deleted ones hidden unless asked for), found by delivery, and soft-deleted; priced by
-// the supplier's discount in force on the acceptance date, or at storage prices without one.
+// the supplier's discount in force on the acceptance date, or at storage prices without one; a
+// delivery is checked in once, a short line flagging its purchase.
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
@@ -59,6 +60,48 @@ namespace AlsaRen.Common.Tests
             var rows = _transaction.ExecuteDataTable("SELECT ACCOUNT_TAXPRICE, ACCOUNT_PRICE, ACCOUNT_TAXAMOUNT, ACCOUNT_AMOUNT FROM SELLER_STORAGE.T_ACCEPTANCEDETAIL WHERE ACCEPTANCEDETAIL_ID IN (9526001, 9526002) ORDER BY ACCEPTANCEDETAIL_ID").Rows;
             Assert.Equal(new[] { 9m, 4.5m, 27m, 13.5m }, rows[0].ItemArray.Select(System.Convert.ToDecimal));
             Assert.Equal(new[] { 10m, 8m, 30m, 24m }, rows[1].ItemArray.Select(System.Convert.ToDecimal));
+        }
+
+        [Fact]
+        public void DeliveryIsAcceptedOnceWithShortLinesFlaggingThePurchase()
+        {
+            var t = new Transaction();
+            try
+            {
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_PURCHASE (PURCHASE_ID, PURCHASE_CODE, PURCHASE_STATE) VALUES (9526101, 'P9526101', 3000)");
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_TYPE) VALUES (9526101, 1)");
+                t.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME) VALUES (9526101, 'checker')");
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_GOODSDELIVER (GOODSDELIVER_ID, PURCHASE_ID, SUPPLIER_ID, WAREHOUSE_ID, DELIVER_STATE) VALUES (9526101, '9526101', 9526101, 9526101, 3050)");
+                t.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_GOODSDELIVERDETAIL (GOODSDELIVERDETAIL_ID, GOODSDELIVER_ID, DELIVER_TOTALCOUNT, AVERAGE_PRICE, AVERAGE_SELLPRICE)
+                    VALUES (9526101, 9526101, 10, 3, 2.5), (9526102, 9526101, 5, 4, 3)");
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SUPPLIERSETTLEMENT (SUPPLIERSETTLEMENT_ID, SUPPLIER_ID, DISCOUNT_RATE, EFFECTIVE_DATE, SUPPLIERPRICE_TYPE) VALUES (9526101, 9526101, 90, 20240101000000, 2000)");
+                t.Commit();
+                var check = new CheckOrderDataModel { MemberShipId = 9526101, OrderId = 9526101, checkOrderDetailList = new System.Collections.Generic.List<CheckOrderDetailModel> {
+                    new CheckOrderDetailModel { OrderDetailId = 9526101, STORAGE_COUNT = 10 }, new CheckOrderDetailModel { OrderDetailId = 9526102, STORAGE_COUNT = 4 } } };
+                ACCEPTANCEModel accepted = null;
+                Assert.True(ACCEPTANCEHelper.CheckOrder(t, check, ref accepted));
+                Assert.Equal("checker/P9526101", accepted.STAFF_NAME + "/" + accepted.PURCHASE_CODE);
+                var rows = t.ExecuteDataTable("SELECT STORAGE_PRICE, ACCOUNT_TAXAMOUNT, ACCOUNT_AMOUNT FROM SELLER_STORAGE.T_ACCEPTANCEDETAIL WHERE GOODSDELIVER_ID = 9526101 ORDER BY GOODSDELIVERDETAIL_ID").Rows;
+                Assert.Equal(new[] { 30m, 27m, 22.5m, 16m, 14.4m, 10.8m }, rows.Cast<System.Data.DataRow>().SelectMany(r => r.ItemArray).Select(System.Convert.ToDecimal));
+                Assert.Equal("4000/4000/2", t.ExecuteDataTable(@"SELECT D.DELIVER_STATE || '/' || P.PURCHASE_STATE || '/' || P.PASSPORT_GUID FROM SELLER_STORAGE.T_GOODSDELIVER D, SELLER_STORAGE.T_PURCHASE P
+                    WHERE D.GOODSDELIVER_ID = 9526101 AND P.PURCHASE_ID = 9526101").Rows[0][0]);
+                ACCEPTANCEModel again = null;
+                Assert.False(ACCEPTANCEHelper.CheckOrder(t, check, ref again));
+                Assert.Equal(accepted.ACCEPTANCE_ID, again.ACCEPTANCE_ID);
+            }
+            finally
+            {
+                // by key alone: the shared test transaction holds rows of these tables
+                foreach (string table in new[] { "ACCEPTANCEDETAIL", "ACCEPTANCE", "GOODSDELIVERDETAIL", "GOODSDELIVER" })
+                    foreach (System.Data.DataRow row in t.ExecuteDataTable($"SELECT {table}_ID FROM SELLER_STORAGE.T_{table} WHERE GOODSDELIVER_ID = 9526101").Rows)
+                        t.ExecuteNonQuery($"DELETE FROM SELLER_STORAGE.T_{table} WHERE {table}_ID = {row[0]}");
+                t.ExecuteNonQuery("DELETE FROM SELLER_STORAGE.T_PURCHASE WHERE PURCHASE_ID = 9526101");
+                t.ExecuteNonQuery("DELETE FROM SELLER_STORAGE.T_WAREHOUSE WHERE WAREHOUSE_ID = 9526101");
+                t.ExecuteNonQuery("DELETE FROM PLATFORM_FRAMEWORK.T_USER WHERE USER_ID = 9526101");
+                t.ExecuteNonQuery("DELETE FROM SELLER_STORAGE.T_SUPPLIERSETTLEMENT WHERE SUPPLIERSETTLEMENT_ID = 9526101");
+                t.Commit();
+                t.Release();
+            }
         }
     }
 }

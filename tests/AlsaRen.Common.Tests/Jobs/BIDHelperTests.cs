@@ -100,5 +100,36 @@ namespace AlsaRen.Common.Tests
                 new BIDModel { EFFECT_STARTDATE = "2024-03-01", EFFECT_ENDDATE = "2024-03-31", SERVERPART_IDS = "9058101", SELLER_ID = 9058101 });
             Assert.Equal(new[] { "9058101:0", "9058102:1" }, goods.Select(g => g.SELLERCOMMODITY_ID + ":" + g.PURCHASE_STATE).OrderBy(x => x));
         }
+
+        [Fact]
+        public void BidOverviewCountsRunningEndedAndDecidedBidsAndNamesTheWinner()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_BID (BID_ID, BID_NAME, BID_STATE, SELLER_ID, SUPPLIER_IDS, START_DATE, END_DATE) VALUES
+                (9058201, 'running', 2000, 9058201, '1,2', 20240101000000, @end), (9058202, 'ended', 2000, 9058201, '1', 20240101000000, 20240105000000),
+                (9058203, 'decided', 9000, 9058201, '1,2', 20240101000000, 20240105000000)", new Dictionary<string, object> { { "end", DateTime.Now.AddDays(3).ToString("yyyyMMdd") + "000000" } });
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_BID_SUPPLIER (BID_SUPPLIER_ID, BID_ID, BID_RESULT, SUPPLIER_ID, SUPPLIER_NAME) VALUES (9058201, 9058203, 1, 9058201, 'winner')");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_RTBID_SUPPLIER (RTBID_SUPPLIER_ID, BID_ID, SUPPLIER_ID, RTBID_SUPPLIER_STATE) VALUES (9058201, 9058201, 1, 2000), (9058202, 9058201, 2, 1000)");
+
+            BIDSEARCHMODEL overview = BIDHelper.GetBidSearchModel(_transaction, new SearchModel<BIDModel> { SearchParameter = new BIDModel { SELLER_ID = 9058201 }, PageIndex = 1, PageSize = 1 });
+            Assert.Equal(new[] { 3, 1, 1, 1 }, new[] { overview.TotalCount, overview.InBidCount, overview.SelectBidCount, overview.CompleteBidCount });
+            Assert.Equal(new[] { "9058201:2000:3天:1/2", "9058202:3000:0小时:0/1" },
+                overview.bIDInModels.Select(b => $"{b.BID_ID}:{b.BID_STATE}:{b.Remian}:{b.BidSupplier}/{b.TotalSupplier}").OrderBy(x => x));
+            Assert.Equal("winner", overview.bIDMyModels.Single(b => b.BID_ID == 9058203).WinSupplier);
+        }
+
+        [Fact]
+        public void BidApplicationOpensItsApprovalCaseAtTheFirstStep()
+        {
+            System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://127.0.0.1/ApplyBIDProinst", ""), new System.Web.HttpResponse(new System.IO.StringWriter()));
+            try
+            {
+                var material = new BIDMaterialModel { businessApprovalModel = new BUSINESSAPPROVALModel { OPERATION_TYPE = 12, BUSINESSPROCESS_ID = 9058301 }, TableType = "9000", TableName = "SELLER_STORAGE.T_BID" };
+                Assert.True(BIDHelper.ApplyBIDProinst(_transaction, material));
+                BUSINESSAPPROVALModel filed = BUSINESSAPPROVALHelper.GetBUSINESSAPPROVALDetail(_transaction, material.businessApprovalModel.BUSINESSAPPROVAL_ID.Value);
+                Assert.Equal("12-9058301", filed.ACCEPT_CODE);
+                Assert.Equal(2000, filed.BUSINESSAPPROVAL_STATE);
+            }
+            finally { System.Web.HttpContext.Current = null; }
+        }
     }
 }

@@ -4,6 +4,8 @@
 // row and, below its service area, the older projects that only the year's settled rows know.
 // Then the month settlements of a project (made once, rejected with a log) and the period account's
 // approval flow (apply, final approval, bill lodged once, return to the applicant); a period's reconciliation.
+// The bank flows of a month: mobile-pay shares less the shops' fees, per shop, folded by shop name,
+// as a region tree, solidified and read back with the fees that changed since.
 using System.Collections.Generic;
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
@@ -183,6 +185,60 @@ namespace AlsaRen.Common.Tests
             Assert.True(FinanceHelper.SendSMSMessage("张三", "13800009247", 2, ref error));
             Assert.False(FinanceHelper.SendSMSMessage("张三", "12345", 2, ref error));
             Assert.Equal("错误信息: 非法手机号", error);
+        }
+
+        [Fact]
+        public void BankFlowsAreSplitPerShopSolidifiedAndCheckedAgainstLaterFees()
+        {
+            Sql("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME, SERVERPART_CODE, SPREGIONTYPE_ID, SPREGIONTYPE_NAME, PROVINCE_CODE) VALUES (9112501, 'bank area', '911251', 9125, 'east', 340000)");
+            Sql(@"INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPNAME, SHOPSHORTNAME, SELLER_NAME, BUSINESS_STATE, ISVALID) VALUES
+                (9112501, 9112501, 'tea A', 'tea', 'tea co', 1000, 1), (9112502, 9112501, 'tea B', 'tea', 'tea co', 1000, 1), (9112503, 9112501, 'noodle', 'noodle', 'noodle co', 1000, 1),
+                (9112504, 9112501, 'annex', 'annex', 'annex co', 4000, 1), (9112505, 9112501, 'closed', 'closed', 'closed co', 3000, 1)");
+            Sql("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTCRT (SERVERPARTCRT_ID, SERVERPART_ID, COSTCENTER_CODE, STAYTAX, ACCOUNTTAX) VALUES (9112501, 9112501, 'CC1', 6, 6)");
+            Sql(@"INSERT INTO PLATFORM_DASHBOARD.T_MOBILEPAYSHARE (MOBILEPAYSHARE_ID, PROVINCE_CODE, SERVERPART_ID, SERVERPART_CODE, SERVERPARTSHOP_ID, SERVERPARTSHOP_CODE, STATISTICS_DATE, ROYALTY_PRICE, MOBILEPAYSHARE_STATE) VALUES
+                (9112501, 340000, 9112501, '911251', 9112501, '01', 20240305, 1060, 1), (9112502, 340000, 9112501, '911251', 9112502, '02', 20240331, 212, 1), (9112503, 340000, 9112501, '911251', 9112503, '03', 20240229, 106, 1),
+                (9112504, 340000, 9112501, '911251', 9112504, '04', 20240331, 0, 1), (9112505, 340000, 9112501, '911251', 9112505, '05', 20240331, 0, 1)");
+            Sql("INSERT INTO HIGHWAY_HISTORY.T_SHOPEXPENSE (SHOPEXPENSE_ID, SHOPEXPENSE_TYPE, SHOPEXPENSE_AMOUNT, STAFF_ID, OPERATE_DATE) VALUES (9112502, 3000, 100, 1, SYSDATE)");
+            Sql("INSERT INTO CONTRACT_STORAGE.T_RTREGISTERCOMPACT (RTREGISTERCOMPACT_ID, REGISTERCOMPACT_ID, SERVERPART_ID) VALUES (9112501, 9112501, 9112501)");
+            Sql("INSERT INTO CONTRACT_STORAGE.T_RTBUSINESSPROJECT (RTBUSINESSPROJECT_ID, REGISTERCOMPACT_ID, BUSINESSPROJECT_ID) VALUES (9112501, 9112501, 9112501)");
+            Sql("INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, SERVERPARTSHOP_ID, MERCHANTS_ID, PROJECT_VALID) VALUES (9112501, '9112503', 9112501, 1)");
+            Sql("INSERT INTO COOP_MERCHANT.T_COOPMERCHANTS (COOPMERCHANTS_ID, COOPMERCHANTS_NAME, COOPMERCHANTS_STATE, PROVINCE_CODE) VALUES (9112501, 'Noodle Ltd', 1, 340000)");
+            Sql(@"INSERT INTO HIGHWAY_STORAGE.T_SHOPEXPENSE (SHOPEXPENSE_ID, SERVERPART_ID, SERVERPARTSHOP_ID, STATISTICS_MONTH, SHOPEXPENSE_TYPE, SHOPEXPENSE_AMOUNT, SHOPEXPENSE_STATE, PAY_STATUS) VALUES
+                (9112501, 9112501, 9112501, 202403, 1000, 50, 1, 1), (9112502, 9112501, 9112501, 202403, 3000, 106, 1, 0), (9112503, 9112501, 9112501, 202403, 9000, 999, 1, 1)");
+            System.DateTime start = new System.DateTime(2024, 3, 1), end = new System.DateTime(2024, 3, 31);
+
+            // The bank takes the shares a day late; the month's shares are what is receivable. An annex
+            // or closed shop with nothing is left out; a fee edited since it was first entered is flagged.
+            var detail = FinanceHelper.GetBankAccountAnalyseDetailList(_transaction, start, end, "9112501");
+            Assert.Equal(new[] { "9112503", "9112501", "9112502" }, detail.Select(o => o.SERVERPARTSHOP_ID));
+            Assert.Equal(new decimal?[] { 106, 1060, 0 }, detail.Select(o => o.BankAccount_Amount));
+            Assert.Equal(new decimal?[] { null, 1060, 212 }, detail.Select(o => o.Receivable_Amount));
+            Assert.Equal(904m, detail[1].BankAccount_Income);
+            Assert.Equal(852.83m, detail[1].BankAccount_NoTaxIncome);
+            Assert.Equal(100m, detail[1].Stay_NoTaxFee);
+            Assert.Equal(new decimal?[] { 1, 1, 0, 1 }, detail[1].FeeStatusList.Select(o => o.value));
+            Assert.Equal(new int?[] { 0, 0, 1, 0 }, detail[1].FeeStatusList.Select(o => o.type));
+            Assert.Equal("Noodle Ltd", detail[0].BUSINESS_UNIT);
+
+            var shops = FinanceHelper.GetBankAccountAnalyseByShopNameSumList(_transaction, start, end, "9112501", "", "", false);
+            var tea = shops.Single(o => o.SERVERPARTSHOP_NAME == "tea");
+            Assert.Equal("9112501,9112502", tea.SERVERPARTSHOP_ID);
+            Assert.Equal(1272m, tea.Receivable_Amount);
+            string solidDate = "";
+            var area = Assert.Single(Assert.Single(FinanceHelper.GetBankAccountAnalyseDetailTreeList(_transaction, start, end, "9112501", "", "", true, ref solidDate)).children);
+            Assert.Equal(1166m, area.node.BankAccount_Amount);
+            Assert.Equal(new[] { "noodle", "tea" }, area.children.Select(o => o.node.SERVERPARTSHOP_NAME));
+            Assert.Equal("", solidDate);
+
+            FinanceHelper.SolidBankAccountSplit(_transaction, null, shops);
+            FinanceHelper.SolidBankAccountSplit(_transaction, null, shops);
+            Assert.Equal(2, Count("SELECT COUNT(*) FROM PLATFORM_DASHBOARD.T_BANKACCOUNTSPLIT WHERE SERVERPART_ID = 9112501 AND BANKACCOUNTSPLIT_STATE = 1"));
+            Sql("UPDATE HIGHWAY_STORAGE.T_SHOPEXPENSE SET SHOPEXPENSE_AMOUNT = 60 WHERE SHOPEXPENSE_ID = 9112501");
+            var stored = Assert.Single(FinanceHelper.GetBankAccountAnalysis(_transaction, "2024-03", "9112501", "9112501", "", ref solidDate));
+            Assert.Equal(1116m, stored.BankAccount_Income);
+            Assert.Equal(new int?[] { 1, 0, 0, 0 }, stored.FeeStatusList.Select(o => o.type));
+            Assert.NotEqual("", solidDate);
+            Assert.Null(FinanceHelper.GetBankAccountAnalysis(_transaction, "202403", "9112501", "", "nobody", ref solidDate));
         }
     }
 }

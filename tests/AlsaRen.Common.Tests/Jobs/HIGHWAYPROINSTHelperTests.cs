@@ -1,7 +1,9 @@
 // HIGHWAYPROINSTHelper: the to-do list joins running processes with finished ones; ending a
 // commodity-change process moves its commodity into storage, files the process as done and
 // clears the running tables; a new commodity takes the area's next symbol, revalidates its
-// business links and stamps the area's data version. The ending cases open a Transaction of their
+// business links and stamps the area's data version; a stored commodity is replaced, a shipped
+// farm product joins the shipment report, the opinions are filed and the payment to-do cleared; a
+// change of business type takes that type's next symbol. The ending cases open a Transaction of their
 // own whose inserts would wait on the shared one's locks, so the class stays out of the "Database"
 // collection; the job commits nothing, and releasing each transaction leaves no rows.
 using System.Collections.Generic;
@@ -78,6 +80,36 @@ namespace AlsaRen.Common.Tests
                 Assert.Equal(1, transaction.ExecuteDataTable("SELECT VALID_STATUS FROM HIGHWAY_STORAGE.T_RTCOMMODITYBUSINESS WHERE RTCOMMODITYBUSINESS_ID = 9116021").Rows[0][0].TryParseToInt());
                 Assert.Equal("area 116", transaction.ExecuteDataTable("SELECT SERVERPART_NAME FROM HIGHWAY_STORAGE.T_COMMODITY_BUSINESS WHERE COMMODITY_BUSINESS_ID = 9116021").Rows[0][0]);
                 Assert.Equal(1, transaction.ExecuteDataTable("SELECT COUNT(*) FROM HIGHWAY_EXCHANGE.T_DATAVERSION WHERE SERVERPARTCODE = '911621' AND TABLENAME = 'T_COMMODITYEX_UNIT'").Rows[0][0].TryParseToInt());
+            }
+            finally { transaction.Release(); }
+        }
+
+        [Fact]
+        public void EndingReplacesStoredGoodsReportsShipmentsAndRenumbersATypeChange()
+        {
+            var transaction = new Transaction();
+            try
+            {
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_NAME, COMMODITY_SYMBOL) VALUES (9116031, 9116031, 1000, 'old tea', '5'), (9116033, 9116031, 1000, 'cake', '7'), (9116034, 9116031, 2000, 'bun', 'B12')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_COMMODITYTYPE (COMMODITYTYPE_ID, COMMODITYTYPE_CODE, COMMODITYTYPE_NAME) VALUES (9116031, 5101, 'fruit')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_HIGHWAYPROINST (HIGHWAYPROINST_ID, PROINST_ID, ACCEPT_CODE, DEPT_ID) VALUES (9116031, 9116031, '100100', 9116031), (9116032, 9116032, '100201', 9116031)");
+                transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_RUNNING.T_COMMODITY (COMMODITY_ID, SERVERPART_ID, BUSINESSTYPE, COMMODITY_NAME, COMMODITY_SYMBOL, COMMODITY_TYPE, COMMODITY_CODE) VALUES
+                    (9116031, 9116031, 1000, 'new tea', '5', NULL, NULL), (9116032, 9116031, 9032, 'apple', 'APP1', 9116031, 'C1'), (9116033, 9116031, 2000, 'cake', '7', NULL, NULL)");
+                transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_RUNNING.T_MODIFYFROMSTORAGE (MODIFYFROMSTORAGE_ID, HIGHWAYPROINST_ID, TABLE_NAME, FIELD_VALUE) VALUES
+                    (9116031, 9116031, 'T_COMMODITY', '9116031'), (9116032, 9116031, 'T_COMMODITY', '9116032'), (9116033, 9116032, 'T_COMMODITY', '9116033')");
+                transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_RUNNING.T_ACTINSTOPINION (ACTINSTOPINION_ID, HIGHWAYPROINST_ID, APPROVED_INFO) VALUES (9116031, 9116031, 'ok')");
+                transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL (BUSINESSAPPROVAL_ID, OPERATION_TYPE, BUSINESSPROCESS_ID, BUSINESSAPPROVAL_STATE) VALUES (9116031, 6, 9116031, 2000)");
+
+                Assert.True(HIGHWAYPROINSTHelper.EndProinst(transaction, 9116031, "100100", ""));
+                Assert.Equal(new object[] { "new tea", "5" }, transaction.ExecuteDataTable("SELECT COMMODITY_NAME, COMMODITY_SYMBOL FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = 9116031").Rows[0].ItemArray);
+                Assert.Equal("APP1", transaction.ExecuteDataTable("SELECT COMMODITY_SYMBOL FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = 9116032").Rows[0][0]);
+                Assert.Equal(new object[] { "apple", "fruit", "C1" }, transaction.ExecuteDataTable("SELECT COMMODITY_NAME, COMMODITYTYPE_ID, COMMODITY_CODE FROM SENDREC_STORAGE.T_OUTCOMMODITY WHERE COMMODITY_ID = 9116032").Rows[0].ItemArray);
+                Assert.Equal(1, transaction.ExecuteDataTable("SELECT COUNT(*) FROM HIGHWAY_STORAGE.T_ACTINSTOPINION WHERE HIGHWAYPROINST_ID = 9116031").Rows[0][0].TryParseToInt());
+                Assert.Equal(0, transaction.ExecuteDataTable(@"SELECT (SELECT COUNT(*) FROM HIGHWAY_RUNNING.T_ACTINSTOPINION WHERE HIGHWAYPROINST_ID = 9116031)
+                    + (SELECT COUNT(*) FROM PLATFORM_FRAMEWORK.T_BUSINESSAPPROVAL WHERE BUSINESSAPPROVAL_ID = 9116031) FROM DUAL").Rows[0][0].TryParseToInt());
+
+                Assert.True(HIGHWAYPROINSTHelper.EndProinst(transaction, 9116032, "100201", ""));
+                Assert.Equal(new object[] { 2000m, "13" }, transaction.ExecuteDataTable("SELECT BUSINESSTYPE, COMMODITY_SYMBOL FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID = 9116033").Rows[0].ItemArray);
             }
             finally { transaction.Release(); }
         }

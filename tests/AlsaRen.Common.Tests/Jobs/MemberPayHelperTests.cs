@@ -77,5 +77,27 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(20m, Convert.ToDecimal(_transaction.ExecuteScalar("SELECT COUPON_PRICE FROM COOP_MERCHANT.T_COUPONRECORD WHERE COUPON_SEND_ID = 9516101")));
             Assert.Equal(101, MemberPayHelper.RecordConsumption(_transaction, 0, true, 3000, "T95102", 50, 0, 50, DateTime.Now, "", "C95101", "", 1, "", 1, "", "", "M1", 3000, ref record).Result_Code);
         }
+
+        // A write-off without an area code is recorded under the owner unit of the staff member cached by Member.GetBusinessMember.
+        [Fact]
+        public void WriteOffRecordTakesTheCachedStaffMembersOwnerUnit()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_NAME) VALUES (9720001, 's97')");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_RTPASSPORTINFO (RTPASSPORTINFO_ID, MEMBERSHIP_ID, PROVINCE_CODE, USER_ID) VALUES (9720001, 9720001, 0, 9720001)");
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME, PROVINCE_UNIT) VALUES (9720001, 's97', '9720001')");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_NAME) VALUES (9720001, 'ou97')");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_COUPON_SEND (COUPON_SEND_ID, COUPON_STATE) VALUES (9720001, 0)");
+            try
+            {
+                Member.GetBusinessMember(_transaction, 9720001);
+                MemberPayHelper.CouponWriteOffRecord(_transaction, 9720001, 5, 10, new Result(), 9720001);
+                Assert.Equal("ou97", _transaction.ExecuteScalar("SELECT SERVERPART_CODE FROM COOP_MERCHANT.T_COUPONRECORD WHERE COUPON_SEND_ID = 9720001"));
+            }
+            finally
+            {
+                new RedisHelp.RedisHelper(3).KeyDelete("9720001");
+                new RedisHelp.RedisHelper(5).HashDelete("OwnerUnit", "9720001");
+            }
+        }
     }
 }

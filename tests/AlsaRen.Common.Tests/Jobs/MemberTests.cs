@@ -85,5 +85,31 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(305, Member.ConsumptionCancel(t, "T" + id).Result_Code);
             Assert.Equal(130, Member.GetMemberWalletById(t, mid).Account_Balance);
         }
+
+        // The card and WeChat user caches are read back from the Redis databases their writers use.
+        [Fact]
+        public void CardMemberAndLinkedWeChatUserAreReadFromTheirCaches()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_NAME) VALUES (9719001, 'ou97')");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_WECHATAPPSIGN (WECHATAPPSIGN_ID, WECHATAPP_APPID) VALUES (9719001, 'app9719')");
+            var r0 = new RedisHelp.RedisHelper(0);
+            var r1 = new RedisHelp.RedisHelper(1);
+            try
+            {
+                new Member().AddMemberByMemberCard(_transaction, "13997190001", "card97", 1, "", 9719001);
+                Assert.True(Member.GetMemberByMobile(_transaction, 9719001, "13997190001").HasWallet);
+
+                var user = Member.AddMinProUser(_transaction, "open9719", "app9719");
+                Member.UpdateMinProUserInfo(_transaction, user.WeChat_UserId, new WechatUserInfo { openId = "open9719", gender = "1" }, 9719009, "13997190009");
+                Assert.Equal(9719009, Member.GetMinProUserInfo(_transaction, "open9719", "app9719").WeChat_MemberId);
+            }
+            finally
+            {
+                r1.KeyDelete("9719001:13997190001");
+                r0.KeyDelete("open9719");
+                new RedisHelp.RedisHelper(5).HashDelete("OwnerUnit", "9719001");
+                new RedisHelp.RedisHelper(5).HashDelete("WechatApp", "app9719");
+            }
+        }
     }
 }

@@ -55,5 +55,32 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("S17P2", Serverpart.GetServerpartByID(_transaction, 9517002).SERVERPART_CODE);
             Assert.Equal(9517003, Serverpart.GetServerpartByCode(_transaction, "S17P3").SERVERPART_ID);
         }
+
+        // The shop permissions cached under the member's passport user are those Member.GetUserServerPartShop reads back.
+        [Fact]
+        public void MemberShopCodesComeFromItsPassportUserAndAreCached()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_MEMBERSHIP (MEMBERSHIP_ID, MEMBERSHIP_NAME) VALUES (9717001, 'm97')");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_RTPASSPORTINFO (RTPASSPORTINFO_ID, MEMBERSHIP_ID, PROVINCE_CODE, USER_ID) VALUES (9717001, 9717001, 0, 9717001)");
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_USER (USER_ID, USER_NAME) VALUES (9717001, 'm97')");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_SERVERPART (SERVERPART_ID, PROVINCE_CODE, SERVERPART_CODE) VALUES (9717001, 971700, '9701')");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, PROVINCE_CODE, SHOPCODE) VALUES (9717001, 9717001, 971700, '05')");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_RTAUTOTYPE (RTAUTOTYPE_ID, PROVINCE_CODE, SERVERPARTSHOP_ID, USER_ID) VALUES (9717001, 971700, 9717001, 9717001)");
+            var shopCache = new RedisHelp.RedisHelper(5);
+            try
+            {
+                string provinces = "x", shops = "x";
+                Serverpart.GetServerpartShopCode(_transaction, 9717001, ref provinces, ref shops);
+                Assert.Equal(new[] { "971700", "970105" }, new[] { provinces, shops });
+                provinces = shops = "";
+                Member.GetUserServerPartShop(9717001, _transaction, ref provinces, ref shops);
+                Assert.Equal(new[] { "971700", "970105" }, new[] { provinces, shops });
+            }
+            finally
+            {
+                shopCache.HashDelete("MemberShipShop", "9717001");
+                new RedisHelp.RedisHelper(3).KeyDelete("9717001");
+            }
+        }
     }
 }

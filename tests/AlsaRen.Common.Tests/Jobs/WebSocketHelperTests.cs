@@ -34,15 +34,15 @@ namespace AlsaRen.Common.Tests
             {
                 oracle.ExcuteSql(@"INSERT INTO HIGHWAY_EXCHANGE.T_MACHINEUSEAGERECORD (MACHINEUSEAGERECORD_ID, SERVERPARTCODE, SHOPCODE, MACHINECODE)
                     SELECT 9245001, 'SP9245', 'SH9245', 'M1' FROM DUAL UNION ALL SELECT 9245002, 'SP9245', 'SH9245', 'M2' FROM DUAL");
-                foreach (string table in new[] { "3", "12" })
+                foreach (string table in new[] { "3,5", "12" })
                     WebSocketHelper.SendNewMsgToClient(new List<SocketUserModel>(), null, "{\"ServerpartCode\":\"SP9245\",\"ShopCode\":\"SH9245\",\"Data\":{\"TableName\":\""
                         + table + "\",\"OperateTime\":\"2024-03-05 10:00:00\",\"SocketMsgGuid\":\"g9245\",\"SocketContent\":\"W7\"}}", oracle);
 
-                Assert.Equal("12:W7,3", Sorted(WebSocketHelper.GetOfflineMsg(tillA).Data.TableName));
+                Assert.Equal("12:W7,3,5", Sorted(WebSocketHelper.GetOfflineMsg(tillA).Data.TableName));
                 Assert.Equal("offlineMsg", WebSocketHelper.GetOfflineMsg(tillA).ConnectValue);
                 Assert.NotNull(WebSocketHelper.GetOfflineMsg("SP9245SH9245M2", redis));
 
-                Assert.True(WebSocketHelper.DeleteOfflineMsg("SP9245SH9245M1", "3", redis));
+                Assert.True(WebSocketHelper.DeleteOfflineMsg("SP9245SH9245M1", "3,5", redis));
                 Assert.Equal("12:W7", WebSocketHelper.GetOfflineMsg("SP9245SH9245M1", redis).TableName);
                 WebSocketHelper.DeleteOfflineMsg("SP9245SH9245M1", "12:W7", redis);
                 Assert.Null(WebSocketHelper.GetOfflineMsg(tillA));
