@@ -525,7 +525,7 @@ namespace AlsaRen.Common.GeneralMethod
                                         {
                                             List<BANKACCOUNTVERIFYExtendModel> list4 = list2.Where(p => p.SERVERPARTSHOP_ID == serverShopId).ToList();
                                             NestingModel<BANKACCOUNTVERIFYExtendModel> node4 = GetBANKACCOUNTVERIFYNodeModel(list4, 4);
-                                            node4.node.BANKACCOUNTVERIFY_INDEX = node3Index + "." + serverShopIndex;
+                                            node4.node.BANKACCOUNTVERIFY_INDEX = node3Index + "." + serverShopIndex++;
                                             node4.children = null;
                                             node3.children.Add(node4);
                                         }
@@ -602,7 +602,7 @@ namespace AlsaRen.Common.GeneralMethod
                                         {
                                             List<BANKACCOUNTVERIFYExtendModel> list4 = list2.Where(p => p.SERVERPARTSHOP_ID == serverShopId).ToList();
                                             NestingModel<MobilePayRoyaltyModel> node4 = GetBankAccountVerifyToPayModel(list4, 4, true);
-                                            node4.node.index = node3Index + "." + serverShopIndex;
+                                            node4.node.index = node3Index + "." + serverShopIndex++;
                                             node4.children = null;
                                             node3.children.Add(node4);
                                         }
@@ -672,7 +672,7 @@ namespace AlsaRen.Common.GeneralMethod
                                 {
                                     List<BANKACCOUNTVERIFYExtendModel> list4 = list2.Where(p => p.SERVERPARTSHOP_ID == serverShopId).ToList();
                                     NestingModel<MobilePayRoyaltyModel> node4 = GetBankAccountVerifyToPayModel(list4, 4, true);
-                                    node4.node.index = node3Index + "." + serverShopIndex;
+                                    node4.node.index = node3Index + "." + serverShopIndex++;
                                     node4.children = null;
                                     node3.children.Add(node4);
                                 }

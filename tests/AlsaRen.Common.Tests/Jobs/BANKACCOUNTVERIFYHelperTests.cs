@@ -39,5 +39,27 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(150m, days[0].ROYALTYPROJECT_PRICE);
             Assert.Equal(100m, days[1].ROYALTYPROJECT_PRICE);
         }
+
+        // Saved rows keep the day as yyyyMMdd; the tree numbers each shop under its area and
+        // shop group; the delete takes only the days and areas asked for.
+        [Fact]
+        public void SavedRowsAreTreedWithNumberedShopsAndDeletedByRange()
+        {
+            var first = new BANKACCOUNTVERIFYModel { STATISTICS_DATE = "2024-04-05", SPREGIONTYPE_ID = 9047, SERVERPART_ID = 9047101, SERVERPARTSHOP_ID = 1, GENERALSHOP_NAME = "g47", TICKET_PRICE = 10 };
+            Assert.True(BANKACCOUNTVERIFYHelper.SynchroBANKACCOUNTVERIFY(_transaction, first));
+            Assert.True(BANKACCOUNTVERIFYHelper.SynchroBANKACCOUNTVERIFYByDate(_transaction, new BANKACCOUNTVERIFYModel { STATISTICS_DATE = "20240406", SPREGIONTYPE_ID = 9047, SERVERPART_ID = 9047101, SERVERPARTSHOP_ID = 2, GENERALSHOP_NAME = "g47", TICKET_PRICE = 5 }, 7, "clerk"));
+            var saved = BANKACCOUNTVERIFYHelper.GetBANKACCOUNTVERIFYDetail(_transaction, first.BANKACCOUNTVERIFY_ID.Value);
+            Assert.Equal(new DateTime(2024, 4, 5), DateTime.Parse(saved.STATISTICS_DATE));
+            Assert.Equal(10m, saved.TICKET_PRICE);
+
+            var search = new SearchModel<BANKACCOUNTVERIFYExtendModel> { SearchParameter = new BANKACCOUNTVERIFYExtendModel { SERVERPART_IDS = "9047101", StartDATE = new DateTime(2024, 4, 1), EndDATE = new DateTime(2024, 4, 30) }, SortStr = "SERVERPARTSHOP_ID" };
+            int total = 0;
+            var group = Assert.Single(Assert.Single(Assert.Single(BANKACCOUNTVERIFYHelper.GetBANKACCOUNTVERIFYTreeList(_transaction, ref total, search)).children).children);
+            Assert.Equal(15m, group.node.TICKET_PRICE);
+            Assert.Equal(new[] { "1.1.1", "1.1.2" }, group.children.Select(c => c.node.BANKACCOUNTVERIFY_INDEX));
+
+            Assert.True(BANKACCOUNTVERIFYHelper.DeleteBANKACCOUNTVERIFY(_transaction, "9047101", null, "2024-04-01", "2024-04-05"));
+            Assert.Equal(2, Assert.Single(BANKACCOUNTVERIFYHelper.GetBANKACCOUNTVERIFYList(_transaction, ref total, search)).SERVERPARTSHOP_ID);
+        }
     }
 }

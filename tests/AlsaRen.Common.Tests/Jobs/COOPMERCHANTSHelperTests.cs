@@ -1,6 +1,7 @@
 // COOPMERCHANTSHelper: merchants saved once per name and province, offered in the drop-down by
 // province and state (ids encrypted) or by the contracts of a service area, and disabled; a
 // merchant's receivables are its projects' splits less its payments, with its signed contracts.
+using System.Collections.Generic;
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
@@ -61,6 +62,18 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(1m, merchant.ACTUAL_PAYMENT);
             Assert.Equal(2m, merchant.CURRENTBALANCE);
             Assert.Equal(3, merchant.PROJECT_SIGNCOUNT);
+        }
+
+        [Fact]
+        public void BrandReceivablesKeepAnExpiredProjectAsHistoryBehindTheBrandsCurrentOne()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DASHBOARD.T_BRANDRECEIVABLE (BRANDRECEIVABLE_ID, SERVERPART_ID, BRAND_ID, DATA_TYPE, COOPMERCHANTS_ID, BUSINESSPROJECT_ID, BUSINESSPROJECT_NAME, SERVERPART_TYPE, PROJECT_ENDDATE, REVENUE_AMOUNT, BUSINESS_TYPE)
+                VALUES (9089201, 9089201, 9089201, 1, 9089201, 9089201, 'current', 1000, 20991231000000, 100, 1), (9089202, 9089201, 9089201, 1, 9089201, 9089202, 'expired', 1000, 20201231000000, 50, 1),
+                (9089203, 9089201, 9089202, 1, 9089201, 9089203, 'expired alone', 1000, 20201231000000, 50, 1)");
+            var history = new List<AccountReceivablesModel>();
+            var list = COOPMERCHANTSHelper.GetBrandReceivables(_transaction, "", "9089201,9089202", "9089201", "2024-03-01", ref history, true);
+            Assert.Equal(new[] { "current", "expired alone" }, list.Select(r => r.BUSINESSPROJECT_NAME).OrderBy(n => n));
+            Assert.Equal(new[] { "expired", "expired alone" }, history.Select(r => r.BUSINESSPROJECT_NAME).OrderBy(n => n));
         }
     }
 }

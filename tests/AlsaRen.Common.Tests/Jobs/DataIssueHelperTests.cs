@@ -45,5 +45,14 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(2, type.DataType);
             Assert.Equal(3, DataIssueHelper.DownloadUserdefindTypeFromUnit(_transaction, "S14X", "1005,2000", "").Count);
         }
+
+        [Fact]
+        public void MachineSettingsAreReadAsTextByMacAddress()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_EXCHANGE.T_MACHINECONFIGURATION (MACHINECONFIGURATION_ID, MACHINE_MACADDRESS, CONFIGURATION_NAME, CONFIGURATION_VALUES) VALUES (9514011, 'AA:95', 'PrinterName', 'COM3'), (9514012, 'BB:95', 'PrinterName', 'COM1')");
+            var setting = Assert.Single(DataIssueHelper.GetConfiguration(_transaction, "AA:95"));
+            Assert.Equal("PrinterName", setting.Configuration_Name);
+            Assert.Equal("COM3", setting.Configuration_Values);
+        }
     }
 }

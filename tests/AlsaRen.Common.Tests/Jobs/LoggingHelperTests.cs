@@ -44,6 +44,10 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("11,12", info.ServerpartIds);
             Assert.Equal(9124, info.BusinessManID);
             Assert.Null(redis.StringGet("login:" + passport));
+            Assert.Equal(passport, LoggingHelper.GetPassportInfoById(_transaction, info.ID_Encrypted).UserName);
+            redis.HashSet("accessToken", info.UserToken, passport);
+            Assert.True(LoggingHelper.LogoutPlatform(redis, info.UserToken));
+            Assert.False(redis.HashExists("accessToken", info.UserToken));
 
             var byToken = new PassportInfo();
             Assert.True(LoggingHelper.GetPassportInfoByToken(_transaction, info.UserToken, ref byToken, ref failure));
@@ -52,6 +56,23 @@ namespace AlsaRen.Common.Tests
             Assert.False(LoggingHelper.GetPassportInfoByToken(_transaction, old, ref byToken, ref failure));
             Assert.False(LoggingHelper.CheckSession(old));
         }
+        [Fact]
+        public void DisabledAccountIsRefusedCountedAndLogged()
+        {
+            string passport = AddUser(User + 2);
+            _transaction.ExecuteNonQuery("UPDATE PLATFORM_FRAMEWORK.T_USER SET USER_STATUS = 0 WHERE USER_ID = " + (User + 2));
+            var redis = new RedisHelp.RedisHelper();
+            var info = new PassportInfo();
+            string failure = "";
+            Assert.False(LoggingHelper.UserLogin(_transaction, passport, MD5Util.GetMD5("secret" + passport), ref info, ref failure, redis, "10.0.0.9", "", "", ""));
+            Assert.Equal("账户已失效！", failure);
+            Assert.Contains("\"errorCounts\": 1", redis.StringGet("login:" + passport));
+            redis.KeyDelete("login:" + passport);
+            var log = _transaction.ExecuteDataTable("SELECT OPERATELOG_TYPE, OPERATELOG_DESC FROM PLATFORM_FRAMEWORK.T_OPERATELOG WHERE USER_PASSPORT = @p AND USER_LOGINIP = '10.0.0.9'",
+                new Dictionary<string, object> { { "p", passport } });
+            Assert.Equal("1001 账户已失效！", log.Rows[0][0] + " " + log.Rows[0][1]);
+        }
+
         [Fact]
         public void FiveWrongPasswordsLockTheAccountForTenMinutes()
         {

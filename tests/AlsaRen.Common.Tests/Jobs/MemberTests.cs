@@ -111,5 +111,14 @@ namespace AlsaRen.Common.Tests
                 new RedisHelp.RedisHelper(5).HashDelete("WechatApp", "app9719");
             }
         }
+
+        [Fact]
+        public void ACompanyCannotPayAtAShopOnItsBlockList()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO MEMBERSHIP_STORAGE.T_COMPANYAUTHORIZE (COMPANYAUTHORIZE_ID, COMPANY_ID, SERVERPART_CODE, SHOPCODE) VALUES (9717201, 9717201, 'S172', '01')");
+            Assert.False(Member.CheckShopCanPay(_transaction, 9717201, "S172", "01"));
+            Assert.True(Member.CheckShopCanPay(_transaction, 9717201, "S172", "02"));
+            Assert.True(Member.CheckShopCanPay(_transaction, 9717202, "S172", "01"));
+        }
     }
 }

@@ -102,5 +102,20 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(201, Order.OrderPay(_transaction, mid, (int)OrderEnum.PayMethod.余额支付, "S" + id, 36, 0, 36, DateTime.Now, "", 1, "", 6000, "", "", 2010, ref record).Result_Code);
             Assert.Equal(14m, _transaction.ExecuteScalar("SELECT ACCOUNT_BALANCE FROM MEMBERSHIP_STORAGE.T_MEMBERSHIP WHERE MEMBERSHIP_ID = @id", new Dictionary<string, object> { { "id", id } }));
         }
+
+        [Fact]
+        public void PaidCouponIsMarkedUsedAndCountedWhileAnUnpaidOneIsVoided()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_COUPON (COUPON_ID, USED_COUNT) VALUES (9520301, 2)");
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_COUPON_SEND (COUPON_SEND_ID, COUPON_ID, COUPON_STATE) VALUES (9520301, 9520301, 1), (9520302, 9520301, 1)");
+            Order.UpdateCouponState(_transaction, 9520301, (int)OrderEnum.OrderResult.ChangeOrderStateToPayed);
+            Order.UpdateCouponState(_transaction, 9520302, 0);
+            DataTable sends = _transaction.ExecuteDataTable("SELECT COUPON_STATE, USED_DATE FROM COOP_MERCHANT.T_COUPON_SEND WHERE COUPON_ID = 9520301 ORDER BY COUPON_SEND_ID");
+            Assert.Equal(1m, sends.Rows[0]["COUPON_STATE"]);
+            Assert.NotEqual(DBNull.Value, sends.Rows[0]["USED_DATE"]);
+            Assert.Equal(0m, sends.Rows[1]["COUPON_STATE"]);
+            Assert.Equal(DBNull.Value, sends.Rows[1]["USED_DATE"]);
+            Assert.Equal(3m, _transaction.ExecuteScalar("SELECT USED_COUNT FROM COOP_MERCHANT.T_COUPON WHERE COUPON_ID = 9520301"));
+        }
     }
 }

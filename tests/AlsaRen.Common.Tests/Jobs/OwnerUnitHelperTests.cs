@@ -50,5 +50,23 @@ namespace AlsaRen.Common.Tests
             Assert.Single(Assert.Single(OwnerUnitHelper.GetNestingOWNERUNITList(_transaction, root.OWNERUNIT_ID.ToString(), Province.ToString(), null, "1", null)).children);
             Assert.False(OwnerUnitHelper.SynchroOWNERUNIT(_transaction, new OWNERUNITModel { OWNERUNIT_ID = -9139001 }));
         }
+
+        // Tree nodes for pickers: the state filter and name search prune branches, and a province
+        // keeps a unit only when it or a descendant belongs to it.
+        [Fact]
+        public void PickerTreesPruneByStateSearchAndProvince()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_OWNERUNIT (OWNERUNIT_ID, OWNERUNIT_PID, OWNERUNIT_NAME, OWNERUNIT_NATURE, OWNERUNIT_STATE, OWNERUNIT_INDEX, PROVINCE_CODE, PROVINCE_BUSINESSCODE) VALUES
+                (9139501, -1, 'top501', 1000, 1, 1, 9139, 9139), (9139502, 9139501, 'kid502', 2000, 1, 2, 9138, 9138),
+                (9139503, 9139501, 'kid503', 2000, 0, 1, 9140, 9140), (9139504, 9139502, 'grand504', 2000, 1, 1, 9139, 9139)");
+            var tree = Assert.Single(OwnerUnitHelper.GetNestingOWNERUNITTree(_transaction, "9139501", "9138,9139,9140", null, "1", "grand"));
+            Assert.Equal("1-9139501", tree.node.key);
+            Assert.Equal("grand504", Assert.Single(Assert.Single(tree.children).children).node.label);
+
+            var units = OwnerUnitHelper.BindingOwnerUnitTree(_transaction, null, 9139501, 1, 9139);
+            Assert.Equal(9139502, Assert.Single(units).node.value);
+            Assert.Equal(9139504, Assert.Single(units[0].children).node.value);
+            Assert.Equal(9139, Assert.Single(OwnerUnitHelper.BindingOwnerUnitDDL(_transaction, 9139)).value);
+        }
     }
 }

@@ -60,5 +60,55 @@ namespace AlsaRen.Common.Tests
             Assert.Equal("合计", list[1].CustomerUnit);
             Assert.Equal(113m, list[1].BillTaxAmount);
         }
+
+        [Fact]
+        public void SettlementPrintTakesInvoiceAmountsOfTailDifferenceAcceptancesAndAddsTotals()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SELLERCOMMODITYTYPE (SELLERCOMMODITYTYPE_ID, TYPE_NAME) VALUES (9255101, 'food')");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SUPPLIER (SUPPLIER_ID, SUPPLIER_NAME, SUPPLIER_TYPE) VALUES (9255101, 'sup', 9255101)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_BILL (BILL_ID, ACCOUNTED_TYPE, SUPPLIER_NAME, SETTLEMENT_PERIOD) VALUES (9255101, 1, 'unit', '2024-03-01')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ACCEPTANCE (ACCEPTANCE_ID, SUPPLIER_ID, SUPPLIER_NAME, ACCEPTANCE_STATE, GOODSDELIVER_CODE)
+                VALUES (9255101, 9255101, 'sup', 1, 'GD1'), (9255102, 9255101, 'sup', 1, 'GD2')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_TAILDIFFERENCE (TAILDIFFERENCE_ID, BILL_ID, TABLE_NAME, TABLE_ID, TAIL_DIFFERENCE)
+                VALUES (9255101, 9255101, 'T_ACCEPTANCE', 9255101, 2000), (9255102, 9255101, 'T_ACCEPTANCE', 9255102, 1000)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ACCEPTANCEDETAIL (ACCEPTANCEDETAIL_ID, ACCEPTANCE_ID, COMMODITY_NAME, TOTAL_COUNT, STORAGE_COUNT, STORAGE_PRICE,
+                STORAGE_PURCHASEPRICE, INVOICE_TAXAMOUNT, INVOICE_AMOUNT, DUTY_PARAGRAPH, SELLDUTY_PARAGRAPH, ACCOUNT_AMOUNT, ACCOUNT_TAXAMOUNT)
+                VALUES (9255101, 9255101, 'cola', 2, 2, 113, 100, 120, 110, 13, 9, 100, 113), (9255102, 9255102, 'tea', 1, 1, 50, 40, 60, 55, 13, 9, 40, 50)");
+
+            Assert.Equal("sup", ReportHelper.GetAccountedBillDetail(_transaction, "9255101", 9255101).SupplierName);
+            var tax = ReportHelper.GetTaxStatisticsList(_transaction, "9255101", 9255101);
+            Assert.Equal(new[] { 170m, 170m }, tax.Select(t => t.BillTaxAmount));
+            Assert.Equal(20m, tax[1].TaxAmount);
+            var goods = ReportHelper.GetAcceptanceGoodsList(_transaction, "9255101", 9255101);
+            Assert.Equal(new[] { "cola", "tea", "合计" }, goods.Select(g => g.CommodityName));
+            Assert.Equal(new[] { 9m, 13m }, goods.Take(2).Select(g => g.DutyParagraph));
+            Assert.Equal(170m, decimal.Parse(goods[2].StoragePrice));
+            var projects = ReportHelper.GetPaymentProjectList(_transaction, "9255101", 9255101);
+            Assert.Equal(3, projects.Count);
+            Assert.Equal(140m, projects[2].BillAmount);
+            var bills = ReportHelper.GetAcceptanceBillList(_transaction, "9255101", 9255101);
+            Assert.Equal(new[] { "GD1", "GD2", "合计" }, bills.Select(b => b.GoodsDeliverCode));
+            Assert.Equal(163m, bills[2].BillTaxAmount);
+        }
+
+        [Fact]
+        public void DeliverReportOfASupplierWarehouseAlsoListsItsUnorderedGoods()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_NAME, WAREHOUSE_TYPE) VALUES (9255201, 'wh', 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_SUPPLIER (SUPPLIER_ID, SUPPLIER_NAME) VALUES (9255201, 'sup2')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_GOODSDELIVER (GOODSDELIVER_ID, DELIVER_DATE, DELIVER_STATE, SELLER_ID, WAREHOUSE_ID)
+                VALUES (9255201, TO_DATE('2024/03/05','YYYY/MM/DD'), 3000, 9255, 9255201), (9255202, TO_DATE('2024/03/05','YYYY/MM/DD'), 9000, 9255, 9255201)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_GOODSDELIVERDETAIL (GOODSDELIVERDETAIL_ID, GOODSDELIVER_ID, SUPPLIER_ID, SUPPLIER_NAME, COMMODITY_NAME, COMMODITY_BARCODE, DELIVER_TOTALCOUNT, DELIVER_PRICE)
+                VALUES (9255201, 9255201, 9255201, 'sup2', 'cola', 'B9255201', 3, 9.5), (9255202, 9255202, 9255201, 'sup2', 'cola', 'B9255201', 7, 20)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_SELLERCOMMODITY (SELLERCOMMODITY_ID, COMMODITY_NAME, COMMODITY_BARCODE, COMMODITY_STATE)
+                VALUES (9255201, 'cola', 'B9255201', 1), (9255202, 'water', 'B9255202', 1)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO SELLER_STORAGE.T_ROLEPRICE (ROLEPRICE_ID, SELLERCOMMODITY_ID, SUPPLIER_ID, WAREHOUSE_ID, UPPER_STATE)
+                VALUES (9255201, 9255201, 9255201, 9255201, 1), (9255202, 9255202, 9255201, 9255201, 1)");
+
+            var list = ReportHelper.GetDeliverReportList(_transaction, 9255, null, 9255201, null, "9255201", "1", "2024/03/01", "2024/03/31");
+            Assert.Equal(new[] { "cola", "water", null }, list.Select(r => r.CommodityName));
+            Assert.Equal(new[] { 3m, 0m, 3m }, list.Select(r => r.OrderCount));
+            Assert.Equal(9.5m, list[2].OrderAmount);
+        }
     }
 }

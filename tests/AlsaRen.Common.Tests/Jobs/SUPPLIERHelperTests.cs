@@ -88,5 +88,18 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(new int?[] { 0, 0, 0, 2 }, days.Select(d => d.index));
             Assert.Empty(SellerSupplierHelper.GetCheckReportList(_transaction, 9220309, "", "2024-03-01", "2024-03-02"));
         }
+
+        [Fact]
+        public void SupplierTreeHangsSuppliersUnderTheirRootCategory()
+        {
+            _transaction.ExecuteNonQuery(@"INSERT INTO COOP_MERCHANT.T_AUTOSTATISTICS (AUTOSTATISTICS_ID, AUTOSTATISTICS_PID, AUTOSTATISTICS_NAME, AUTOSTATISTICS_STATE, AUTOSTATISTICS_TYPE, PROVINCE_CODE, AUTOSTATISTICS_INDEX)
+                VALUES (9220101, -1, 'food', 1, 4000, 9221, 2), (9220102, -1, 'empty', 1, 4000, 9221, 1), (9220103, -1, 'off', 0, 4000, 9221, 3)");
+            Assert.True(SUPPLIERHelper.SynchroSUPPLIER(_transaction, new SUPPLIERModel { SUPPLIER_NAME = "baker", PROVINCE_CODE = 9221, SUPPLIER_STATE = 1, MERCHANTTYPE_ID = 9220101, OPERATE_DATE = DateTime.Now }));
+            int total = 0;
+            var tree = SUPPLIERHelper.GetSUPPLIERTreeList(_transaction, ref total, new SearchModel<SUPPLIERExtendModel> { SearchParameter = new SUPPLIERExtendModel { PROVINCE_CODE = 9221 }, PageIndex = 1, PageSize = 10 });
+            Assert.Equal(new[] { "empty", "food" }, tree.Select(n => n.node.AUTOSTATISTICS_NAME));
+            Assert.Null(tree[0].children);
+            Assert.Equal("baker", Assert.Single(tree[1].children).node.SUPPLIER_NAME);
+        }
     }
 }

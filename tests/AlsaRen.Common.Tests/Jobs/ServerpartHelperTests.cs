@@ -36,5 +36,33 @@ namespace AlsaRen.Common.Tests
             Assert.True(ServerpartHelper.DeleteSERVERPART(_transaction, area.SERVERPART_ID));
             Assert.Equal(new[] { hill.SERVERPART_ID.ToString() }, ServerpartHelper.GetServerpartIdsByCodes(_transaction, null, "922801,922802").Split(','));
         }
+
+        [Fact]
+        public void TreeGroupsAreasByRegionAndCountsRoyaltyShopsAndTradesComeByAreaOrProvince()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDEXPLAIN (FIELDEXPLAIN_ID, FIELDEXPLAIN_FIELD) VALUES (9228101, 'DIVISION_CODE')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO PLATFORM_DICTIONARY.T_FIELDENUM (FIELDENUM_ID, FIELDEXPLAIN_ID, FIELDENUM_VALUE, FIELDENUM_NAME)
+                SELECT 9228101, MIN(FIELDEXPLAIN_ID), '922899', 'Prov' FROM PLATFORM_DICTIONARY.T_FIELDEXPLAIN WHERE FIELDEXPLAIN_FIELD = 'DIVISION_CODE'");
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_CODE, SERVERPART_NAME, PROVINCE_CODE, STATISTICS_TYPE, STATISTIC_TYPE, SPREGIONTYPE_ID, SPREGIONTYPE_INDEX, SERVERPART_INDEX)
+                VALUES (9228101, 'SP8101', 'East', 9228101, 1000, 1000, 9228101, 1, 1), (9228102, 'SP8102', 'West', 9228101, 1000, 1000, NULL, NULL, 2), (9228103, 'SP8103', 'Stop', 9228101, 2000, 1000, NULL, NULL, 3)");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTTYPE (SERVERPARTTYPE_ID, TYPE_NAME, TYPE_INDEX, SERVERPARTSTATICTYPE_ID, PROVINCE_CODE) VALUES (9228101, 'North', 1, 1000, 922899)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPSHORTNAME, ROYALTYRATE)
+                VALUES (9228101, 9228101, 'cafe', 0.1), (9228102, 9228101, 'cafe', 0.1), (9228103, 9228101, 'shop', 0.2), (9228104, 9228101, 'bar', NULL)");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.V_BUSINESSTYPE (FIELDENUM_NAME, BUSINESSTYPE, SERVERPART_ID, PROVINCE_CODE) VALUES ('drinks', 1000, 9228101, 9228101)");
+
+            Assert.Equal(9228101, ServerpartHelper.GetProvinceIdByCode(_transaction, 922899));
+            var tree = ServerpartHelper.GetServerpartTree(_transaction, 922899, null, "1000", null, null, null, true, false, false);
+            Assert.Equal(new[] { "North", "West" }, tree.Select(n => n.label));
+            Assert.Equal("1-9228101", Assert.Single(tree[0].children).key);
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_REGISTERCOMPACT (REGISTERCOMPACT_ID, COMPACT_STATE, SECONDPART_ID, SECONDPART_MOBILE, SECONDPART_LINKMAN, ATTACHMENT_STATE) VALUES (9228101, 1, 5, 'm', 'l', 1), (9228102, 1, -1, 'm', 'l', 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_RTREGISTERCOMPACT (RTREGISTERCOMPACT_ID, REGISTERCOMPACT_ID, SERVERPART_ID) VALUES (9228101, 9228101, 9228101), (9228102, 9228102, 9228101)");
+            _transaction.ExecuteNonQuery(@"INSERT INTO CONTRACT_STORAGE.T_REGISTERCOMPACTSUB (REGISTERCOMPACTSUB_ID, REGISTERCOMPACT_ID, COMPACT_CHILDTYPE, BUSINESS_TRADE, BUSINESS_TYPE, OPERATING_AREA, SETTLEMENT_MODES, OPERATING_SCOPE)
+                VALUES (9228101, 9228101, 1, '1', 1, 1, 1, 's'), (9228102, 9228102, 1, '1', 1, 1, 1, 's')");
+            Assert.Equal("1/2", ServerpartHelper.GetServerpartTree(_transaction, 922899, null, "1000", null, "9228101,9228102", null, true, false, true)[0].desc);
+            var royalty = Assert.Single(ServerpartHelper.GetServerpartTree(_transaction, 922899, null, "1000", null, null, null, false, true, false));
+            Assert.Equal("2", royalty.desc);
+            Assert.Equal("drinks", Assert.Single(ServerpartHelper.GetServerpartShopTrade(_transaction, 922899, null)).label);
+            Assert.Equal("1000", Assert.Single(ServerpartHelper.GetServerpartShopTrade(_transaction, null, 9228101)).value);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -68,6 +69,34 @@ namespace AlsaRen.Common.Tests
             Assert.Same(commands, await Task.WhenAny(commands, Task.Delay(5000)));
             listener.Close();
             Assert.All(await commands, body => Assert.Contains("Command=" + (int)HZQR.Common.WebSocketEnum.DownloadTable.泛商铺参数表商品类型, body));
+        }
+
+        [Fact]
+        public async Task PriceTypesAreMadeOnePerRetailPriceOnceAndGoodsAreMovedBetweenThem()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_CODE, SERVERPART_NAME, SPREGIONTYPE_ID, SPREGIONTYPE_NAME) VALUES (9232101, 'SP9321', 'area', 9232101, 'north')");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPSHORTNAME, ISVALID, SHOPTRADE, SHOPCODE) VALUES (9232101, 9232101, 'cafe', 1, '1000', '01')");
+            _transaction.ExecuteNonQuery(@"INSERT INTO HIGHWAY_STORAGE.T_COMMODITY (COMMODITY_ID, COMMODITY_STATE, SERVERPART_ID, BUSINESSTYPE, COMMODITY_RETAILPRICE)
+                VALUES (9232101, 1, 9232101, 1000, 5), (9232102, 1, 9232101, 1000, 5), (9232103, 1, 9232101, 1000, 8.5), (9232104, 0, 9232101, 1000, 3)");
+            var listener = new HttpListener();
+            var commands = ListenForCommands(listener, 4);
+            USERDEFINEDTYPEHelper.CreatePriceType(_transaction, "9232101", "1000", null, 1, "staff");
+            Assert.Throws<Exception>(() => USERDEFINEDTYPEHelper.CreatePriceType(_transaction, "9232101", "1000", null, 1, "staff"));
+            Func<decimal?[]> goodsTypes = () => _transaction.ExecuteDataTable("SELECT USERDEFINEDTYPE_ID FROM HIGHWAY_STORAGE.T_COMMODITY WHERE COMMODITY_ID BETWEEN 9232101 AND 9232104 ORDER BY COMMODITY_ID")
+                .AsEnumerable().Select(r => r.IsNull(0) ? (decimal?)null : Convert.ToDecimal(r[0])).ToArray();
+            var types = goodsTypes();
+            Assert.Equal(types[0], types[1]);
+            Assert.Null(types[3]);
+
+            var area = Assert.Single(Assert.Single(USERDEFINEDTYPEHelper.GetServerpartUDTypeTree(_transaction, "9232101", "1000", 1)).children);
+            Assert.Equal(new[] { "【cafe】5元区", "【cafe】8.5元区" }, area.children.Select(c => c.node.label));
+            var move = new List<CommonModel> { new CommonModel { label = types[2].ToString(), value = "9232101" } };
+            Assert.True(USERDEFINEDTYPEHelper.RelateUDType(_transaction, 340000, move));
+            Assert.Equal(types[2], goodsTypes()[0]);
+            Assert.True(USERDEFINEDTYPEHelper.DeleteRTUDType(_transaction, 340000, move));
+            Assert.Null(goodsTypes()[0]);
+            Assert.Same(commands, await Task.WhenAny(commands, Task.Delay(5000)));
+            listener.Close();
         }
     }
 }

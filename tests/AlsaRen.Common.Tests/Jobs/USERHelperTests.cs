@@ -69,5 +69,64 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(209m, Assert.Single(_transaction.ExecuteDataTable(modules).Rows.Cast<System.Data.DataRow>())[0]);
             Assert.Equal(3m, _transaction.ExecuteScalar("SELECT COUNT(1) FROM PLATFORM_FRAMEWORK.T_DATACHANGE WHERE TABLE_NAME = 'T_USER' AND TABLE_ID = " + user.USER_ID));
         }
+
+        [Fact]
+        public void UsersAreListedByRoleAndByServiceAreaAsTheirPatternGrantsIt()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_FRAMEWORK.T_SYSTEMROLE (SYSTEMROLE_ID, SYSTEMROLE_NAME) VALUES (9234601, 'r6')");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME, SERVERPART_CODE) VALUES (9234601, 'sp6', '923461')");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPNAME) VALUES (9234601, 9234601, 'shop6')");
+            string failure = "";
+            var shopUser = new USERModel { USER_PASSPORT = "u9234shop", USER_NAME = "shop234", USERTYPE_ID = 9234, USER_PATTERN = 2000, USER_STATUS = 1, ServerpartShopList = new[] { 9234601 }, SystemRoleList = new[] { 9234601 } };
+            var ownerUser = new USERModel { USER_PASSPORT = "u9234own", USER_NAME = "own234", USERTYPE_ID = 9234, USER_PATTERN = 1000, USER_STATUS = 1, USER_CITYAUTHORITY = "923461" };
+            Assert.True(USERHelper.SynchroUSER(_transaction, shopUser, ref failure));
+            Assert.True(USERHelper.SynchroUSER(_transaction, ownerUser, ref failure));
+            System.Func<USERModel, string> names = p => string.Join(",", USERHelper.GetUSERList(_transaction, new SearchModel<USERModel> { SearchParameter = p, PageIndex = 1, PageSize = 10, SortStr = "USER_ID" }).Select(u => u.USER_NAME));
+            Assert.Equal("shop234,own234", names(new USERModel { UserTypeIds = "9234" }));
+            Assert.Equal("shop234", names(new USERModel { SYSTEMROLE_IDS = "9234601" }));
+            Assert.Equal("shop234", names(new USERModel { USER_PATTERN = 2000, ServerpartIds = "9234601" }));
+            Assert.Equal("own234", names(new USERModel { USER_PATTERN = 1000, ServerpartIds = "9234601" }));
+        }
+
+        // Revenue push is granted on the owner's province account for the user's service areas, then revoked.
+        [Fact]
+        public void RevenuePushIsGrantedForTheUsersServiceAreasThenRevoked()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME, SERVERPART_CODE) VALUES (9234701, 'sp7', '923471')");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_WECHATPUBLICSIGN (WECHATPUBLICSIGN_ID, WECHATPUBLICSIGN_CODE) VALUES (9234701, 'p9237')");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_PUSHMODULE (PUSHMODULE_ID, PUSHMODULE_CODE, PUSHMODULE_NUM, WECHATPUBLICSIGN_ID) VALUES (9234700, 'NO7', 'NewOrder', 9234701), (9234701, 'RS7', 'RevenueSend', 9234701)");
+            _transaction.ExecuteNonQuery("INSERT INTO MOBILESERVICE_PLATFORM.T_RTWECHATPUSH (RTWECHATPUSH_ID, MOBILEPHONE_NUMBER, WECHAT_OPENID, WECHATPUBLICSIGN_ID) VALUES (9234701, '13900009237', 'oid7', 9234701)");
+            var user = new USERModel { USER_PASSPORT = "u9234push", USER_NAME = "push234", USER_PROVINCE = 9237, USER_PATTERN = 1000, USER_STATUS = 1, USER_CITYAUTHORITY = "923471", USER_MOBILEPHONE = "13900009237" };
+            string failure = "";
+            Assert.True(USERHelper.SynchroUSER(_transaction, user, ref failure));
+            const string detail = "SELECT SERVERPART_IDS FROM MOBILESERVICE_PLATFORM.T_RTWECAHTPUSHDTAIL WHERE RTWECHATPUSH_ID = 9234701 AND GROUP_TYPE = 1010 AND PUSH_MODULE = 'RS7' AND PROVINCE_CODE = 9237";
+            Assert.True(USERHelper.AuthorPush(_transaction, user.USER_ID.Value, true, "boss", null, null, ref failure));
+            Assert.Equal("9234701", _transaction.ExecuteScalar(detail));
+            Assert.True(USERHelper.AuthorPush(_transaction, user.USER_ID.Value, true, "boss", 1010, "9234701,9234702", ref failure));
+            Assert.Equal("9234701,9234702", _transaction.ExecuteScalar(detail));
+            Assert.True(USERHelper.GetUSERDetail(_transaction, user.USER_ID.Value).PushPermission);
+            Assert.True(USERHelper.AuthorPush(_transaction, user.USER_ID.Value, false, "boss", null, null, ref failure));
+            Assert.Empty(_transaction.ExecuteDataTable(detail).Rows);
+        }
+
+        [Fact]
+        public void OwnInfoIsEditedByEncryptedIdAndMissingPasswordsBecomeThePassport()
+        {
+            var user = new USERModel { USER_PASSPORT = "u9234info", USER_NAME = "info234" };
+            string failure = "";
+            Assert.True(USERHelper.SynchroUSER(_transaction, user, ref failure));
+            string encrypted = USERHelper.GetUSERDetail(_transaction, user.USER_ID.Value, false).USER_ID_Encrypted;
+            Assert.True(USERHelper.ModifyUserInfo(_transaction, new USERModel { USER_ID_Encrypted = encrypted, USER_PASSWORD = "mine", USER_DESC = "desk" }));
+            var saved = USERHelper.GetUSERDetail(_transaction, user.USER_ID.Value, false);
+            Assert.Equal("info234", saved.USER_NAME);
+            Assert.Equal("desk", saved.USER_DESC);
+            var change = new UserPassword { DataType = 1000, User_Id_Encrypted = encrypted, OriginPassword = "mine", NewPassword = "n" };
+            Assert.True(USERHelper.ModifyUserPassword(_transaction, change, ref failure));
+
+            _transaction.ExecuteNonQuery("UPDATE PLATFORM_FRAMEWORK.T_USER SET USER_PASSWORD = NULL WHERE USER_ID = " + user.USER_ID);
+            Assert.True(USERHelper.CreateUserPassword(_transaction));
+            change.OriginPassword = "u9234info";
+            Assert.True(USERHelper.ModifyUserPassword(_transaction, change, ref failure));
+        }
     }
 }
