@@ -58,8 +58,7 @@ namespace AlsaRen.Common.GeneralMethod
                 if (userdefinedtypeChild.Select())
                 {
                     NestingModel<USERDEFINEDTYPEModel> nestingModelChild = new NestingModel<USERDEFINEDTYPEModel>();
-                    USERDEFINEDTYPEModel userdefinedtypeModelChild = new USERDEFINEDTYPEModel();
-                    SynchroModelToObject(userdefinedtypeChild, userdefinedtypeModelChild);
+                    USERDEFINEDTYPEModel userdefinedtypeModelChild = USERDEFINEDTYPEHelper.GetUSERDEFINEDTYPEDetail(transaction, userdefinedtypeChild.USERDEFINEDTYPE_ID.TryParseToInt());
                     nestingModelChild.node = userdefinedtypeModelChild;
                     List<NestingModel<USERDEFINEDTYPEModel>> subnestingModelList = new List<NestingModel<USERDEFINEDTYPEModel>>();
                     // The children of the selected record are searched by its KeyID. They come

@@ -45,5 +45,31 @@ namespace AlsaRen.Common.Tests
             Assert.Equal((short)0, BRANDHelper.GetBRANDDetail(_transaction, fuel.BRAND_ID.Value).BRAND_STATE);
             Assert.False(BRANDHelper.SynchroBRAND(_transaction, new BRANDModel { BRAND_ID = -9533001 }, ref failure));
         }
+
+        [Fact]
+        public void SeriesBrandsCombineBySignNestUnderTheirIndustryAndListPerShop()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO COOP_MERCHANT.T_AUTOSTATISTICS (AUTOSTATISTICS_ID, AUTOSTATISTICS_PID, AUTOSTATISTICS_NAME, AUTOSTATISTICS_TYPE, PROVINCE_CODE) VALUES (9064001, -1, 'food', 2000, 9064), (9064002, 9064001, 'tea', 2000, 9064)");
+            if (SuperMap.RealEstate.CoreFrameWork.DictionaryHelper.GetFieldExplain("BRAND_TYPE", _transaction) == null)
+                _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDEXPLAIN (FIELDEXPLAIN_ID, FIELDEXPLAIN_FIELD) VALUES (9064900, 'BRAND_TYPE')");
+            string failure = "";
+            var brands = new[] { 9064, 9064, 9065 }.Select((sign, i) => new BRANDModel { BRAND_NAME = "b64 " + i, BRAND_INDUSTRY = 9064002, PROVINCE_CODE = 9064, BRAND_STATE = 1, BRAND_CATEGORY = 1000, WECHATAPPSIGN_ID = sign }).ToList();
+            Assert.All(brands, b => Assert.True(BRANDHelper.SynchroBRAND(_transaction, b, ref failure)));
+
+            var his = new System.Collections.Generic.List<BrandCombineModel>();
+            var combined = BRANDHelper.GetCombineBrandList(_transaction, 9064, null, null, null, null, "1", null, ref his);
+            Assert.Equal(2, combined.Count);
+            Assert.Equal(brands[0].BRAND_ID + "," + brands[1].BRAND_ID, combined.Single(c => c.WECHATAPPSIGN_ID == 9064).WECHATAPPSIGN_NAME);
+
+            var root = Assert.Single(BRANDHelper.GetNestingTradeBrandTree(_transaction, -1, 9064, null, 1));
+            Assert.Equal("food", root.node.BusinessTrade_Name);
+            Assert.Equal(3, Assert.Single(root.children).node.BrandTreeList.Count);
+
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SERVERPART_NAME, BUSINESS_BRAND, BRAND_NAME) VALUES (9064101, 9064100, '东区服务区', @b, 'b64 0'), (9064102, 9064100, '东区服务区', @b, 'b64 0'), (9064103, 9064100, '东区服务区', NULL, NULL)",
+                new System.Collections.Generic.Dictionary<string, object> { { "b", brands[0].BRAND_ID } });
+            var carried = Assert.Single(BRANDHelper.GetBusinessBrandList(_transaction, "9064101,9064102,9064103"));
+            Assert.Equal(brands[0].BRAND_ID, carried.BRAND_ID);
+            Assert.Equal("东区", Assert.Single(carried.ServerpartList).label);
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlsaRen.Common.GeneralMethod;
+using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
 using Xunit;
 
@@ -39,6 +40,32 @@ namespace AlsaRen.Common.Tests
             // 30-day revenue: A 3000, B 600
             var band = BUSINESSANALYSISHelper.GetBusinessAnalysisReport(_transaction, sp.ToString(), null, null, null, null, null, null, null, "REVENUE_AMOUNT", "1000|5000", 0);
             Assert.Equal("A", Assert.Single(band).SHOPSHORTNAME);
+        }
+
+        [Fact]
+        public void AnalysisRowsAreSavedWithDatesAndListedByAreaAndDateRange()
+        {
+            int sp = new Random().Next(9000000, 9900000);
+            var early = new BUSINESSANALYSISModel { SERVERPART_ID = sp, SHOPSHORTNAME = "e068", PROJECT_ENDDATE = "2024/01/31 08:00:00" };
+            Assert.True(BUSINESSANALYSISHelper.SynchroBUSINESSANALYSIS(_transaction, early));
+            Assert.True(BUSINESSANALYSISHelper.SynchroBUSINESSANALYSIS(_transaction, new BUSINESSANALYSISModel { SERVERPART_ID = sp, SHOPSHORTNAME = "l068", PROJECT_ENDDATE = "2024/03/01" }));
+
+            int total = 0;
+            var found = BUSINESSANALYSISHelper.GetBUSINESSANALYSISList(_transaction, ref total, new SearchModel<BUSINESSANALYSISModel>
+            {
+                SearchParameter = new BUSINESSANALYSISModel { SERVERPART_IDS = sp + ",x", PROJECT_ENDDATE_Start = "2024/01/31", PROJECT_ENDDATE_End = "2024/02/29" },
+                keyWord = new KeyWord { Key = "SHOPSHORTNAME", Value = "068" }, PageIndex = 1, PageSize = 10
+            });
+            Assert.Equal(1, total);
+            Assert.Equal(early.BUSINESSANALYSIS_ID, Assert.Single(found).BUSINESSANALYSIS_ID);
+
+            early.PROJECT_ENDDATE = null;
+            early.SHOPSHORTNAME = "u068";
+            Assert.True(BUSINESSANALYSISHelper.SynchroBUSINESSANALYSIS(_transaction, early));
+            var detail = BUSINESSANALYSISHelper.GetBUSINESSANALYSISDetail(_transaction, early.BUSINESSANALYSIS_ID.Value);
+            Assert.Equal("u068", detail.SHOPSHORTNAME);
+            Assert.True(string.IsNullOrEmpty(detail.PROJECT_ENDDATE));
+            Assert.False(BUSINESSANALYSISHelper.SynchroBUSINESSANALYSIS(_transaction, new BUSINESSANALYSISModel { BUSINESSANALYSIS_ID = -9068001 }));
         }
     }
 }

@@ -2,6 +2,7 @@
 // expiry to the other active records of that certificate, day and area (marked complete) and to
 // the certificate itself, with its old version kept; delete voids the record.
 using System;
+using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -45,6 +46,21 @@ namespace AlsaRen.Common.Tests
             Assert.True(COMMODITY_TEMPHelper.DeleteCOMMODITY_TEMP(_transaction, otherArea.COMMODITY_TEMP_ID));
             Assert.Equal(0m, Value(string.Format(temp, "COMMODITY_TEMP_STATE") + otherArea.COMMODITY_TEMP_ID));
             Assert.False(COMMODITY_TEMPHelper.SynchroCOMMODITY_TEMP(_transaction, new COMMODITY_TEMPModel { COMMODITY_TEMP_ID = -9543001 }));
+        }
+        [Fact]
+        public void ListFiltersByDayNumbersAndWholeEndDayAndDetailFindsByKeys()
+        {
+            var rows = new[] { "2024/03/05", "2024/03/06" }.Select(day => new COMMODITY_TEMPModel { COMMODITY_NAME = "tea543", COMMODITY_ID = 9543101, DATA_TYPE = 1, SERVERPART_ID = 9543101, STATISTICS_DATE = day, OPERATE_DATE = DateTime.Now }).ToList();
+            rows.ForEach(m => Assert.True(COMMODITY_TEMPHelper.SynchroCOMMODITY_TEMP(_transaction, m)));
+
+            int total = 0;
+            var found = COMMODITY_TEMPHelper.GetCOMMODITY_TEMPList(_transaction, ref total, new SearchModel<COMMODITY_TEMPModel>
+            {
+                SearchParameter = new COMMODITY_TEMPModel { SERVERPART_IDS = "9543101,x", STATISTICS_DATE = "2024-03-05", OPERATE_ENDDATE = DateTime.Today.ToString("yyyy-MM-dd 00:01") },
+                keyWord = new KeyWord { Key = "COMMODITY_NAME,NOPE", Value = "tea5" }, PageIndex = 1, PageSize = 10
+            });
+            Assert.Equal(rows[0].COMMODITY_TEMP_ID, Assert.Single(found).COMMODITY_TEMP_ID);
+            Assert.Equal(rows[1].COMMODITY_TEMP_ID, COMMODITY_TEMPHelper.GetCOMMODITY_TEMPDetail(_transaction, null, 1, 9543101, 20240306).COMMODITY_TEMP_ID);
         }
     }
 }

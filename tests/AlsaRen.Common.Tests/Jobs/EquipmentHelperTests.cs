@@ -60,6 +60,29 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(new[] { "inside", "outside" }, area.children.Select(c => c.node.ServerPartShop_Name));
         }
 
+        [Fact]
+        public void FeedbackListJoinsShopsAndCountsTheirTradesActiveGoods()
+        {
+            var explain = DictionaryHelper.GetFieldExplain("DIVISION_CODE", _transaction);
+            if (explain == null)
+                _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDEXPLAIN (FIELDEXPLAIN_ID, FIELDEXPLAIN_FIELD) VALUES (9110900, 'DIVISION_CODE')");
+            if (string.IsNullOrEmpty(DictionaryHelper.GetFieldEnum("DIVISION_CODE", "340000", _transaction)?.KeyID))
+                Run("INSERT INTO PLATFORM_DICTIONARY.T_FIELDENUM (FIELDENUM_ID, FIELDEXPLAIN_ID, FIELDENUM_VALUE, FIELDENUM_NAME) VALUES (9110902, @e, '340000', 'p')", ("e", explain?.FieldExplain_ID ?? 9110900));
+            string province = DictionaryHelper.GetFieldEnum("DIVISION_CODE", "340000", _transaction).KeyID;
+            Run("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_CODE, SERVERPART_NAME, PROVINCE_CODE) VALUES (9110210, 'sp110f', 'area110f', @p)", ("p", province));
+            Run("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPCODE, SHOPNAME, SHOPTRADE) VALUES (9110211, 9110210, 'sh110f', 'shop110f', 9110)");
+            foreach (var day in new[] { DateTime.Today.AddHours(1), DateTime.Today.AddDays(-2) })
+                Run("INSERT INTO HIGHWAY_STORAGE.T_STATEFEEDBACK (SERVERPARTCODE, SHOPCODE, CURRENT_CASHPAY, CONNECT_DATE) VALUES ('sp110f', 'sh110f', 12.5, @d)", ("d", day));
+            foreach (var (id, trade, active) in new[] { (9110220, 9110, 1), (9110221, 9110, 1), (9110222, 9110, 0), (9110223, 9111, 1) })
+                Run("INSERT INTO HIGHWAY_STORAGE.T_COMMODITY (COMMODITY_ID, BUSINESSTYPE, PROVINCE_CODE, COMMODITY_STATE, SERVERPART_ID) VALUES (@id, @t, @p, @s, 9110210)", ("id", id), ("t", trade), ("p", province), ("s", active));
+
+            string today = DateTime.Today.ToString("yyyy/MM/dd");
+            var state = Assert.Single(EquipmentHelper.GetStateFeedBackList(_transaction, "340000", "sp110f", null, "9110210", null, today, today));
+            Assert.Equal("shop110f", state.ServerpartShop_Name);
+            Assert.Equal(12.5m, state.Current_Cash);
+            Assert.Equal(2m, state.PassCommCount);
+        }
+
         private void Run(string sql, params (string, object)[] values)
         {
             _transaction.ExecuteNonQuery(sql, values.ToDictionary(v => v.Item1, v => v.Item2));

@@ -1,4 +1,5 @@
 // GOODSDELIVERHelper: delivery bills saved, listed by supplier, state and day with their tax total, soft-deleted.
+using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -54,6 +55,38 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(0m, _transaction.ExecuteScalar("SELECT GOODSDELIVER_STATE FROM SELLER_STORAGE.T_GOODSDELIVER WHERE GOODSDELIVER_ID = " + first.GOODSDELIVER_ID));
             Assert.False(GOODSDELIVERHelper.SynchroGOODSDELIVER(_transaction, new GOODSDELIVERModel { GOODSDELIVER_ID = -9115001 }));
             Assert.False(GOODSDELIVERHelper.DeleteGOODSDELIVER(_transaction, null));
+        }
+
+        [Fact]
+        public void ShippingRepricesChangedLinesOnceAndRaisesThePurchase()
+        {
+            var t = new Transaction();
+            try
+            {
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_PURCHASE (PURCHASE_ID, PURCHASE_CODE, PURCHASE_STATE, PASSPORT_GUID) VALUES (9115101, 'P9115101', 1000, '0')");
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_GOODSDELIVER (GOODSDELIVER_ID, GOODSDELIVER_CODE, PURCHASE_ID, DELIVER_STATE) VALUES (9115101, 'gd9115101', '9115101', 1000)");
+                t.ExecuteNonQuery("INSERT INTO SELLER_STORAGE.T_GOODSDELIVERDETAIL (GOODSDELIVERDETAIL_ID, GOODSDELIVER_ID, DELIVER_TOTALCOUNT, AVERAGE_PRICE, AVERAGE_SELLPRICE, DELIVER_PRICE, DELIVER_SELLPRICE) VALUES (9115101, 9115101, 2, 4.15, 5, 8.3, 10)");
+                t.Commit();
+                var order = new CheckOrderDataModel { OrderId = 9115101, checkOrderDetailList = new System.Collections.Generic.List<CheckOrderDetailModel> { new CheckOrderDetailModel { OrderDetailId = 9115101, STORAGE_COUNT = 2.5m } } };
+                string msg = "";
+                Assert.True(GOODSDELIVERHelper.DeliveryOrder(t, order, ref msg));
+                Assert.Equal(new[] { 2m, 2.5m, 10.38m, 12.5m }, t.ExecuteDataTable("SELECT TOTAL_COUNT, DELIVER_TOTALCOUNT, DELIVER_PRICE, DELIVER_SELLPRICE FROM SELLER_STORAGE.T_GOODSDELIVERDETAIL WHERE GOODSDELIVERDETAIL_ID = 9115101").Rows[0].ItemArray.Select(System.Convert.ToDecimal));
+                Assert.Equal(new[] { 3050m, 10.38m, 12.5m, 3050m, 1m }, t.ExecuteDataTable(@"SELECT D.DELIVER_STATE, D.ACTUAL_TAXAMOUNT, D.ACTUAL_AMOUNT, P.PURCHASE_STATE, P.PASSPORT_GUID
+                    FROM SELLER_STORAGE.T_GOODSDELIVER D, SELLER_STORAGE.T_PURCHASE P WHERE D.GOODSDELIVER_ID = 9115101 AND P.PURCHASE_ID = 9115101").Rows[0].ItemArray.Select(System.Convert.ToDecimal));
+                Assert.False(GOODSDELIVERHelper.DeliveryOrder(t, order, ref msg));
+                Assert.Equal("订单已发货", msg);
+                order.OrderId = -9115101;
+                Assert.False(GOODSDELIVERHelper.DeliveryOrder(t, order, ref msg));
+                Assert.Equal("订单不存在", msg);
+            }
+            finally
+            {
+                t.ExecuteNonQuery("DELETE FROM SELLER_STORAGE.T_GOODSDELIVERDETAIL WHERE GOODSDELIVERDETAIL_ID = 9115101");
+                t.ExecuteNonQuery("DELETE FROM SELLER_STORAGE.T_GOODSDELIVER WHERE GOODSDELIVER_ID = 9115101");
+                t.ExecuteNonQuery("DELETE FROM SELLER_STORAGE.T_PURCHASE WHERE PURCHASE_ID = 9115101");
+                t.Commit();
+                t.Release();
+            }
         }
     }
 }

@@ -41,5 +41,21 @@ namespace AlsaRen.Common.Tests
             Assert.True(string.IsNullOrEmpty(detail.PROJECT_STARTDATE));
             Assert.False(PERIODMONTHPROFITHelper.SynchroPERIODMONTHPROFIT(_transaction, new PERIODMONTHPROFITModel { PERIODMONTHPROFIT_ID = -1 }));
         }
+
+        [Fact]
+        public void MonthlyTreeGroupsRegionAreaProjectForAreasWithThisMonthsRows()
+        {
+            int sp = new Random().Next(9000000, 9900000);
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME, SERVERPART_CODE, SPREGIONTYPE_ID, SPREGIONTYPE_NAME) VALUES (@sp, 'a143', 'X', @sp, 'r143'), (@sp + 1, 'b143', 'X', @sp, 'r143')", new System.Collections.Generic.Dictionary<string, object> { { "sp", sp } });
+            Assert.True(PERIODMONTHPROFITHelper.SynchroPERIODMONTHPROFIT(_transaction, new PERIODMONTHPROFITModel { BUSINESSPROJECT_ID = sp, SERVERPART_ID = sp, STATISTICS_MONTH = "2026/05/01", REVENUE_AMOUNT = 1000, PROFIT_AMOUNT = 250.5 }));
+            Assert.True(PERIODMONTHPROFITHelper.SynchroPERIODMONTHPROFIT(_transaction, new PERIODMONTHPROFITModel { BUSINESSPROJECT_ID = sp + 1, SERVERPART_ID = sp + 1, STATISTICS_MONTH = "2026/04/01", PROFIT_AMOUNT = 9 }));
+
+            var region = Assert.Single(PERIODMONTHPROFITHelper.GetPeriodMonthlyList(_transaction, "202605", sp + "," + (sp + 1), null, null, null, null, null, false));
+            Assert.Equal("r143", region.node.SPREGIONTYPE_NAME);
+            Assert.Equal(250.5m, region.node.PROFIT_AMOUNT);
+            var area = Assert.Single(region.children);
+            Assert.Equal("a143", area.node.SERVERPART_NAME);
+            Assert.Equal(sp, Assert.Single(area.children).node.BUSINESSPROJECT_ID);
+        }
     }
 }

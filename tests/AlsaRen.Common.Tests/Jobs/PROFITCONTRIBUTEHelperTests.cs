@@ -47,5 +47,33 @@ namespace AlsaRen.Common.Tests
             Assert.Equal((short)0, PROFITCONTRIBUTEHelper.GetPROFITCONTRIBUTEDetail(_transaction, shop.PROFITCONTRIBUTE_ID.Value).PROFITCONTRIBUTE_STATE);
             Assert.False(PROFITCONTRIBUTEHelper.SynchroPROFITCONTRIBUTE(_transaction, new PROFITCONTRIBUTEModel { PROFITCONTRIBUTE_ID = -9151001 }));
         }
+
+        [Fact]
+        public void SyncAddsAProjectParentOnceAndThenUpdatesTheScore()
+        {
+            foreach (var score in new[] { 80.0, 90.0 })
+                PROFITCONTRIBUTEHelper.SyncPROFITCONTRIBUTEList(_transaction, new System.Collections.Generic.List<PROFITCONTRIBUTEModel> { new PROFITCONTRIBUTEModel {
+                    SERVERPART_ID = 9151002, SERVERPARTSHOP_ID = "5,6", BUSINESSPROJECT_ID = 9151003, EVALUATE_TYPE = 1, STATISTICS_DATE = "2023/05/01", EVALUATE_SCORE = score, PROFITCONTRIBUTE_STATE = 1 } });
+            var rows = PROFITCONTRIBUTEHelper.GetPROFITCONTRIBUTEList(_transaction, new SearchModel<PROFITCONTRIBUTEModel> {
+                SearchParameter = new PROFITCONTRIBUTEModel { SERVERPART_IDS = "9151002", STATISTICS_DATE_Start = "2023/05/01", STATISTICS_DATE_End = "2023/05/01" }, PageIndex = 1, PageSize = 10 });
+            Assert.Equal(2, rows.Count);
+            var parent = Assert.Single(rows, r => r.EVALUATE_TYPE == 0);
+            var child = Assert.Single(rows, r => r.EVALUATE_TYPE == 1);
+            Assert.Equal(-1, parent.PROFITCONTRIBUTE_PID);
+            Assert.Equal(parent.PROFITCONTRIBUTE_ID, child.PROFITCONTRIBUTE_PID);
+            Assert.Equal(90.0, child.EVALUATE_SCORE);
+            Assert.Equal("5,6", child.SERVERPARTSHOP_ID);
+        }
+
+        [Fact]
+        public void ShopSabfiWeighsTheMonthsCategoryScores()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_CODE, SPREGIONTYPE_ID, STATISTIC_TYPE) VALUES (9151501, 'S1515', 91515, 1000)", null);
+            PROFITCONTRIBUTEHelper.SyncPROFITCONTRIBUTEList(_transaction, new[] { 90, 80, 70 }.Select((score, i) => new PROFITCONTRIBUTEModel {
+                SERVERPART_ID = 9151501, BUSINESSPROJECT_ID = 9151502, EVALUATE_TYPE = (short)(i + 1), SABFI_SCORE = score, CALCULATE_SELFSHOP = 2, STATISTICS_DATE = "2023/05/01", PROFITCONTRIBUTE_STATE = 1 }).ToList());
+            var shop = Assert.Single(Assert.Single(Assert.Single(PROFITCONTRIBUTEHelper.GetShopSABFIList(_transaction, "9151501", "202305", false)).children).children);
+            Assert.Equal(73.5, shop.node.SABFI_SCORE.Value, 6);
+            Assert.Equal(7, shop.children.Count);
+        }
     }
 }

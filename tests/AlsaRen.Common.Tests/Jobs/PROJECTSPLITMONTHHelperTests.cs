@@ -1,4 +1,5 @@
 // PROJECTSPLITMONTHHelper: a project's monthly split saved as yyyyMM, listed by month range and project, soft-deleted.
+using System.Collections.Generic;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -36,6 +37,26 @@ namespace AlsaRen.Common.Tests
             Assert.True(PROJECTSPLITMONTHHelper.DeletePROJECTSPLITMONTH(_transaction, may.PROJECTSPLITMONTH_ID));
             Assert.Equal((short)0, PROJECTSPLITMONTHHelper.GetPROJECTSPLITMONTHDetail(_transaction, may.PROJECTSPLITMONTH_ID.Value).PROJECTSPLITMONTH_STATE);
             Assert.False(PROJECTSPLITMONTHHelper.SynchroPROJECTSPLITMONTH(_transaction, new PROJECTSPLITMONTHModel { PROJECTSPLITMONTH_ID = -9152001 }));
+        }
+
+        [Fact]
+        public void StoredRecognitionUpdatesItsMonthRowAndSumsUp()
+        {
+            var p = new Dictionary<string, object> { { "id", 9152002 } };
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME, SERVERPART_CODE, SPREGIONTYPE_ID) VALUES (@id, 'sp152', 'X', @id)", p);
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, BUSINESSPROJECT_NAME, PROJECT_STARTDATE, PROJECT_ENDDATE) VALUES (@id, 'p152', SYSDATE, SYSDATE)", p);
+            var node = new RevenueRecognitionModel { STATISTICS_MONTH = "2023/07", SERVERPART_ID = 9152002, SERVERPART_NAME = "sp152", BUSINESSPROJECT_ID = 9152002, ShopRoyaltyId = 9152002, IndexDesc = "2023/07/01-2023/07/31", CurMonthRevenue = 500 };
+            var tree = new List<NestingModel<RevenueRecognitionModel>> { new NestingModel<RevenueRecognitionModel> { node = new RevenueRecognitionModel { SERVERPART_NAME = "sp152", STATISTICS_MONTH = "2023/07" }, children = new List<NestingModel<RevenueRecognitionModel>> { new NestingModel<RevenueRecognitionModel> { node = node } } } };
+            Assert.True(PROJECTSPLITMONTHHelper.StorageMonthProjectAccount(_transaction, null, tree));
+            node.CurMonthRevenue = 700;
+            Assert.True(PROJECTSPLITMONTHHelper.StorageMonthProjectAccount(_transaction, null, tree));
+
+            ProjectMonthSummaryModel row = Assert.Single(PROJECTSPLITMONTHHelper.GetSummaryList(_transaction, null, "9152002", null, null, "202301", "202312"));
+            Assert.Equal("p152", row.BUSINESSPROJECT_NAME);
+            Assert.Equal(700.0, PROJECTSPLITMONTHHelper.GetPROJECTSPLITMONTHDetail(_transaction, row.PROJECTSPLITMONTH_ID.Value).REVENUE_AMOUNT);
+            Assert.Empty(PROJECTSPLITMONTHHelper.GetSummaryList(_transaction, "1", "9152002", null, null, null, "202307"));
+            node.STATISTICS_MONTH = "2024/05";
+            Assert.False(PROJECTSPLITMONTHHelper.StorageMonthProjectAccount(_transaction, null, tree));
         }
     }
 }

@@ -49,5 +49,18 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(0, PROPERTYSHOPHelper.GetPROPERTYSHOPDetail(_transaction, current.PROPERTYSHOP_ID.Value).PROPERTYSHOP_STATE);
             Assert.False(PROPERTYSHOPHelper.DeletePROPERTYSHOP(_transaction, null, current.PROPERTYSHOP_ID, null, 1, "op", null, ref message));
         }
+        [Fact]
+        public void StatusChangeIsLoggedAndAssetLookupKeepsToItsState()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPNAME, BUSINESS_STATE) VALUES (9156012, 9156, 'shop12', 1000)");
+            var saved = PROPERTYSHOPHelper.SynchroPROPERTYSHOP(_transaction, new PROPERTYSHOPModel { PROPERTYASSETS_ID = 9156011, SERVERPARTSHOP_ID = 9156012, SERVERPART_ID = 9156, PROPERTYSHOP_STATE = 1, OPERATOR_ID = 1, OPERATOR_NAME = "op" }).Data;
+            Assert.Equal("shop12", PROPERTYSHOPHelper.GetPROPERTYSHOPDetailByAssetsId(_transaction, 9156011).ServerpartShop.SHOPNAME);
+
+            Assert.True(PROPERTYSHOPHelper.UpdatePROPERTYSHOPStatus(_transaction, 5, "op5", 9156, 9156012, 3));
+            Assert.Null(PROPERTYSHOPHelper.GetPROPERTYSHOPDetailByAssetsId(_transaction, 9156011).PROPERTYSHOP_ID);
+            Assert.Equal(saved.PROPERTYSHOP_ID, PROPERTYSHOPHelper.GetPROPERTYSHOPDetailByAssetsId(_transaction, 9156011, 3).PROPERTYSHOP_ID);
+            Assert.Equal(1m, _transaction.ExecuteScalar("SELECT COUNT(1) FROM HIGHWAY_STORAGE.T_PROPERTYASSETSLOG WHERE TABLE_ID = '9156011' AND OPERATE_ID = 5"));
+            Assert.False(PROPERTYSHOPHelper.UpdatePROPERTYSHOPStatus(_transaction, 5, "op5", null, 9156012, 3));
+        }
     }
 }

@@ -28,6 +28,9 @@ namespace AlsaRen.Common.Tests
             var children = Assert.Single(roots).children;
             Assert.Equal(new int?[] { 9190003, 9190002 }, children.Select(c => c.node.USERDEFINEDTYPE_ID));
             Assert.Equal("nuts", Assert.Single(children[0].children).node.USERDEFINEDTYPE_NAME);
+            var sub = Assert.Single(USERDEFINEDTYPEHelperNew.GetNestingUSERDEFINEDTYPEList(_transaction, "9190001", "9190101", "1000", "1", null));
+            Assert.Equal("root", sub.node.USERDEFINEDTYPE_NAME);
+            Assert.Equal(2, sub.children.Count);
 
             var tree = Assert.Single(USERDEFINEDTYPEHelperNew.GetNestingUSERDEFINEDTYPETree(_transaction, "9190001", "9190101", "1000", "1", null));
             Assert.Equal("root", tree.node.label);
