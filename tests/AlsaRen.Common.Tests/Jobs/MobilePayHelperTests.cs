@@ -40,7 +40,8 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(new[] { "bc1", "bc3" }, codes);
             Assert.Equal(0, MobilePayHelper.GetBusinessCodeList(_transaction, "sp134", "sh134' OR '1'='1").Rows.Count);
         }
-            private void Sql(string sql) { _transaction.ExecuteNonQuery(sql); }
+
+        private void Sql(string sql) { _transaction.ExecuteNonQuery(sql); }
 
         [Fact]
         public void DailyRoyaltyIsCheckedAgainstProjectAndTakings()
