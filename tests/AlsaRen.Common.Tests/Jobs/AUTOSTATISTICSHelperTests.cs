@@ -49,5 +49,21 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(fast, Assert.Single(tree.children).node.AUTOSTATISTICS_ID);
             Assert.Equal(0, AUTOSTATISTICSHelper.GetAUTOSTATISTICSDetail(_transaction, chinese).AUTOSTATISTICS_STATE);
         }
+
+        [Fact]
+        public void BusinessTradesOfAProvinceFilteredByTrade()
+        {
+            var explain = SuperMap.RealEstate.CoreFrameWork.DictionaryHelper.GetFieldExplain("DIVISION_CODE", _transaction);
+            if (explain == null)
+                _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDEXPLAIN (FIELDEXPLAIN_ID, FIELDEXPLAIN_FIELD) VALUES (9420900, 'DIVISION_CODE')");
+            _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DICTIONARY.T_FIELDENUM (FIELDENUM_ID, FIELDEXPLAIN_ID, FIELDENUM_VALUE, FIELDENUM_NAME) VALUES (9420901, @e, '942000', 'p942')",
+                new Dictionary<string, object> { { "e", explain?.FieldExplain_ID ?? 9420900 } });
+            foreach (var (trade, name, type) in new[] { ("1", "fast", "1001"), ("1", "fast", "1001"), ("2", "shop", "1002"), ("1", "other", "9999") })
+                _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.V_BUSINESSTYPE_OLD (BUSINESS_TRADE, FIELDENUM_NAME, BUSINESSTYPE, PROVINCE_CODE) VALUES (@b, @n, @y, 9420901)",
+                    new Dictionary<string, object> { { "b", trade }, { "n", name }, { "y", type } });
+
+            Assert.Equal(new[] { "1001", "1002", "9999" }, AUTOSTATISTICSHelper.GetBusinessTrades(_transaction, "942000").Select(c => c.value));
+            Assert.Equal("fast", Assert.Single(AUTOSTATISTICSHelper.GetBusinessTrades(_transaction, "942000", "1,x", false)).label);
+        }
     }
 }

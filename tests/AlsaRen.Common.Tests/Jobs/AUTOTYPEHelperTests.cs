@@ -47,5 +47,20 @@ namespace AlsaRen.Common.Tests
             Assert.True(AUTOTYPEHelper.DeleteAUTOTYPE(_transaction, food.AUTOTYPE_ID));
             Assert.Equal((short)0, AUTOTYPEHelper.GetAUTOTYPEDetail(_transaction, food.AUTOTYPE_ID.Value).AUTOTYPE_VALID);
         }
+
+        [Fact]
+        public void ListFiltersByKeywordBeforePaging()
+        {
+            foreach (var (name, index) in new[] { ("kw'b", 2), ("kw'a", 1), ("plain", 3) })
+                Assert.True(AUTOTYPEHelper.SynchroAUTOTYPE(_transaction, new AUTOTYPEModel { AUTOTYPE_NAME = name, AUTOTYPE_PID = -1, AUTOTYPE_INDEX = index, AUTOTYPE_TYPEID = 9525 }));
+            int total = 0;
+            var page = AUTOTYPEHelper.GetAUTOTYPEList(_transaction, ref total, new SearchModel<AUTOTYPEModel>
+            {
+                SearchParameter = new AUTOTYPEModel { AUTOTYPE_TYPEID = 9525 }, keyWord = new KeyWord { Key = "NO_COLUMN,AUTOTYPE_NAME", Value = "w'" },
+                SortStr = "AUTOTYPE_INDEX", PageIndex = 1, PageSize = 1
+            });
+            Assert.Equal(2, total);
+            Assert.Equal("kw'a", Assert.Single(page).AUTOTYPE_NAME);
+        }
     }
 }

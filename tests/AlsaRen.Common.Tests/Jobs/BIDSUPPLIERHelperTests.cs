@@ -45,6 +45,7 @@ namespace AlsaRen.Common.Tests
             });
             Assert.Equal(a, Assert.Single(won).SUPPLIER_ID);
             Assert.Equal(2.0, won[0].COMMODITY_OFFER_WIN);
+            Assert.Equal(2.0, BIDSUPPLIERHelper.GetBID_SUPPLIERDetail(_transaction, won[0].BID_SUPPLIER_ID.Value).COMMODITY_OFFER_WIN);
             Assert.Equal(9000, BIDHelper.GetBIDDetail(_transaction, bidId, null).BID_STATE.Value);
 
             string msg;

@@ -44,5 +44,25 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(200.0, february.YEARTOTAL);
             Assert.Equal("50%", february.ACCOMPLISH);
         }
+
+        [Fact]
+        public void AnUndatedDetailTakesTheSlotAfterTheLastValidOneAndADeleteOnlyVoidsIt()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO FINANCE_STORAGE.T_BUDGETPROJECT_AH (BUDGETPROJECT_AH_ID, BUDGETPROJECT_YEAR) VALUES (9534101, 2024)");
+            BUDGETDETAIL_AHModel Undated() => new BUDGETDETAIL_AHModel { BUDGETPROJECT_AH_ID = 9534101, ACCOUNT_CODE = "B9534", BUDGETDETAIL_AMOUNT = 10, BUDGETDETAIL_AH_STATE = 1 };
+            var first = Undated();
+            var second = Undated();
+            Assert.True(BUDGETDETAILAHHelper.SynchroBUDGETDETAIL_AH(_transaction, first));
+            Assert.True(BUDGETDETAILAHHelper.SynchroBUDGETDETAIL_AH(_transaction, second));
+            Assert.Equal(new int?[] { 202414, 202415 }, new[] { first.STATISTICS_MONTH, second.STATISTICS_MONTH });
+
+            Assert.True(BUDGETDETAILAHHelper.DeleteBUDGETDETAIL_AH(_transaction, second.BUDGETDETAIL_AH_ID));
+            Assert.Equal((short)0, BUDGETDETAILAHHelper.GetBUDGETDETAIL_AHDetail(_transaction, second.BUDGETDETAIL_AH_ID.Value).BUDGETDETAIL_AH_STATE);
+            Assert.False(BUDGETDETAILAHHelper.DeleteBUDGETDETAIL_AH(_transaction, null));
+            var third = Undated();
+            string msg;
+            Assert.True(BUDGETDETAILAHHelper.SetBudgetDetailAH(_transaction, new List<BUDGETDETAIL_AHModel> { third }, out msg));
+            Assert.Equal(202415, third.STATISTICS_MONTH);
+        }
     }
 }

@@ -1,4 +1,9 @@
-// EXAMINEHelper: inspection records saved, listed by day range and type, and soft-deleted.
+// EXAMINEHelper: inspection records saved, listed by day range and type, and soft-deleted;
+// remote inspections (a listener on 127.0.0.1:8080) fetched once with their deductions and photos.
+using System;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -39,6 +44,41 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(0, EXAMINEHelper.GetEXAMINEDetail(_transaction, examine.EXAMINE_ID.Value).EXAMINE_STATE);
             Assert.False(EXAMINEHelper.SynchroEXAMINE(_transaction, new EXAMINEModel { EXAMINE_ID = -9104001 }));
             Assert.False(EXAMINEHelper.DeleteEXAMINE(_transaction, -9104001));
+        }
+
+        [Fact]
+        public void RemoteExaminesAreSavedOnceWithDeductionsAndPhotos()
+        {
+            const string exam = "{\"success\":true,\"data\":{\"content\":[{\"Id\":\"ex104r\",\"sname\":\"sp104r\",\"mmonth\":\"6\",\"sumScore\":95.456,\"writeDate\":\"2023/06/03\",\"type\":2}]}}";
+            const string detail = "{\"success\":true,\"data\":[{\"name\":\"餐厅\",\"score\":2,\"images\":[{\"path\":\"/a.jpg\",\"mtype\":0},{\"path\":\"/b.jpg\",\"mtype\":4},{\"path\":\"/c.jpg\",\"mtype\":0},{\"path\":\"/d.jpg\",\"mtype\":1}]}]}";
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:8080/");
+                listener.Start();
+                Task.Run(() =>
+                {
+                    foreach (string body in new[] { exam, detail, exam, "{\"success\":false}" })
+                    {
+                        var context = listener.GetContext();
+                        byte[] bytes = Encoding.UTF8.GetBytes(body);
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                });
+                Assert.Null(EXAMINEHelper.GetExamine(_transaction, 1, 10, "2023/06", "2023/07").data.content);
+                var row = _transaction.ExecuteDataTable("SELECT EXAMINE_ID, EXAMINE_SCORE FROM HIGHWAY_STORAGE.T_EXAMINE WHERE EXAMINE_GUID = 'ex104r'", null).Rows[0];
+                Assert.Equal(95.46m, Convert.ToDecimal(row["EXAMINE_SCORE"]));
+                var deduction = _transaction.ExecuteDataTable("SELECT * FROM HIGHWAY_STORAGE.T_EXAMINEDETAIL WHERE EXAMINE_ID = " + row["EXAMINE_ID"], null).Rows[0];
+                Assert.Equal(-2m, Convert.ToDecimal(deduction["DEDUCTION_SCORE"]));
+                Assert.Equal("http://127.0.0.1:8080/gkahydgs/a.jpg,http://127.0.0.1:8080/gkahydgs/c.jpg", deduction["EXAMINEDETAIL_URL"]);
+                Assert.Equal("http://127.0.0.1:8080/gkahydgs/b.jpg", deduction["EXAMINEDEAL_URL"]);
+                // fetched again: the known record is skipped
+                EXAMINEHelper.GetExamine(_transaction, 1, 10, "2023/06", "2023/07");
+                Assert.Single(_transaction.ExecuteDataTable("SELECT 1 FROM HIGHWAY_STORAGE.T_EXAMINE WHERE EXAMINE_GUID = 'ex104r'", null).Rows);
+                // a failed detail fetch is logged against the record
+                EXAMINEHelper.GetExamineDetail(_transaction, new EXAMINEModel { EXAMINE_ID = 9104777, EXAMINE_DATE = "2023/06/05" });
+                Assert.Single(_transaction.ExecuteDataTable("SELECT 1 FROM PLATFORM_FRAMEWORK.T_BUSINESSLOG WHERE BUSINESS_ID = 9104777 AND STATISTICS_DATE = 20230605", null).Rows);
+            }
         }
     }
 }

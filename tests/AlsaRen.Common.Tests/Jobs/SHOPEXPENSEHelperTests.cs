@@ -1,5 +1,6 @@
 // SHOPEXPENSEHelper: a shop's monthly expense saved as yyyyMM, archived on change, refused when an approval changes its amount, voided with a note.
 using System;
+using System.Linq;
 using AlsaRen.Common.GeneralMethod;
 using AlsaRen.Common.Model;
 using SuperMap.RealEstate.ServiceModel;
@@ -69,6 +70,32 @@ namespace AlsaRen.Common.Tests
             Assert.Equal(30m, month.PAID_AMOUNT);
             Assert.Equal("9010", Assert.Single(unpaid).label);
             Assert.Equal(1, shops);
+        }
+
+        [Fact]
+        public void StatementsSpanTheProjectsMonthsAndFlagAChangedSplitExpense()
+        {
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPART (SERVERPART_ID, SERVERPART_NAME) VALUES (9210201, 'area2102')");
+            _transaction.ExecuteNonQuery("INSERT INTO HIGHWAY_STORAGE.T_SERVERPARTSHOP (SERVERPARTSHOP_ID, SERVERPART_ID, SHOPSHORTNAME, ISVALID) VALUES (9210201, 9210201, 'tea', 1)");
+            _transaction.ExecuteNonQuery("INSERT INTO CONTRACT_STORAGE.T_BUSINESSPROJECT (BUSINESSPROJECT_ID, SERVERPARTSHOP_ID, PROJECT_STARTDATE, PROJECT_ENDDATE) VALUES (9210202, '9210201', TO_DATE('20240101','YYYYMMDD'), TO_DATE('20240430','YYYYMMDD'))");
+            var expenses = new[] { (1000, 50), (9999, 10), (9010, 30) }.Select(e => new SHOPEXPENSEModel { SERVERPART_ID = 9210201, SERVERPARTSHOP_ID = 9210201, SERVERPARTSHOP_NAME = "tea",
+                STATISTICS_MONTH = "2024/03", SHOPEXPENSE_TYPE = (short)e.Item1, SHOPEXPENSE_AMOUNT = e.Item2, PAY_STATUS = 1 }).ToList();
+            expenses.ForEach(e => Assert.True(SHOPEXPENSEHelper.SynchroSHOPEXPENSE(_transaction, e)));
+            var march = Assert.Single(SHOPEXPENSEHelper.GetShopExpenseDetail(_transaction, "9210201", "2024-02-01", "2024-03-01"), m => m.STATISTICS_MONTH == "2024/03");
+            Assert.Equal(60m, march.SHOPEXPENSE_AMOUNT);
+            Assert.Equal(30m, march.PAID_AMOUNT);
+
+            foreach (var (id, amount, royalty, day, e) in new[] { (9210291, -50, 0, 20240315, expenses[0]), (9210292, 0, 30, 20240310, expenses[2]) })
+                _transaction.ExecuteNonQuery("INSERT INTO PLATFORM_DASHBOARD.T_BUSINESSPROJECTSPLIT (BUSINESSPROJECTSPLIT_ID, BUSINESSPROJECT_ID, BUSINESSPROJECTSPLIT_STATE, REVENUEDAILY_AMOUNT, ROYALTY_PRICE, STATISTICS_DATE, SHOPEXPENSE_ID) VALUES (" +
+                    id + ", 9210202, 1, " + amount + ", " + royalty + ", " + day + ", " + e.SHOPEXPENSE_ID + ")");
+            expenses[0].SHOPEXPENSE_AMOUNT = 55;
+            Assert.True(SHOPEXPENSEHelper.SynchroSHOPEXPENSE(_transaction, expenses[0]));
+            var months = SHOPEXPENSEHelper.GetProjectExpenseList(_transaction, 9210202, "", "", "");
+            Assert.Equal(new[] { "2024/01", "2024/02", "2024/03", "2024/04" }, months.Select(m => m.STATISTICS_MONTH));
+            Assert.Equal(55m, months[2].SHOPEXPENSE_AMOUNT);
+            Assert.Equal(30m, months[2].PAID_AMOUNT);
+            Assert.Equal(9, months[2].SETTLEMENT_STATE);
+            Assert.Equal("1000", Assert.Single(months[2].ExpenseChangeList, l => l.type == 1).key);
         }
     }
 }
