@@ -47,7 +47,7 @@ fi
 
 sql -e "CREATE USER IF NOT EXISTS '$user'@'127.0.0.1' IDENTIFIED BY '$password';
   GRANT ALL PRIVILEGES ON *.* TO '$user'@'127.0.0.1'; FLUSH PRIVILEGES;"
-# In name order; a file that fails (a view over a table of a later file) is tried again after the rest.
+# In name order; a file that fails (a view over, or a copy of, a table of a later file) is tried again after the rest.
 pending=$(ls "$root"/stubs/db/*.sql "$root"/db/*.sql 2>/dev/null || true)
 while [ -n "$pending" ]; do
   failed=""
