@@ -202,15 +202,14 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
             }
             DataTable models = new INTERFACEMODEL(transaction).FillDataTable("WHERE 1 = 0");
             var parents = new Queue<object>(roots.Select().Where(r => r["INTERFACEMODEL_ID"] != DBNull.Value).Select(r => r["INTERFACEMODEL_ID"]));
-            var seen = new HashSet<string>();
+            var imported = new HashSet<string>();
             while (parents.Count > 0)
             {
                 object parent = parents.Dequeue();
-                if (!seen.Add(parent.ToString())) continue;
                 foreach (DataRow row in new INTERFACEMODEL(transaction).FillDataTable("WHERE INTERFACEMODEL_ID = @pid OR INTERFACEMODEL_PID = @pid ORDER BY INTERFACEMODEL_INDEX, INTERFACEMODEL_ID",
                     new Dictionary<string, object> { { "pid", parent } }).Rows)
                 {
-                    if (models.Select("INTERFACEMODEL_ID = " + row["INTERFACEMODEL_ID"]).Length > 0) continue;
+                    if (!imported.Add(row["INTERFACEMODEL_ID"].ToString())) continue;
                     models.ImportRow(row);
                     parents.Enqueue(row["INTERFACEMODEL_ID"]);
                 }
